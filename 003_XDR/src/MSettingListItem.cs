@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Component for a settings list row; it declares no members.
+/// </summary>
+public class MSettingListItem : MonoBehaviour
+{
+
+}

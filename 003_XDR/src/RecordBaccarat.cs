@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class RecordBaccarat : RecordBase
+{
+    public override void Init()
+    {
+        base.Init();
+    }
+}

@@ -1,0 +1,51 @@
+using System.Net;
+using System.IO;
+using XDR.Translator;
+
+namespace XDR
+{
+	/// <summary>
+	/// Time bonus collect request with no body; the identifier alone names the action.
+	/// </summary>
+	public sealed class XXP_CASINO_CollectTimeBonus_C2L_2 : IMessage {
+		public const int nMsgID = 152630010;
+		private bool	bSubMessageFlag;
+		public XXP_CASINO_CollectTimeBonus_C2L_2() {
+			bSubMessageFlag = false;
+		}
+		public override int GetID() {
+			return nMsgID;
+		}
+		public override string GetName() {
+			return "XXP_CASINO_CollectTimeBonus_C2L_2";
+		}
+		public override int GetLength() {
+			int Length = 0;
+			// A sub-message version of this has length zero and writes nothing.
+			if (false == bSubMessageFlag) {
+				Length += Serializer.GetIntLength(nMsgID);
+			}
+			return Length;
+		}
+		public override void Save(System.IO.BinaryWriter stream) {
+			if (false == bSubMessageFlag) {
+				stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
+			}
+		}
+		public override void Load(System.IO.BinaryReader stream) {
+			if (false == bSubMessageFlag) {
+				int nMsgID2 = IPAddress.NetworkToHostOrder(stream.ReadInt32());
+				// A foreign identifier throws; otherwise nothing further is read.
+				if ( nMsgID2 != nMsgID ) {
+					throw new XDRException("XXP_CASINO_CollectTimeBonus_C2L_2.Load() - Invalid message identifier");
+				}
+			}
+		}
+		public override void SetSubMessageFlag(bool bSubMessageFlag) {
+			this.bSubMessageFlag = bSubMessageFlag;
+		}
+		public override bool GetSubMessageFlag() {
+			return bSubMessageFlag;
+		}
+	}
+}

@@ -1,0 +1,66 @@
+using XDR.Translator;
+using XDR;
+using System.IO;
+using Holder;
+using Classes;
+using System.Net;
+
+/// <summary>
+/// Request with no fields: the whole payload is the optional 4-byte ID header.
+/// </summary>
+public sealed class XXP_BACCARAT_GetLeagueInfo_C2L_1 : IMessage {
+  public const int nMsgID = 68768250;
+
+  private bool bSubMessageFlag;
+
+
+  public XXP_BACCARAT_GetLeagueInfo_C2L_1() {
+    bSubMessageFlag = false;
+  }
+
+  public override int GetID() {
+    return nMsgID; 
+  }
+
+  public override string GetName() {
+    return "XXP_BACCARAT_GetLeagueInfo_C2L_1"; 
+  }
+
+  public override int GetLength() {
+    int length = 0;
+
+    // The ID is counted only for a standalone message, which matches the condition in Save.
+    if (!bSubMessageFlag) {
+      length += Serializer.GetIntLength(nMsgID);
+    }
+
+
+    return length;
+  }   
+
+  public override void Save(BinaryWriter stream) {
+    if (!bSubMessageFlag) {
+      stream.Write(System.Net.IPAddress.HostToNetworkOrder(nMsgID));
+    }
+
+
+  }
+
+  public override void Load(BinaryReader stream) { 
+    if (!bSubMessageFlag) {
+      // A mismatched ID throws XDRException; there is no body to read after it.
+      int checkNmsgID = System.Net.IPAddress.NetworkToHostOrder(stream.ReadInt32());
+      if (checkNmsgID != nMsgID) throw new XDRException("XXP_BACCARAT_GetLeagueInfo_C2L_1.Load() - Invalid message identifier"); 
+    }
+
+
+  }  
+
+  public override void SetSubMessageFlag(bool bSubMessageFlag) {
+    this.bSubMessageFlag = bSubMessageFlag;
+  }
+
+  public override bool GetSubMessageFlag() {
+    return bSubMessageFlag;
+  }
+}

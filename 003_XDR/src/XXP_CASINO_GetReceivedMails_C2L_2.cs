@@ -1,0 +1,80 @@
+using System.IO;
+using System.Net;
+using XDR;
+using XDR.Translator;
+
+/// <summary>
+/// Request for one page of received mail, under its own message identifier. Field order in Save,
+/// Load and GetLength must match.
+/// </summary>
+public sealed class XXP_CASINO_GetReceivedMails_C2L_2  : IMessage
+{
+    private bool bSubMessageFlag = false;
+    public const int nMsgID = 138391930;
+    public int pageNo;		/* 페이지번호 */
+    public int pageSize;		/* 한페이지크기 */
+
+    public XXP_CASINO_GetReceivedMails_C2L_2()
+    {
+        bSubMessageFlag = false;
+    }
+    
+    public override int GetID()
+    {
+        return nMsgID;
+    }
+
+    public override string GetName()
+    {
+        return "XXP_CASINO_GetReceivedMails_C2L_2";
+    }
+
+    public override int GetLength()
+    {
+        int nLength = 0;
+
+        // Sub-messages omit the identifier, so its length is counted only when the flag is false.
+        if (!bSubMessageFlag) nLength += Serializer.GetIntLength(nMsgID);
+
+        nLength += Serializer.GetIntLength( pageNo );
+        nLength += Serializer.GetIntLength( pageSize );
+
+        return nLength;
+    }
+
+    public override void Save(System.IO.BinaryWriter stream)
+    {
+        // The identifier goes out in network byte order; Load reverses this before comparing.
+        if (!bSubMessageFlag) stream.Write( IPAddress.HostToNetworkOrder(nMsgID) );
+        
+        Serializer.SaveInt( stream, pageNo );
+        Serializer.SaveInt( stream, pageSize );
+    }
+
+    public override void Load(System.IO.BinaryReader stream)
+    {
+        if (!bSubMessageFlag)
+        {
+            int nMsgIDFromStream = IPAddress.NetworkToHostOrder(stream.ReadInt32());
+            // Any other identifier stops the read with an exception before a field is loaded.
+            if (nMsgIDFromStream != nMsgID)
+            {
+                throw new XDRException("XXP_CASINO_GetReceivedMails_C2L_2.Load() - Invalid message identifier");
+            }
+        }
+
+         pageNo = Serializer.LoadInt(stream);
+         pageSize = Serializer.LoadInt(stream);
+    }
+
+    public override void  SetSubMessageFlag(bool bSubMessageFlag)
+    {
+        this.bSubMessageFlag = bSubMessageFlag;
+    }
+
+    public override bool  GetSubMessageFlag()
+    {
+        return bSubMessageFlag;
+    }
+    
+}
