@@ -1,6 +1,7 @@
 using System.Net;
 using System.IO;
 using XDR;
+using Translator = XDR.Translator;
 
 /// <summary>
 /// Carries no fields: the whole payload is the identifier, so a nested copy occupies zero bytes.

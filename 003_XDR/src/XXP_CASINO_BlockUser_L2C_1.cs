@@ -2,6 +2,7 @@ using System;
 using System.Net;
 using System.IO;
 using XDR;
+using Translator = XDR.Translator;
 
 /// <summary>
 /// Carries only the other user's number as a 64-bit value.

@@ -2,6 +2,7 @@ using System;
 using System.Net;
 using System.IO;
 using XDR;
+using Translator = XDR.Translator;
 
 /// <summary>
 /// A page of users decoded as XXP_CASINO_Person_1, with totalCount and offset ahead of the list.

@@ -2,6 +2,7 @@ using System;
 using System.Net;
 using System.IO;
 using XDR;
+using Translator = XDR.Translator;
 
 /// <summary>
 /// A page of suggested or proposed users: totalCount and offset sit ahead of the users in the list.

@@ -1,6 +1,7 @@
 using System.IO;
 using System.Net;
 using XDR;
+using Translator = XDR.Translator;
 
 /// <summary>
 /// Carries one unsigned new-mail count. When it is a sub-message the leading identifier is neither

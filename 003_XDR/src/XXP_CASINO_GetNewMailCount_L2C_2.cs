@@ -1,6 +1,7 @@
 using System.IO;
 using System.Net;
 using XDR;
+using Translator = XDR.Translator;
 
 /// <summary>
 /// Like the first count message but led by a short contentType. Field order on the wire is

@@ -3,6 +3,7 @@ using System.IO;
 using System.Collections.Generic;
 using System.Net;
 using XDR;
+using Translator = XDR.Translator;
 
 /// <summary>
 /// One page of sent mails in the second mail layout. Wire order is pageNo, totalCount, a 4-byte

@@ -2,6 +2,7 @@ using System;
 using System.Net;
 using System.IO;
 using XDR;
+using Translator = XDR.Translator;
 
 /// <summary>
 /// A list of users with no paging fields; each element is decoded as XXP_CASINO_Person_1.

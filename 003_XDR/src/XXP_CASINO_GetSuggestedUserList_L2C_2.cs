@@ -2,6 +2,7 @@ using System;
 using System.Net;
 using System.IO;
 using XDR;
+using Translator = XDR.Translator;
 
 /// <summary>
 /// The same layout as the Person_1 list, except that each element is decoded as

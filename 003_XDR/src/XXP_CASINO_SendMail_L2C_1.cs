@@ -1,6 +1,7 @@
 using System.IO;
 using System.Net;
 using XDR;
+using Translator = XDR.Translator;
 
 /// <summary>
 /// Confirms a sent mail with recipient and the chip and carat amounts sent and deducted, each a

@@ -1,6 +1,7 @@
 using System.IO;
 using System.Net;
 using XDR;
+using Translator = XDR.Translator;
 
 /// <summary>
 /// The result of taking an attachment: mail number, sender, chip and carat, each a long. GetLength,

@@ -1,5 +1,6 @@
 using UnityEngine;
 using XDR;
+using Translator = XDR.Translator;
 using System.IO;
 using System;
 using System.Collections.Generic;

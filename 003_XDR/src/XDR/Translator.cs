@@ -9,7 +9,7 @@ namespace XDR
 	/// 각 형식에 맞게 직렬화하여 바이너리로 길이를 구하거나, Stream 내보내기 또는 읽기 작업을 수행한다.<br/>
 	/// 유니티 독타입과 달리 배열과 가변 길이 문자열을 허용한다.
 	/// </summary>
-	public class Translator
+	namespace Translator
 	{
 		/// <summary>
 		/// 정수 직컬럼화 클래스. (Boxing/UnBoxing 고려)
@@ -248,6 +248,110 @@ namespace XDR
 				// here.
 				stream.Read(rawStr, 0, nLength);
 				return rawStr;
+			}
+
+			/// <summary>
+			/// sbyte의 길이를 구한다.
+			/// </summary>
+			static public int GetSByteLength(sbyte dataValue)
+			{
+				return sizeof(sbyte);
+			}
+
+			static public void SaveSByte(BinaryWriter stream, sbyte dataValue)
+			{
+				stream.Write(dataValue);
+			}
+
+			static public sbyte LoadSByte(BinaryReader stream)
+			{
+				return stream.ReadSByte();
+			}
+
+			/// <summary>
+			/// ushort의 길이를 구한다. Unsigned widths travel in network byte order like the signed ones.
+			/// </summary>
+			static public int GetUShortLength(ushort shortValue)
+			{
+				return sizeof(ushort);
+			}
+
+			static public void SaveUShort(BinaryWriter stream, ushort shortValue)
+			{
+				SaveShort(stream, unchecked((short)shortValue));
+			}
+
+			static public ushort LoadUShort(BinaryReader stream)
+			{
+				return unchecked((ushort)LoadShort(stream));
+			}
+
+			static public int GetUIntLength(uint intValue)
+			{
+				return sizeof(uint);
+			}
+
+			static public void SaveUInt(BinaryWriter stream, uint intValue)
+			{
+				SaveInt(stream, unchecked((int)intValue));
+			}
+
+			static public uint LoadUInt(BinaryReader stream)
+			{
+				return unchecked((uint)LoadInt(stream));
+			}
+
+			static public int GetULongLength(ulong longValue)
+			{
+				return sizeof(ulong);
+			}
+
+			static public void SaveULong(BinaryWriter stream, ulong longValue)
+			{
+				SaveLong(stream, unchecked((long)longValue));
+			}
+
+			static public ulong LoadULong(BinaryReader stream)
+			{
+				return unchecked((ulong)LoadLong(stream));
+			}
+
+			/// <summary>
+			/// double의 길이를 구한다. Its IEEE 754 bits travel as a long in network byte order.
+			/// </summary>
+			static public int GetDoubleLength(double doubleValue)
+			{
+				return sizeof(double);
+			}
+
+			static public void SaveDouble(BinaryWriter stream, double doubleValue)
+			{
+				SaveLong(stream, System.BitConverter.DoubleToInt64Bits(doubleValue));
+			}
+
+			static public double LoadDouble(BinaryReader stream)
+			{
+				return System.BitConverter.Int64BitsToDouble(LoadLong(stream));
+			}
+
+			/// <summary>
+			/// 가변 길이 String의 길이를 구한다: a 4-byte length prefix and the bytes in the named encoding.
+			/// </summary>
+			static public int GetStringLength(string strValue, string encodingName)
+			{
+				return sizeof(int) + Encoding.GetEncoding(encodingName).GetByteCount(strValue);
+			}
+
+			static public void SaveString(BinaryWriter stream, string strValue, string encodingName)
+			{
+				byte[] rawStr = Encoding.GetEncoding(encodingName).GetBytes(strValue);
+				stream.Write(IPAddress.HostToNetworkOrder(rawStr.Length));
+				stream.Write(rawStr);
+			}
+
+			static public string LoadString(BinaryReader stream, string encodingName)
+			{
+				return Encoding.GetEncoding(encodingName).GetString(LoadRawString(stream));
 			}
 
 			/// <summary>
