@@ -67,7 +67,17 @@ namespace WELRIFEN
 			/// Reported only to the connect handler, after the connection itself succeeded but the
 			/// first BeginReceive threw.
 			/// </summary>
-			ConnectError_ReceivePendingFailed
+			ConnectError_ReceivePendingFailed,
+			ConnectError_Success = ConnectError_Ok,
+			ConnectError_IncompleteSocketOperation = ConnectError_NotConnected
+		}
+		// Close reasons of the sockets (TCPSocket passes the same numbers).
+		internal enum DisconnectReason
+		{
+			InternalFatalExceptionEntry = -1,
+			DisconnectReason_SendFailed = 1130250,
+			DisconnectReason_Recv_ReadStreamClosed = 1130251,
+			DisconnectReason_Recv_InvalidOperation = 1130252
 		}
 
 		/**

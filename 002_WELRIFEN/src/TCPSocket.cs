@@ -484,8 +484,8 @@ namespace WELRIFEN
 				{
 					onReceived_(this, onReceivedContext_);
 				}
-				// The stream is reset right after the handler returns, so the handler must read
-				// all the data during its callback.
+				// The stream is reset right after the handler returns: what the handler read is
+				// dropped, and an incomplete frame stays for the next receive.
 				readStream_.Reset();
 			}
 			else if (errorCode == (int)ReceiveError.ReceiveError_ReadStreamClosed)

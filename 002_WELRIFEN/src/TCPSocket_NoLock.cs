@@ -483,8 +483,8 @@ namespace WELRIFEN
 
 			if (errorCode == 0)
 			{
-				// Each chunk is written, delivered to onReceived_ and then reset, so the handler
-				// must consume or copy what it needs before returning.
+				// Each chunk is written, delivered to onReceived_ and then reset: what the handler
+				// read is dropped, and an incomplete frame stays for the next receive.
 				readStream_.Write(buffer, bytesReceived);
 
 				singletonInstance_.log_.DebugLog_WelrifenTcp_Packet(readStream_, buffer, bytesReceived, bytesReceived);

@@ -280,6 +280,7 @@ namespace WELRIFEN
             if (IsSecure())
             {
                 TCP_TP.ReqSecureConnect packet = new TCP_TP.ReqSecureConnect();
+                CryptoManager.GetPublicKey(packet.n, packet.e);
                 packet.Save(bWriter);
                 bWriter.Flush();
             }

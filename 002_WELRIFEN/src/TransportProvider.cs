@@ -24,6 +24,10 @@ namespace WELRIFEN
                     {
                         return null;
                     }
+                case TransportType.XWS:
+                    {
+                        return new WsTransportProvider(singletonInstance);
+                    }
             }
 
             return null;

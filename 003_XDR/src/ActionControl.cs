@@ -3,6 +3,7 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 using System.Text;
 using System;
+using Logger = Flush.Components.Logger;
 
 /// <summary>
 /// Base for a table's action panel. Each list of buttons or toggles is indexed by the int value of
@@ -126,6 +127,18 @@ public abstract class ActionControl : MonoBehaviour {
 
     public void OnLowerControls(GameObject lowerControls) {
         _children[(int)Child.Presets].GetComponent<QuickChatPanel>().ChatSender = lowerControls;
+    }
+
+    /// <summary>
+    /// Presses a shown, interactable button or toggle as a click would; false when it can't be.
+    /// </summary>
+    protected bool HandleButton<T>(T control) where T : Selectable {
+        if (control == null || !control.gameObject.activeInHierarchy || !control.interactable) return false;
+        Button button = control as Button;
+        if (button != null) { button.onClick.Invoke(); return true; }
+        Toggle toggle = control as Toggle;
+        if (toggle != null) { toggle.isOn = !toggle.isOn; return true; }
+        return false;
     }
 
     public virtual void Start () {

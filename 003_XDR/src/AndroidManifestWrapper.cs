@@ -33,9 +33,8 @@ public class AndroidManifestWrapper
   public void RemoveUserPermission(String permission)
   {
     XmlNodeList nodeList = this._doc.DocumentElement.GetElementsByTagName(ELEMENT_USER_PERM);
-    // Removing while iterating a live node list can skip the next match; adjacent duplicates may
-    // survive one call.
-    foreach (XmlNode node in nodeList)
+    // The list is live, so the matches are walked on a copy while they are removed.
+    foreach (XmlNode node in new List<XmlNode>(System.Linq.Enumerable.Cast<XmlNode>(nodeList)))
     {
       XmlElement el = (XmlElement)node;
       if (el.GetAttribute("name", NAMESPACE_ANDROID_URI) == permission)

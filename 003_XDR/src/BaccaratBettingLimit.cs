@@ -34,7 +34,7 @@ public class BaccaratBettingLimit : MonoBehaviour
         // Thresholds are 100000 for the KILO format and 100000000 for MEGA; amounts below the
         // first are shown in full.
         MONEY_UNIT unit = Utility.GetMoneyUnit(money, 100000L, 100000000L);
-        if (unit == MONEY_UNIT.NONE)
+        if (unit == MONEY_UNIT.ONE)
         {
             str = Utility.MoneyToString(money);
         }

@@ -18,12 +18,12 @@ public class BaccaratExitDialog : MonoBehaviour
 	{
 		BaccaratTable table = BaccaratTable.Instance;
 
-		var leaveReq = new XR_Req_LeaveRoom_C2R();
+		var leaveReq = new XR_Req_LeaveRoom_C2R_1();
 		leaveReq.roomID.type = (byte)E_RoomType.RT_BACCARAT;
 		leaveReq.roomID.subType = (byte)E_SubGameType.STGT_VIP;
 		leaveReq.roomID.roomNo = table.GetRoomNo();
 
-		var leaveReqSub = new XXP_BACCARAT_LeaveRoom_C2R();
+		var leaveReqSub = new XXP_BACCARAT_LeaveRoom_C2R_1();
 
 		// Both messages go out in a single Send, the room leave request first and then the
 		// baccarat part.

@@ -259,7 +259,7 @@ public class BaccaratLeagueInfoPopup : PopupBase
 
 		// Dumping every field is skipped unless the log level is below Warning, to spare string
 		// building in normal play.
-		if( DebugLog.logLevel < DebugLog.LogLevel.Warning )
+		if( DebugLog.logLevel < DebugLog.LOG_LEVEL.WARNING )
 		{
 			DebugLog.Print("XXP_BACCARAT_GetMyLeague_L2C_1, announcement count:" + msg.announcementList.Count + ", info count:" + msg.topRewardInfos.Count);
 			msg.announcementList.ForEach(
@@ -304,7 +304,7 @@ public class BaccaratLeagueInfoPopup : PopupBase
 	{
 		var msg = (XXP_BACCARAT_GetRankingList_L2C_1)message;
 
-		if( DebugLog.logLevel < DebugLog.LogLevel.Warning )
+		if( DebugLog.logLevel < DebugLog.LOG_LEVEL.WARNING )
 		{
 			DebugLog.Print("XXP_BACCARAT_GetRankingList_L2C_1, info count:" + msg.rankingInfos.Count);
 
@@ -329,7 +329,7 @@ public class BaccaratLeagueInfoPopup : PopupBase
 	void XXP_BACCARAT_GetLeagueHistory_L2C_1(XDR.IMessage message)
 	{
 		var msg = (XXP_BACCARAT_GetLeagueHistory_L2C_1)message;
-		if( DebugLog.logLevel < DebugLog.LogLevel.Warning )
+		if( DebugLog.logLevel < DebugLog.LOG_LEVEL.WARNING )
 		{
 			DebugLog.Print("XXP_BACCARAT_GetLeagueHistory_L2C_1, summary count:" + msg.summaryList.Count + ", detail count:" + msg.detailList.Count);
 			msg.summaryList.ForEach(
@@ -367,7 +367,7 @@ public class BaccaratLeagueInfoPopup : PopupBase
 	{
 		XXP_BACCARAT_GetLeagueInfo_L2C_1 msg = (XXP_BACCARAT_GetLeagueInfo_L2C_1)message;
 
-		if( DebugLog.logLevel < DebugLog.LogLevel.Warning )
+		if( DebugLog.logLevel < DebugLog.LOG_LEVEL.WARNING )
 		{
 			DebugLog.Print("XXP_BACCARAT_GetLeagueInfo_L2C_1, info count:" + msg.leagueInfos.Count);
 
@@ -408,7 +408,7 @@ public class BaccaratLeagueInfoPopup : PopupBase
 	{
 		XXP_BACCARAT_GetLeagueRewardInfo_L2C_1 msg = (XXP_BACCARAT_GetLeagueRewardInfo_L2C_1)message;
 
-		if( DebugLog.logLevel < DebugLog.LogLevel.Warning )
+		if( DebugLog.logLevel < DebugLog.LOG_LEVEL.WARNING )
 		{
 			DebugLog.Print("XXP_BACCARAT_GetLeagueRewardInfo_L2C_1, info count:" + msg.rewardInfos.Count);
 

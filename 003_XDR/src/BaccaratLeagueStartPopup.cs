@@ -24,7 +24,7 @@ public class BaccaratLeagueStartPopup : PopupBase
             // first field read below.
             XXP_BACCARAT_GetLeagueStartInfo_L2C_1 packet = args[0] as XXP_BACCARAT_GetLeagueStartInfo_L2C_1;
 
-            if (DebugLog.logLevel < LogLevel.NONE)
+            if (DebugLog.logLevel < DebugLog.LOG_LEVEL.NONE)
             {
                 DebugLog.Print("XXP_BACCARAT_GetLeagueStartInfo_L2C_1");
                 DebugLog.Print("level:" + packet.level);

@@ -10,6 +10,7 @@ using System.Collections.Generic;
 using DG.Tweening;
 
 using MiniJSON;
+using Logger = Flush.Components.Logger;
 
 public class BaccaratTable : SceneRootBase
 {
@@ -1034,7 +1035,7 @@ public class BaccaratTable : SceneRootBase
             else
             {
                 // Relies on the voice tags for scores 0..9 being consecutive in SoundTag.
-                Speaker.instance.Play((SoundTag)((int)SoundTag.baccarat_voice_player_score_0 + score));
+                Speaker.instance.Play((SoundTag)((int)SoundTag.baccarat_voice_player_0 + score));
             }
         }
 
@@ -1068,7 +1069,7 @@ public class BaccaratTable : SceneRootBase
             }
             else
             {
-                Speaker.instance.Play(SoundTag.baccarat_voice_banker_score_0 + score);
+                Speaker.instance.Play(SoundTag.baccarat_voice_banker_0 + score);
             }
         }
         // Waits for the score animation, or stops once the object is hidden.

@@ -1,4 +1,5 @@
 using UnityEngine;
+using Logger = Flush.Components.Logger;
 
 public class CameraSize
 {

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 
 using ObscuredInt = CodeStage.AntiCheat.ObscuredTypes.ObscuredInt;
 using ObscuredLong = CodeStage.AntiCheat.ObscuredTypes.ObscuredLong;
+using XDR;
 
 public class CaratGameWheel : MonoBehaviour
 {

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using UnityEngine.UI;
 
 using UnityEngine;
+using XDR;
 
 /// <summary>
 /// Prize wheel mini-game. The server picks the prize, and the client spins the inner wheel to the

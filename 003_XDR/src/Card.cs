@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using Logger = Flush.Components.Logger;
 
 /// <summary>
 /// A card is held as suit plus number 1 to 13, with number 0 meaning face down. The frame is suit

@@ -59,7 +59,8 @@ public enum DISPLAYMODE
 {
 	NORMAL,
 	BETTING,
-	RESULT
+	RESULT,
+	BACKGROUND
 }
 
 public enum FoldOption

@@ -200,7 +200,7 @@ public static class Extensions
 	/// <summary>
 	/// Returns the first message of type T, or default(T) when none matches.
 	/// </summary>
-	public static T GetMessage<T>(IEnumerable<IMessage> messages) where T : IMessage
+	public static T GetMessage<T>(this IEnumerable<IMessage> messages) where T : IMessage
 	{
 		var found = messages.FirstOrDefault(m => m is T);
 		var result = found is T ? (T)found : default(T);

@@ -1,5 +1,4 @@
 using UnityEngine;
-using HSPClient;
 
 public class FortuneWheelMenu : MonoBehaviour
 {

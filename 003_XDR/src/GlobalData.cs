@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 using DarkTonic.MasterAudio;
 using System;
 using CustomSupport;
-using HSPCore;
+using static HSPCore;
 using LitJson;
 
 /// <summary>

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
+using Logger = Flush.Components.Logger;
 
 /// <summary>
 /// Hold'em table: tracks the hand phase from server messages and deals two hole cards per player.

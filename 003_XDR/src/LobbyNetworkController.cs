@@ -266,9 +266,9 @@ public partial class LobbyNetworkController : MonoBehaviour, HSPPayment.HSPGoogl
             SpecialOfferProc.SuccessPurchase();
 
         // Promotion handling runs only when a purchase result is pending and the purchase type is
-        // at or below Promotion in enum order. Reordering PurchaseTypeCode changes which purchases
-        // close the promotion.
-        if (GlobalData.PurchaseResult != GlobalData.PurchaseResultCode.None && GlobalData.PurchaseType <= GlobalData.PurchaseTypeCode.Promotion)
+        // at or below Wallet_AllinSpecial (the all-in purchases) in enum order. Reordering
+        // PurchaseTypeCode changes which purchases close the promotion.
+        if (GlobalData.PurchaseResult != GlobalData.PurchaseResultCode.None && GlobalData.PurchaseType <= GlobalData.PurchaseTypeCode.Wallet_AllinSpecial)
         {
             if (GlobalData.PurchaseResult != GlobalData.PurchaseResultCode.Failed)//if success deliver
             {

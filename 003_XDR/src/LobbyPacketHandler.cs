@@ -144,7 +144,7 @@ public static class LobbyPacketHandler
     {
         // An XRO batch is dispatched as a whole, keyed on the id of its first message. Other
         // batches are dispatched one message at a time.
-        bool isXRO = XDR.NetController.IsXROMessage(messages);
+        bool isXRO = NetController.IsXROMessage(messages);
         if(isXRO)
         {
             Action<XDR.IMessage[]> action = null;
@@ -218,7 +218,7 @@ public static class LobbyPacketHandler
         {
             Utility.MakeClassLog(message);
         }
-        XDR.NetController.Instance.Send(messages);
+        NetController.Instance.Send(messages);
     }
 
     public static void Send( XDR.IMessage[] messages, XDR.IMessage[] testMessages )

@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using XDR;
 using UnityEngine;
+using Logger = Flush.Components.Logger;
 
 #pragma warning disable 0618
 
@@ -687,10 +688,10 @@ public class MPokerLobby : SceneRootBase
 				ShopControl.RequestItemDelivery();
 				break;
 
-			// A failed result still asks for delivery for Shop and Wallet_AllinSpecial purchases;
+			// A failed result still asks for delivery for AllinPopup and Wallet_AllinSpecial purchases;
 			// other purchase types are left as they are.
 			case GlobalData.PurchaseResultCode.Failed:
-				if (GlobalData.PurchaseType == GlobalData.PurchaseTypeCode.Shop || GlobalData.PurchaseType == GlobalData.PurchaseTypeCode.Wallet_AllinSpecial)
+				if (GlobalData.PurchaseType == GlobalData.PurchaseTypeCode.AllinPopup || GlobalData.PurchaseType == GlobalData.PurchaseTypeCode.Wallet_AllinSpecial)
 					ShopControl.RequestItemDelivery();
 				break;
 		}
@@ -698,7 +699,7 @@ public class MPokerLobby : SceneRootBase
 
 		// popup comes from GetPopup and is not null-checked here, so the all-in popup must already
 		// exist for these purchase types.
-		if (GlobalData.PurchaseType == GlobalData.PurchaseTypeCode.Shop || GlobalData.PurchaseType == GlobalData.PurchaseTypeCode.Wallet_AllinSpecial)
+		if (GlobalData.PurchaseType == GlobalData.PurchaseTypeCode.AllinPopup || GlobalData.PurchaseType == GlobalData.PurchaseTypeCode.Wallet_AllinSpecial)
 			popup.SetSitOut();
 
 		LocalNotificationManager.instance.ClearLocalNotification();

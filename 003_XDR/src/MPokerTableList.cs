@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using Logger = Flush.Components.Logger;
 
 /// <summary>
 /// Lobby table list: keeps the loaded table rows, the current sort option and the filter popups,

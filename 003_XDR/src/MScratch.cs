@@ -6,6 +6,7 @@ using System;
 using com.adjust.sdk;
 using Facebook.Unity;
 using FortuneSlot;
+using XDR;
 
 /// <summary>
 /// Scratch-card scene. One round runs: request a card from the server, reveal it by dragging or by

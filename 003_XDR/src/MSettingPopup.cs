@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.SceneManagement;
-using HSPCore;
+using static HSPCore;
 using NE.Hsp;
 using XDR;
 using XXP_CASINO;

@@ -7,6 +7,7 @@ using DG.Tweening;
 using UnityEngine.UI;
 
 using UnityEngine;
+using XDR;
 
 /// <summary>
 /// Card-match mini-game. The server sends the whole face order up front, and each card the player

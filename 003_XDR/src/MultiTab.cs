@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using Logger = Flush.Components.Logger;
 
 public class MultiTab : MonoBehaviour, IEnumerable<SingleTab>
 {

@@ -48,7 +48,7 @@ public class MyStandingPlayerUI : MonoBehaviour, IPlayerUI
     public void SetDisplayMode(DISPLAYMODE mode) {
         _displayMode = mode;
 
-        if (mode == DISPLAYMODE.NONE) {
+        if (mode == DISPLAYMODE.NORMAL) {
             _bettingAction.gameObject.SetActive(false);
             _pocketMoney.gameObject.SetActive(true);
             _bettingMoney.gameObject.SetActive(false);
@@ -182,7 +182,7 @@ public class MyStandingPlayerUI : MonoBehaviour, IPlayerUI
             _bettingMoney.gameObject.SetActive(false);
             return;
         } 
-        if (_displayMode != DISPLAYMODE.NONE)
+        if (_displayMode != DISPLAYMODE.NORMAL)
             _bettingAction.gameObject.SetActive(true);   // 첫 배팅하는 경우 _bettingAction(타이/플레이어/뱅커 오브젝트), Sprite 세팅 안되어 있으므로 여기서 표시
 
         if (_displayMode == DISPLAYMODE.BETTING) {

@@ -628,7 +628,7 @@ public class NetController : MonoBehaviour, HSPCore.HSPLoginCB, HSPCore.HSPLogou
     public int Send(params IMessage[] messages)
     {
 		// Message names are logged only when the log level is below Warning.
-		if (DebugLog.logLevel < DebugLog.DebugLogLevel.Warning) {
+		if (DebugLog.logLevel < DebugLog.LOG_LEVEL.WARNING) {
 			for (int i = 0; i < messages.Length; ++i) {
 				DebugLog.Print ("Send:" + messages [i].GetName ());
 			}

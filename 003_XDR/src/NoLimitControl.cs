@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.UI;
+using Logger = Flush.Components.Logger;
 
 public class NoLimitControl : ActionControl
 {
@@ -215,7 +216,7 @@ public class NoLimitControl : ActionControl
 		case Reserve.CallAny:
 			// A reserved call becomes a check when the previous action was a check, since there is
 			// nothing to call.
-			if (table._prevBetType == BetType.Check)
+			if (table._prevBetType == BET_TYPE.CHECK)
 			{
 				Check();
 			}

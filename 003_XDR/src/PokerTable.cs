@@ -7,6 +7,7 @@ using System.Reflection;
 using UnityEngine;
 using XDR;
 using Text = UnityEngine.UI.Text;
+using Logger = Flush.Components.Logger;
 
 /// <summary>
 /// Base controller for one poker table. Server messages arrive as OnMessage overloads, and most of
@@ -1441,7 +1442,7 @@ public abstract class PokerTable : MessageHandler
     {
         if (!_profile)
         {
-            var p = flyweights.Acquire(Boxer.GameProfile) as GameObject;
+            var p = (GameObject)flyweights.Acquire(Boxer.GameProfile);
             _profile = p.GetComponent<GameProfile>();
             if (!_profile)
             {
@@ -4418,7 +4419,7 @@ public abstract class PokerTable : MessageHandler
 
         var name = flyweights.GetName(Boxer.AutoBuyIn);
         var found = seat.transform.Find(name);
-        var go = found ? found.gameObject : flyweights.Acquire(Boxer.AutoBuyIn) as GameObject;
+        var go = found ? found.gameObject : (GameObject)flyweights.Acquire(Boxer.AutoBuyIn);
         go.transform.SetParent(seat.transform);
         go.transform.localPosition = new Vector3(0, 56, -30);
         go.GetComponent<ParticleSystem>().Play(true);
@@ -4469,7 +4470,7 @@ public abstract class PokerTable : MessageHandler
 
         begin.TransferGift(() =>
         {
-            var go = flyweights.Acquire(Boxer.GiftIcon) as GameObject;
+            var go = (GameObject)flyweights.Acquire(Boxer.GiftIcon);
             var icon = go.GetComponent<GiftIcon>();
 
             icon.Translate(frame, begin.transform.position + new Vector3(0, 0, -20),

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text;
 using UnityEngine;
 using Encoding = System.Text.Encoding;
+using Logger = Flush.Components.Logger;
 
 /// <summary>
 /// Single store for settings and two LRU caches, saved as Base64 in PlayerPrefs; all tables are

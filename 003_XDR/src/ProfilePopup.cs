@@ -4,6 +4,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using MiniJSON;
+using XDR;
 
 /// <summary>
 /// Popup 상속받지 않고 Base만 상속받아서 사용

@@ -68,11 +68,11 @@ public class RankingList : MonoBehaviour
         string logEvent= string.Empty;
         switch (idx)
         {
-            case (int)RankingPopup.FilterType.FRIENDS_WEEK:
+            case (int)RankingPopup.FilterType.CURRENT:
                 _filter_past = false;
                 logEvent = "FILTER_WEEK";
                 break;
-            case (int)RankingPopup.FilterType.FRIENDS_WEEK_PAST:
+            case (int)RankingPopup.FilterType.LASTWEEK:
                 _filter_past = true;
                 logEvent = "FILTER_WEEK";
                 break;
@@ -86,10 +86,10 @@ public class RankingList : MonoBehaviour
                 logEvent = "FILTER_GLOBAL";
                 break;
 
-            case (int)RankingPopup.FilterType.HAND_PLAY:
+            case (int)RankingPopup.FilterType.HOLDEM:
                 _factor = _factors[(int)this.type, 0];
                 break;
-            case (int)RankingPopup.FilterType.HAND_WIN:
+            case (int)RankingPopup.FilterType.BACCARAT:
                 _factor = _factors[(int)this.type, 1];
                 break;
         }
@@ -114,7 +114,7 @@ public class RankingList : MonoBehaviour
         if (descTxt == null)
             return;
 
-        if (this.type == RankingPopup.TabType.MASTERS || this.type == RankingPopup.TabType.TOPLIKED)
+        if (this.type == RankingPopup.TabType.TOPCHIP || this.type == RankingPopup.TabType.TOPLIKED)
         {
             descTxt.text = _dateFormat;
         }

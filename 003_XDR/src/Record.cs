@@ -89,8 +89,8 @@ public class Record : MonoBehaviour
         PopupManager.instance.ShowLoading(true);
 
         List<XDR.IMessage> packets = new List<XDR.IMessage>();
-        packets.Add(LobbyPacket.MakeMessage_GameStat(_userNo, (int)GameCategory.CC_POKER, (sbyte)GameStatsType.G001));
-        packets.Add(LobbyPacket.MakeMessage_GameStat(_userNo, (int)GameCategory.CC_BACCARAT, (sbyte)GameStatsType.G001));
+        packets.Add(LobbyPacket.MakeMessage_GameStat(_userNo, (int)GameCategory.CC_POKER, (ushort)GameStatsType.G001));
+        packets.Add(LobbyPacket.MakeMessage_GameStat(_userNo, (int)GameCategory.CC_BACCARAT, (ushort)GameStatsType.G001));
         packets.Add(LobbyPacket.MakeMessage_RecordOnLeague(_userNo));
 
         LobbyPacketHandler.Send(packets.ToArray());
@@ -126,7 +126,7 @@ public class Record : MonoBehaviour
     {
         XXP_BACCARAT_GetRecordOnLeague_L2C_1 msg = message as XXP_BACCARAT_GetRecordOnLeague_L2C_1;
 
-        if (DebugLog.logLevel < LogLevel.Warning)
+        if (DebugLog.logLevel < DebugLog.LOG_LEVEL.WARNING)
         {
             DebugLog.Print("XXP_BACCARAT_GetRecordOnLeague_L2C_1");
 

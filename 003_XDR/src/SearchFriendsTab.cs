@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
+using XDR;
 
 public class SearchFriendsTab : MonoBehaviour
 {

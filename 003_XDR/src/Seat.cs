@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
+using Logger = Flush.Components.Logger;
 
 public abstract partial class Seat : MonoBehaviour
 {

@@ -109,7 +109,7 @@ public class ShopPopup2 : PopupBase
             timePromotion.gameObject.SetActive(true);
 
             // Passes the seconds left, as the end timestamp minus the current UTC Unix time.
-            timePromotion.Set(TimePromotion.IsOn, TimePromotion.EndTime - NE.Utility.ConvertToUnixTimestamp(System.DateTime.UtcNow));
+            timePromotion.Set(TimePromotion.IsOn, TimePromotion.EndTime - Utility.ConvertToUnixTimestamp(System.DateTime.UtcNow));
             timePromotionRate.text = string.Format(LanguagePack.GetMultiLingualText("PROMOTION_SHOP_TITLE2"), (int)(TimePromotion.BonusPercent * 100) );
         }
         else

@@ -7,6 +7,9 @@ using UnityEngine.UI;
 /// </summary>
 public class SpriteSetter : MonoBehaviour
 {
+	// Sprite index of a chip icon that shows either chips or carats.
+	public enum IdxChip { normal, carat }
+
 
 	#region METHOD
 

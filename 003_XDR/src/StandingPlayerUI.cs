@@ -9,7 +9,7 @@ public class StandingPlayerUI : MonoBehaviour, IPlayerUI
 	#region PRIVATE
 
 	/// <summary>
-	/// Kept so that DisplayPlayerBetInfo does not re-show the bet marker while in RESET.
+	/// Kept so that DisplayPlayerBetInfo does not re-show the bet marker while in NORMAL.
 	/// </summary>
 	private DISPLAYMODE _displayMode;
 	#endregion // PRIVATE
@@ -46,13 +46,13 @@ public class StandingPlayerUI : MonoBehaviour, IPlayerUI
 	}
 
 	/// <summary>
-	/// Modes other than RESET, BETTING and RESULT leave the marker's visibility unchanged.
+	/// Modes other than NORMAL, BETTING and RESULT leave the marker's visibility unchanged.
 	/// </summary>
 	public void SetDisplayMode(DISPLAYMODE mode)
 	{
 		_displayMode = mode;
 
-		if (mode == DISPLAYMODE.RESET)
+		if (mode == DISPLAYMODE.NORMAL)
 		{
 			_bettingActionSprite.gameObject.SetActive(false);
 		}
@@ -207,8 +207,8 @@ public class StandingPlayerUI : MonoBehaviour, IPlayerUI
 			return;
 		}
 
-		// In RESET the marker stays hidden, but its sprite is still updated for later.
-		if (_displayMode != DISPLAYMODE.RESET)
+		// In NORMAL the marker stays hidden, but its sprite is still updated for later.
+		if (_displayMode != DISPLAYMODE.NORMAL)
 		{
 			_bettingActionSprite.gameObject.SetActive(true);
 		}

@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using Logger = Flush.Components.Logger;
 
 public static class Utility
 {
@@ -58,7 +59,7 @@ public static class Utility
 	/// <summary>
 	/// Same as BaccaratMoneyToString, except K starts at a raw 1,000.
 	/// </summary>
-	public static string HoldemSidePotMoneyToString(long money)
+	public static string HoldemSidePotMoneyToString(this long money)
 	{
 		string str = null;
 		MONEY_UNIT unit = GetMoneyUnit(money, 1000, 100000000);
@@ -79,7 +80,7 @@ public static class Utility
 		return str;
 	}
 
-	public static string MoneyToString(long money, params M2S_OPT[] options)
+	public static string MoneyToString(this long money, params M2S_OPT[] options)
 	{
 		return MoneyToString(money, MONEY_UNIT.ONE, options);
 	}
@@ -87,7 +88,7 @@ public static class Utility
 	/// <summary>
 	/// With addUnit set, the unit uses the same thresholds as BaccaratMoneyToString.
 	/// </summary>
-	public static string MoneyToString(long money, bool addUnit, params M2S_OPT[] options)
+	public static string MoneyToString(this long money, bool addUnit, params M2S_OPT[] options)
 	{
 		if(addUnit)
 			return MoneyToString(money, GetMoneyUnit(money, 100000, 100000000), options);
@@ -324,7 +325,7 @@ public static class Utility
 	/// Only a call made with indent 0 writes the log; nested calls get indent of at least 1 and
 	/// only append. Nothing is built when logging is off.
 	/// </summary>
-	public static void MakeClassLog(object obj, int indent, System.Text.StringBuilder stringBuilder, bool fileLog = false)
+	public static void MakeClassLog(this object obj, int indent = 0, System.Text.StringBuilder stringBuilder = null, bool fileLog = false)
 	{
         if(Logger.Level == Logger.Level_None)
             return;
@@ -514,7 +515,7 @@ public static class Utility
 		return DefaultUnixTimestamp().AddSeconds(timestamp);
 	}
 
-	public static long ConvertToUnixTimestamp(System.DateTime date)
+	public static long ConvertToUnixTimestamp(this System.DateTime date)
 	{
 		System.DateTime origin = DefaultUnixTimestamp();
 

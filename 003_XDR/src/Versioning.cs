@@ -5,6 +5,7 @@ using System.Xml;
 using System;
 using System.Text;
 using System.IO;
+using Logger = Flush.Components.Logger;
 
 class Versioning
 {
@@ -152,7 +153,7 @@ class Versioning
 		settings.NewLineChars = "\n";
 		settings.Encoding = Encoding.UTF8;
 		
-		using(XmlWriter xml = XmlWriter.Create(_contents, settings))
+		using(XmlWriter xml = XmlWriter.Create(_path, settings))
 		{
 			xml.WriteStartDocument();
 			

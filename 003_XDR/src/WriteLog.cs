@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.IO;
+using Logger = Flush.Components.Logger;
 
 public class WriteLog{
 	public static FileStream _file;

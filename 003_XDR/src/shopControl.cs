@@ -4,7 +4,7 @@ using XDR;
 using XXP_CASINO;
 using NE;
 using NE.Hsp;
-using HSPCore;
+using static HSPCore;
 
 /// <summary>
 /// Static registry of store products, sorted into slots by substring matches on product IDs.

@@ -1,22 +1,35 @@
-// Stand-in for the game engine's scripting API (UnityEngine): the console log. See README.md.
+// Stand-in for the game engine's scripting API (UnityEngine): the console log, which also reaches the handlers
+// registered with Application.RegisterLogCallback / logMessageReceived. See README.md.
 using System;
 
 namespace UnityEngine
 {
+	public enum LogType { Error = 0, Assert = 1, Warning = 2, Log = 3, Exception = 4 }
+
 	public static class Debug
 	{
-		static void Write(string kind, object message, Object context)
+		static void Write(LogType type, string kind, object message, Object context, string stackTrace = "")
 		{
-			string line = kind + (message == null ? "Null" : message.ToString());
-			if (context != null) line += " (" + context.name + ")";
+			string text = message == null ? "Null" : message.ToString();
+			string line = kind + text;
+			if (!ReferenceEquals(context, null)) line += " (" + context.name + ")";
 			Console.Out.WriteLine(line);
+			Application.Raise(text, stackTrace, type);
 		}
 
-		public static void Log(object message) { Write("", message, null); }
-		public static void Log(object message, Object context) { Write("", message, context); }
-		public static void LogWarning(object message) { Write("Warning: ", message, null); }
-		public static void LogWarning(object message, Object context) { Write("Warning: ", message, context); }
-		public static void LogError(object message) { Write("Error: ", message, null); }
-		public static void LogError(object message, Object context) { Write("Error: ", message, context); }
+		public static bool isDebugBuild { get { return true; } }
+
+		public static void Log(object message) { Write(LogType.Log, "", message, null); }
+		public static void Log(object message, Object context) { Write(LogType.Log, "", message, context); }
+		public static void LogWarning(object message) { Write(LogType.Warning, "Warning: ", message, null); }
+		public static void LogWarning(object message, Object context) { Write(LogType.Warning, "Warning: ", message, context); }
+		public static void LogError(object message) { Write(LogType.Error, "Error: ", message, null); }
+		public static void LogError(object message, Object context) { Write(LogType.Error, "Error: ", message, context); }
+		public static void LogException(Exception exception) { LogException(exception, null); }
+		public static void LogException(Exception exception, Object context)
+		{
+			Write(LogType.Exception, "Exception: ", exception.GetType().Name + ": " + exception.Message, context, exception.StackTrace ?? "");
+			if (exception.StackTrace != null) Console.Out.WriteLine(exception.StackTrace);
+		}
 	}
 }

@@ -27,8 +27,9 @@ namespace Game.Tests
 			sent.receivedMails.Add(new XXP_CASINO_MailKeys_1 { useNo = 2, mailNo = 12 });
 			sent.failedMails.Add(new XXP_CASINO_MailKeys_1 { useNo = 3, mailNo = -13 });
 
+			int length = sent.GetLength();
 			byte[] bytes = Save(sent);
-			Assert.Equal(sent.GetLength(), bytes.Length);
+			Assert.Equal(length, bytes.Length);
 			Assert.Equal(new byte[] { 0x09, 0x4C, 0xFA, 0x0A }, bytes.Take(4).ToArray()); // 156039690, big-endian
 
 			var received = new XXP_CASINO_GetAllOfReceivedMails_L2C_1();
@@ -64,9 +65,10 @@ namespace Game.Tests
 				try
 				{
 					var sent = (IMessage)Fill(type, 1);
+					int length = sent.GetLength();
 					byte[] bytes = Save(sent);
-					if (sent.GetLength() != bytes.Length)
-						failures.Add(type.Name + ": GetLength " + sent.GetLength() + " but " + bytes.Length + " bytes written");
+					if (length != bytes.Length)
+						failures.Add(type.Name + ": GetLength " + length + " but " + bytes.Length + " bytes written");
 					var received = (IMessage)Activator.CreateInstance(type);
 					var stream = new MemoryStream(bytes);
 					received.Load(new BinaryReader(stream));

@@ -657,7 +657,7 @@ namespace FortuneSlot
             string pictureURL = string.Empty;
             // China shares through QQ. All other regions share through a Facebook feed post, which
             // guest logins cannot use.
-            if (GlobalData.CountryIndex == CountryCode.China)
+            if (GlobalData.CountryIndex == COUNTRY.China)
             {
                 if (QQ.IsInstall)
                 {

@@ -1,5 +1,4 @@
 using System.Collections;
-using HSPClient;
 using structure;
 using UnityEngine;
 using UnityEngine.UI;

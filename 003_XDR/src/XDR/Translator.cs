@@ -335,16 +335,17 @@ namespace XDR
 			}
 
 			/// <summary>
-			/// 가변 길이 String의 길이를 구한다: a 4-byte length prefix and the bytes in the named encoding.
+			/// 가변 길이 String의 길이를 구한다: a 4-byte length prefix and the bytes in the named encoding;
+			/// a string field left unset goes out empty.
 			/// </summary>
 			static public int GetStringLength(string strValue, string encodingName)
 			{
-				return sizeof(int) + Encoding.GetEncoding(encodingName).GetByteCount(strValue);
+				return sizeof(int) + Encoding.GetEncoding(encodingName).GetByteCount(strValue ?? "");
 			}
 
 			static public void SaveString(BinaryWriter stream, string strValue, string encodingName)
 			{
-				byte[] rawStr = Encoding.GetEncoding(encodingName).GetBytes(strValue);
+				byte[] rawStr = Encoding.GetEncoding(encodingName).GetBytes(strValue ?? "");
 				stream.Write(IPAddress.HostToNetworkOrder(rawStr.Length));
 				stream.Write(rawStr);
 			}
@@ -359,6 +360,8 @@ namespace XDR
 			/// </summary>
 			static public int GetMessageLength(IMessage msgValue)
 			{
+				// Counted as SaveMessage writes it: a nested message carries no ID.
+				msgValue.SetSubMessageFlag(true);
 				return msgValue.GetLength();
 			}
 			

@@ -1,0 +1,10 @@
+namespace FortuneSlot
+{
+	/// <summary>
+	/// Result codes of the slot machine's answers: 0 is success.
+	/// </summary>
+	public static class EC
+	{
+		public const int Normal = 0;
+	}
+}

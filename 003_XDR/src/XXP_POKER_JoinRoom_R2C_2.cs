@@ -1,0 +1,53 @@
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.IO;
+using XDR;
+using XDR.Translator;
+
+/// <summary>
+/// Poker room join answer with the table snapshot in the second layout (_JOINROOMINFO2).
+/// </summary>
+public sealed class XXP_POKER_JoinRoom_R2C_2 : XDR.IMessage
+{
+	public const int nMsgID = 249846858;
+
+	private bool bSubMessageFlag;
+
+	public _JOINROOMINFO2 info = new _JOINROOMINFO2();
+
+	public XXP_POKER_JoinRoom_R2C_2()
+	{
+		bSubMessageFlag = false;
+	}
+
+	public override int GetID() { return nMsgID; }
+	public override String GetName() { return "XXP_POKER_JoinRoom_R2C_2"; }
+
+	public override int GetLength()
+	{
+		int nLength = 0;
+		if (!bSubMessageFlag) nLength += Serializer.GetIntLength(nMsgID);
+		nLength += Serializer.GetMessageLength(info);
+		return nLength;
+	}
+
+	public override void Save(BinaryWriter stream)
+	{
+		if (!bSubMessageFlag) stream.Write(IPAddress.HostToNetworkOrder(nMsgID));
+		Serializer.SaveMessage(stream, info);
+	}
+
+	public override void Load(BinaryReader stream)
+	{
+		if (!bSubMessageFlag)
+		{
+			int nMessageID = IPAddress.NetworkToHostOrder(stream.ReadInt32());
+			if (nMessageID != nMsgID) { throw new XDRException("XXP_POKER_JoinRoom_R2C_2.Load() - Invalid message identifier"); }
+		}
+		Serializer.LoadMessage(stream, info);
+	}
+
+	public override void SetSubMessageFlag(bool bSubMessageFlag) { this.bSubMessageFlag = bSubMessageFlag; }
+	public override bool GetSubMessageFlag() { return bSubMessageFlag; }
+}
