@@ -7,15 +7,13 @@ using UnityEngine.UI;
 /// </summary>
 public class ImageForAnimation : MonoBehaviour
 {
-	[SerializeField] private Image _image;
-	[SerializeField] private SpriteRenderer _spriteRenderer;
+	private Image _image;
+	private SpriteRenderer _spriteRenderer;
 
 	void Awake()
 	{
-		if (_image == null)
-			_image = GetComponent<Image>();
-		if (_spriteRenderer == null)
-			_spriteRenderer = GetComponent<SpriteRenderer>();
+		_image = GetComponent<Image>();
+		_spriteRenderer = GetComponent<SpriteRenderer>();
 	}
 
 	void LateUpdate()

@@ -10,7 +10,7 @@ using XDR;
 /// </summary>
 public class ProcScript : MonoBehaviour
 {
-	[SerializeField] private MonoBehaviour _target;
+	private MonoBehaviour _target;
 
 	class Proc
 	{
@@ -23,12 +23,12 @@ public class ProcScript : MonoBehaviour
 	private Coroutine _running;
 
 	/// <summary>
-	/// The script that owns the steps: the one set, else the first one above this object (or the
-	/// scene root) that has the step.
+	/// The script that owns the steps: the first one on this object or above it (else on the scene
+	/// root) that has the step.
 	/// </summary>
 	MonoBehaviour Target(string procName)
 	{
-		if (_target != null)
+		if (_target != null && FindProc(_target, procName) != null)
 			return _target;
 
 		foreach (MonoBehaviour mb in GetComponentsInParent<MonoBehaviour>(true))

@@ -26,6 +26,7 @@ public class ReuseScrollRect : MonoBehaviour
 	private int _startIdx = 0;
 	private bool _moving = false;
 	private float _moveTarget = 0f;
+	private float _movePos = 0f;
 	private bool _settingPosition = false;
 
 	public int count { get { return _count; } }
@@ -103,6 +104,7 @@ public class ReuseScrollRect : MonoBehaviour
 		else
 		{
 			_moveTarget = target;
+			_movePos = _startIdx;
 			_moving = true;
 		}
 	}
@@ -117,8 +119,8 @@ public class ReuseScrollRect : MonoBehaviour
 		if (!_moving)
 			return;
 
-		float current = Mathf.MoveTowards(_startIdx, _moveTarget, Mathf.Max(1f, _moveSpeed * _visibleCount * Time.deltaTime));
-		int idx = Mathf.RoundToInt(current);
+		_movePos = Mathf.MoveTowards(_movePos, _moveTarget, Mathf.Max(1f, _moveSpeed * _visibleCount * Time.deltaTime));
+		int idx = Mathf.RoundToInt(_movePos);
 		if (idx == (int)_moveTarget)
 			_moving = false;
 		if (idx != _startIdx)

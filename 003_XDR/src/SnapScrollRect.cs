@@ -10,7 +10,7 @@ public class SnapScrollRect : MonoBehaviour
 {
 	public event Action<int> OnItemCentered;
 
-	[SerializeField] private ScrollRect _scrollRect;
+	private ScrollRect _scrollRect;
 
 	private int _currentPage = 0;
 	private bool _moved = false;
@@ -20,8 +20,7 @@ public class SnapScrollRect : MonoBehaviour
 
 	void Awake()
 	{
-		if (_scrollRect == null)
-			_scrollRect = GetComponent<ScrollRect>();
+		_scrollRect = GetComponent<ScrollRect>();
 		if (_scrollRect != null)
 			_scrollRect.onValueChanged.AddListener(OnScrolled);
 	}

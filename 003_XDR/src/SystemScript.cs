@@ -17,6 +17,8 @@ public class SystemScript : MonoBehaviour
 
 	[SerializeField] private float _clearPhotoCacheDelay = 1f;
 
+	private static int _loadCount = 0;
+
 	void Awake()
 	{
 		if (instance != null && instance != this)
@@ -44,6 +46,7 @@ public class SystemScript : MonoBehaviour
 		DebugLog.Print("[SystemScript] LoadLevel : " + sceneName + (string.IsNullOrEmpty(message) ? string.Empty : ", " + message));
 
 		finishedSceneLoading = false;
+		int load = ++_loadCount;
 
 		// Messages that arrive while the old scene goes away wait for the new scene's root.
 		if (NetController.IsConnected)
@@ -54,18 +57,13 @@ public class SystemScript : MonoBehaviour
 
 		LoadingSceneManager.instacne.ShowFadeObject(true);
 
-		if (instance != null)
-		{
-			instance.StartCoroutine(instance._LoadLevel(sceneName));
-		}
-		else
-		{
-			SceneManager.LoadScene(sceneName);
-			OnLevelLoaded(sceneName);
-		}
+		// Made on first use when the first scene holds none.
+		if (instance == null)
+			instance = new GameObject("SystemScript").AddComponent<SystemScript>();
+		instance.StartCoroutine(instance._LoadLevel(sceneName, load));
 	}
 
-	IEnumerator _LoadLevel(string sceneName)
+	IEnumerator _LoadLevel(string sceneName, int load)
 	{
 		AsyncOperation op = SceneManager.LoadSceneAsync(sceneName);
 		while (op != null && !op.isDone)
@@ -74,16 +72,19 @@ public class SystemScript : MonoBehaviour
 		if (op == null)
 			DebugLog.Error("[SystemScript] LoadLevel failed : " + sceneName);
 
+		// A later LoadLevel finishes the loading instead.
+		if (load != _loadCount)
+			yield break;
+
 		OnLevelLoaded(sceneName);
 		InvokeClearPhotoCache();
 	}
 
-	static void OnLevelLoaded(string sceneName)
+	void OnLevelLoaded(string sceneName)
 	{
 		finishedSceneLoading = true;
 		LoadingSceneManager.instacne.ShowFadeObject(false);
-		if (instance != null)
-			instance.LNCTimeLog("LoadLevel " + sceneName);
+		LNCTimeLog("LoadLevel " + sceneName);
 	}
 
 	/// <summary>

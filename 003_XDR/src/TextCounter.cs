@@ -7,6 +7,8 @@ using UnityEngine.UI;
 /// </summary>
 public class TextCounter : Text
 {
+	private Coroutine _counting;
+
 	public Rect3D CalcSize(string str)
 	{
 		return Utility.CalcSize(this, str);
@@ -17,13 +19,15 @@ public class TextCounter : Text
 	/// </summary>
 	public void Count(long target, float duration)
 	{
-		StopCoroutine("_Count");
+		if (_counting != null)
+			StopCoroutine(_counting);
+		_counting = null;
 		if (duration <= 0f || !gameObject.activeInHierarchy)
 		{
 			text = Utility.MoneyToString(target);
 			return;
 		}
-		StartCoroutine(_Count(ParseMoney(text), target, duration));
+		_counting = StartCoroutine(_Count(ParseMoney(text), target, duration));
 	}
 
 	IEnumerator _Count(long from, long to, float duration)
@@ -37,6 +41,7 @@ public class TextCounter : Text
 			yield return null;
 		}
 		text = Utility.MoneyToString(to);
+		_counting = null;
 	}
 
 	/// <summary>

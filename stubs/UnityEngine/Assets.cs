@@ -30,6 +30,12 @@ namespace UnityEngine
 
 		Color[] Pixels { get { return m_Pixels ?? (m_Pixels = new Color[m_Width * m_Height]); } }
 		public Color[] GetPixels() { return (Color[])Pixels.Clone(); }
+		public void SetPixels(Color[] colors)
+		{
+			if (colors == null || colors.Length != m_Width * m_Height) throw new UnityException("SetPixels: the array size does not match the texture size");
+			m_Pixels = (Color[])colors.Clone();
+			m_Image = null;
+		}
 		public Color GetPixel(int x, int y)
 		{
 			if (m_Width <= 0 || m_Height <= 0) return Color.clear;
