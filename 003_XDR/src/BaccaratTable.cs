@@ -931,7 +931,7 @@ public class BaccaratTable : SceneRootBase
         // When the third slot is blank (value 00) or holds 13, tempCard is turned 90 degrees and
         // slid across before the swap. The 0.5s wait covers the two 0.3s tweens only in part. The
         // final Set runs in the tween callback.
-        if (thirdCard.nCardSuper == 00 || thirdCard.nCardSuper == 13)
+        if (thirdCard._serverRank == 00 || thirdCard._serverRank == 13)
         {
             backupPosition = tempCard.transform.localPosition;
             var tw = tempCard.transform.DOLocalRotate(new Vector3(0, 0, 90), 0.3f);

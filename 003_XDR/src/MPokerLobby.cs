@@ -424,7 +424,7 @@ public class MPokerLobby : SceneRootBase
 
 	public void OnQuickStart()
 	{
-		QuickStart((ushort)_gameType, 0, 0, 0);
+		QuickStart((ushort)_gameType, 0L, 0, 0);
 	}
 
 	public void OnQuickStartWithOption(short option)

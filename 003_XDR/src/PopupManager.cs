@@ -279,7 +279,7 @@ public class PopupManager : MonoBehaviour
 		OpenSystemPopup(SystemPopupType.Error, string.Empty, msg, LanguagePack.GetMultiLingualText("POP_EDIT_OK"), action, errorCode);
 	}
 
-	public void ShowLoading(bool tf)
+	public void ShowLoading(bool tf = true)
 	{
 		_loading.SetActive(tf);
 	}

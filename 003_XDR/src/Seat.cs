@@ -994,6 +994,16 @@ public abstract partial class Seat : MonoBehaviour
             ThrowCards(card, dest, end);
         }
     }
+    public void ThrowCards(Card card, Vector3 dest, Action end)
+    {
+        card.transform.DOLocalMove(dest, 0.13f, true).OnComplete(delegate
+        {
+            if (end != null)
+            {
+                end();
+            }
+        });
+    }
     IEnumerator _WaitForAnimations(int animations, Action end)
     {
         float started = Time.time;

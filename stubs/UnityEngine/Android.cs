@@ -9,7 +9,6 @@ namespace UnityEngine
 		readonly string m_ClassName;
 		public AndroidJavaObject(string className, params object[] args) { m_ClassName = className; }
 		Exception NoVm(string method) { return new UnityException("AndroidJavaObject " + m_ClassName + "." + method + ": there is no Java VM (not an Android device)"); }
-		public void Call(string methodName, params object[] args) { throw NoVm(methodName); }
 		public T Call<T>(string methodName, params object[] args) { throw NoVm(methodName); }
 		public void CallStatic(string methodName, params object[] args) { throw NoVm(methodName); }
 		public T CallStatic<T>(string methodName, params object[] args) { throw NoVm(methodName); }

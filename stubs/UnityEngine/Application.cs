@@ -1,5 +1,5 @@
 // Stand-in for the game engine's scripting API (UnityEngine): Application (platform, folders, Quit, OpenURL, log
-// callbacks). The platform is a desktop player unless STANDIN_PLATFORM names another (e.g. Android); the data
+// callback). The platform is a desktop player unless STANDIN_PLATFORM names another (e.g. Android); the data
 // folders are under the temp folder. See README.md.
 using System;
 using System.IO;
@@ -8,13 +8,12 @@ namespace UnityEngine
 {
 	public enum RuntimePlatform
 	{
-		OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11,
-		LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17,
+		WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13,
 	}
 
 	public enum SystemLanguage { English = 10, Japanese = 23 }
 
-	public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
+	public enum NetworkReachability { NotReachable = 0, ReachableViaLocalAreaNetwork = 2 }
 
 	public static class Application
 	{
@@ -42,7 +41,6 @@ namespace UnityEngine
 		public static void CaptureScreenshot(string filename) { Console.Out.WriteLine("[Application] CaptureScreenshot " + filename + " (nothing is rendered)"); }
 
 		public static void RegisterLogCallback(LogCallback handler) { s_Handlers = handler; }
-		public static event LogCallback logMessageReceived { add { s_Handlers += value; } remove { s_Handlers -= value; } }
 		internal static void Raise(string condition, string stackTrace, LogType type)
 		{
 			LogCallback h = s_Handlers;

@@ -8,8 +8,8 @@ using System.IO.Compression;
 
 namespace UnityEngine
 {
-	public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
-	public enum FontStyle { Normal = 0, Bold = 1, Italic = 2, BoldAndItalic = 3 }
+	public enum TextureFormat { ARGB32 = 5 }
+	public enum FontStyle { Normal = 0 }
 	public enum TextAnchor { UpperLeft = 0, UpperCenter = 1, UpperRight = 2, MiddleLeft = 3, MiddleCenter = 4, MiddleRight = 5, LowerLeft = 6, LowerCenter = 7, LowerRight = 8 }
 
 	public class Texture : Object
@@ -141,11 +141,10 @@ namespace UnityEngine
 		public Texture2D texture { get; private set; }
 		public Rect rect { get; private set; }
 		public Rect textureRect { get { return rect; } }
-		public Vector2 pivot { get; private set; }
 		public Vector4 border { get; private set; }
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
 		{
-			return new Sprite { texture = texture, rect = rect, pivot = pivot, name = texture != null ? texture.name : "" };
+			return new Sprite { texture = texture, rect = rect, name = texture != null ? texture.name : "" };
 		}
 	}
 
@@ -158,7 +157,6 @@ namespace UnityEngine
 	{
 		internal Material() { }
 		public Material(Shader shader) { this.shader = shader; }
-		public Material(Material source) { shader = source.shader; }
 		public Shader shader { get; set; }
 	}
 
@@ -173,10 +171,8 @@ namespace UnityEngine
 	public class Font : Object
 	{
 		public Font() { }
-		public Font(string name) { this.name = name; }
 		internal static int Advance(char c, int size) { return c >= 0x1100 ? size : (size + 1) / 2; }
 		public void RequestCharactersInTexture(string characters, int size, FontStyle style) { }
-		public bool GetCharacterInfo(char ch, out CharacterInfo info, int size) { return GetCharacterInfo(ch, out info, size, FontStyle.Normal); }
 		public bool GetCharacterInfo(char ch, out CharacterInfo info, int size, FontStyle style)
 		{
 			info = new CharacterInfo { advance = Advance(ch, size <= 0 ? 14 : size) };
@@ -189,8 +185,5 @@ namespace UnityEngine
 		public Vector3 position;
 	}
 
-	public interface ICanvasRaycastFilter
-	{
-		bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera);
-	}
+	public interface ICanvasRaycastFilter { }
 }

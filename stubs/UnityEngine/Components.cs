@@ -10,24 +10,18 @@ namespace UnityEngine
 	public class Animator : Behaviour
 	{
 		readonly Dictionary<string, bool> m_Bools = new Dictionary<string, bool>();
-		string m_State = "";
-		public void Play(string stateName) { Play(stateName, -1, 0f); }
-		public void Play(string stateName, int layer) { Play(stateName, layer, 0f); }
-		public void Play(string stateName, int layer, float normalizedTime) { m_State = stateName ?? ""; }
+		public void Play(string stateName) { }
 		public void StopPlayback() { }
 		public void SetBool(string name, bool value) { m_Bools[name] = value; }
-		public bool GetBool(string name) { return m_Bools.TryGetValue(name, out bool v) && v; }
-		// blank clips: the state playing has already reached its end
-		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(m_State, 1f); }
+		// blank clips: whatever state plays has already reached its end
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(1f); }
 	}
 
 	public struct AnimatorStateInfo
 	{
-		readonly string m_Name;
 		readonly float m_NormalizedTime;
-		internal AnimatorStateInfo(string name, float normalizedTime) { m_Name = name; m_NormalizedTime = normalizedTime; }
+		internal AnimatorStateInfo(float normalizedTime) { m_NormalizedTime = normalizedTime; }
 		public float normalizedTime { get { return m_NormalizedTime; } }
-		public bool IsName(string name) { return m_Name == name; }
 	}
 
 	// The legacy animation component: it plays the clips it holds; a blank one holds none.
@@ -39,7 +33,6 @@ namespace UnityEngine
 		public bool Play() { return m_States.Count > 0; }
 		public bool Play(string animation) { return m_States.Exists(s => s.name == animation); }
 		public void Stop() { }
-		public void Stop(string name) { }
 		public IEnumerator GetEnumerator() { return m_States.ToArray().GetEnumerator(); }
 	}
 
@@ -62,7 +55,6 @@ namespace UnityEngine
 		public void Play(bool withChildren) { m_Playing = true; m_Started = Time.time; }
 		public void Stop() { Stop(true); }
 		public void Stop(bool withChildren) { m_Playing = false; }
-		public void Clear() { }
 		public void Clear(bool withChildren) { }
 	}
 
@@ -109,7 +101,6 @@ namespace UnityEngine
 		public void Play() { m_Playing = true; m_Started = Time.time; }
 		public void Stop() { m_Playing = false; }
 		public void PlayOneShot(AudioClip clip) { }
-		public void PlayOneShot(AudioClip clip, float volumeScale) { }
 	}
 
 	// An orthographic camera at its position; screen points map onto the world by its size and the screen's.
@@ -126,7 +117,7 @@ namespace UnityEngine
 		{
 			get
 			{
-				foreach (Object o in FindAll(typeof(Camera), false))
+				foreach (Object o in FindAll(typeof(Camera)))
 					if (((Camera)o).enabled && ((Camera)o).CompareTag("MainCamera")) return (Camera)o;
 				var go = new GameObject("Main Camera") { tag = "MainCamera", m_IsPlaceholder = true };
 				go.transform.position = new Vector3(0f, 0f, -10f);

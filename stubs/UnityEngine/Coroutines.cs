@@ -17,7 +17,7 @@ namespace UnityEngine
 		internal bool m_Done;
 		internal Coroutine m_WaitFor;            // a nested coroutine
 		internal int m_ResumeFrame;              // yield null and the like: the frame to go on in
-		internal float m_ResumeTime = -1f;       // WaitForSeconds (scaled time)
+		internal float m_ResumeTime = -1f;       // WaitForSeconds
 		internal Func<bool> m_Until;             // WWW and async operations
 		internal Coroutine() { }
 	}

@@ -1,5 +1,5 @@
 // Stand-in for the game engine's scripting API (UnityEngine): the console log, which also reaches the handlers
-// registered with Application.RegisterLogCallback / logMessageReceived. See README.md.
+// registered with Application.RegisterLogCallback. See README.md.
 using System;
 
 namespace UnityEngine
@@ -28,8 +28,16 @@ namespace UnityEngine
 		public static void LogException(Exception exception) { LogException(exception, null); }
 		public static void LogException(Exception exception, Object context)
 		{
-			Write(LogType.Exception, "Exception: ", exception.GetType().Name + ": " + exception.Message, context, exception.StackTrace ?? "");
-			if (exception.StackTrace != null) Console.Out.WriteLine(exception.StackTrace);
+			// the script's frames, without the reflection that called it
+			var stack = new System.Text.StringBuilder();
+			foreach (string frame in (exception.StackTrace ?? "").Split('\n'))
+			{
+				string f = frame.TrimEnd('\r');
+				if (f.StartsWith("   at System.Reflection.") || f.StartsWith("   at InvokeStub_")) break;
+				if (f.Length > 0) stack.Append(f).Append('\n');
+			}
+			Write(LogType.Exception, "Exception: ", exception.GetType().Name + ": " + exception.Message, context, stack.ToString());
+			Console.Out.Write(stack.ToString());
 		}
 	}
 }

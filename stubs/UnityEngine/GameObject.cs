@@ -22,10 +22,6 @@ namespace UnityEngine
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, false) { }
-		public GameObject(string name, params Type[] components) : this(name, false)
-		{
-			foreach (Type t in components) AddComponent(t);
-		}
 		internal GameObject(string name, bool asset)
 		{
 			this.name = name;
@@ -38,11 +34,8 @@ namespace UnityEngine
 
 		public Transform transform { get { return m_Transform; } }
 		public GameObject gameObject { get { return this; } }
-		public int layer { get; set; }
-		public bool isStatic { get; set; }
 		public string tag { get { return m_Tag; } set { m_Tag = value ?? "Untagged"; } }
 		public bool CompareTag(string tag) { return m_Tag == tag; }
-		public Scene scene { get { return new Scene(transform.root.gameObject.m_SceneHandle); } }
 
 		public bool activeSelf { get { return m_ActiveSelf; } }
 		public bool activeInHierarchy
@@ -54,7 +47,6 @@ namespace UnityEngine
 				return !m_IsAsset;
 			}
 		}
-		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 		public void SetActive(bool value)
 		{
 			if (m_ActiveSelf == value || m_Destroyed) return;
@@ -88,8 +80,7 @@ namespace UnityEngine
 				return null;
 			}
 			foreach (RequireComponent r in componentType.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (Type t in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-					if (t != null && !t.IsAbstract && FindComponent(t) == null) AddComponent(t);
+				if (r.m_Type0 != null && !r.m_Type0.IsAbstract && FindComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
 			Component c = CreateComponent(componentType);
 			m_Components.Add(c);
 			PlayerLoop.ComponentAdded(c);
@@ -113,17 +104,8 @@ namespace UnityEngine
 
 		public Component GetComponent(Type type) { return FindOrBlank(type); }
 		public T GetComponent<T>() { return (T)(object)FindOrBlank(typeof(T)); }
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in m_Components)
-				if (!c.m_Destroyed && (c.GetType().Name == type || c.GetType().FullName == type)) return c;
-			return null;
-		}
-		public Component[] GetComponents(Type type) { return Collect<Component>(type, false, 0).ToArray(); }
 		public T[] GetComponents<T>() { return Collect<T>(typeof(T), false, 0).ToArray(); }
-		public void GetComponents<T>(List<T> results) { results.Clear(); results.AddRange(Collect<T>(typeof(T), false, 0)); }
 
-		public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
 		public Component GetComponentInChildren(Type type, bool includeInactive)
 		{
 			foreach (Component c in Collect<Component>(type, includeInactive, 1)) return c;
@@ -131,10 +113,8 @@ namespace UnityEngine
 		}
 		public T GetComponentInChildren<T>() { return (T)(object)GetComponentInChildren(typeof(T), false); }
 		public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return Collect<Component>(type, includeInactive, 1).ToArray(); }
 		public T[] GetComponentsInChildren<T>() { return Collect<T>(typeof(T), false, 1).ToArray(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return Collect<T>(typeof(T), includeInactive, 1).ToArray(); }
-		public void GetComponentsInChildren<T>(bool includeInactive, List<T> results) { results.Clear(); results.AddRange(Collect<T>(typeof(T), includeInactive, 1)); }
 
 		public Component GetComponentInParent(Type type)
 		{
@@ -177,7 +157,6 @@ namespace UnityEngine
 			}
 			return null;
 		}
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 		public static GameObject FindGameObjectWithTag(string tag)
 		{
 			foreach (GameObject go in PlayerLoop.LiveObjects())
@@ -197,8 +176,6 @@ namespace UnityEngine
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 		public void SendMessage(string methodName, object value, SendMessageOptions options) { Messages.Send(new List<GameObject> { this }, methodName, value, options); }
-		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver); }
 		public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
 		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
 		{
@@ -206,9 +183,6 @@ namespace UnityEngine
 			m_Transform.CollectTree(l);
 			Messages.Send(l, methodName, parameter, options);
 		}
-		public void SendMessageUpwards(string methodName) { SendMessageUpwards(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessageUpwards(string methodName, object value) { SendMessageUpwards(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessageUpwards(string methodName, SendMessageOptions options) { SendMessageUpwards(methodName, null, options); }
 		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
 		{
 			var l = new List<GameObject>();

@@ -6,14 +6,14 @@ namespace UnityEngine
 {
 	public enum KeyCode
 	{
-		None = 0, Return = 13, Escape = 27, Comma = 44, Period = 46,
+		Return = 13, Escape = 27, Comma = 44, Period = 46,
 		Alpha0 = 48, Alpha1 = 49, Alpha2 = 50, Alpha3 = 51, Alpha4 = 52, Alpha5 = 53, Alpha6 = 54, Alpha7 = 55, Alpha8 = 56, Alpha9 = 57,
 		A = 97, B = 98, C = 99, D = 100, E = 101, F = 102, I = 105, P = 112, Q = 113, R = 114, S = 115, T = 116, U = 117, V = 118, W = 119, Z = 122,
 		Keypad0 = 256, Keypad1 = 257, Keypad2 = 258, Keypad3 = 259, Keypad4 = 260, Keypad5 = 261, Keypad6 = 262, Keypad7 = 263, Keypad8 = 264,
 		RightArrow = 275, LeftArrow = 276, PageUp = 280, PageDown = 281,
 	}
 
-	public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
+	public enum TouchPhase { Began = 0, Moved = 1, Ended = 3, Canceled = 4 }
 
 	public struct Touch
 	{

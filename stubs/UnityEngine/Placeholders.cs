@@ -1,16 +1,17 @@
 // Stand-in for the game engine's scripting API (UnityEngine): what scenes and prefabs would hold. Scenes and prefabs
 // are not written, so where a script reaches into one the stand-in answers with a blank placeholder object:
 //  - a new component's serialized fields (public, or [SerializeField]) of an engine-object type that nothing assigned:
-//    a child GameObject named after the field carrying a blank component of the field's type (inactive for a
-//    GameObject or a project script, as panels and popups wait hidden in a scene; active for engine components such
-//    as Text or Image); a field named like a prefab gets a prefab (outside the scene); art, sound and fonts get blank
-//    assets; a script of a type that an ancestor object already carries gets that one. Placeholders' own fields are
-//    filled down to a small depth. Serialized arrays and lists are never null (empty), strings are "", serializable
-//    classes are created, as the engine's deserializer does.
+//    an active child object named after the field carrying a blank component of the field's type; a GameObject
+//    field gets an inactive child (panels and effects wait hidden in a scene until shown); a field named like a
+//    prefab gets a prefab (outside the scene); art, sound and fonts get blank assets; a script of a type that an
+//    ancestor object already carries gets that one. Placeholders' own fields are filled down to a small depth.
+//    Serialized arrays and lists are never null (empty), strings are "", serializable classes are created, as the
+//    engine's deserializer does.
 //  - a placeholder asked for a component it lacks gets a blank one (an abstract type: the subclass named like the
-//    object, or the only one).
+//    object, or the only one); asked for a child by index, blank children up to it.
 // Also Instantiate (Cloner): clones the tree with its components, copying serialized fields and remapping references
 // inside the cloned tree. See README.md.
+#pragma warning disable SYSLIB0050 // the engine's rules read [Serializable] and [NonSerialized]
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -41,8 +42,6 @@ namespace UnityEngine
 			for (Type t = type; t != null && !IsCore(t); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(Declared)) yield return f;
 		}
-
-		internal static int DepthOf(GameObject go) { return go.m_PlaceholderDepth; }
 
 		internal static void Fill(Component c)
 		{
@@ -77,7 +76,7 @@ namespace UnityEngine
 			if (ft.IsArray) return Array.CreateInstance(ft.GetElementType(), 0);
 			if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(ft);
 			if (typeof(Object).IsAssignableFrom(ft)) return MakeObject(ft, fieldName, owner);
-			if (ft.IsClass && !ft.IsAbstract && ((ft.Attributes & TypeAttributes.Serializable) != 0 || InEvents(ft)) && ft.Assembly != typeof(object).Assembly && nesting < 5)
+			if (ft.IsClass && !ft.IsAbstract && ((ft.Attributes & TypeAttributes.Serializable) != 0 || InEvents(ft)) && !(ft.Namespace ?? "").StartsWith("System") && nesting < 5)
 			{
 				object o;
 				try { o = Activator.CreateInstance(ft, true); } catch { return null; }
@@ -96,13 +95,13 @@ namespace UnityEngine
 		static Object MakeObject(Type ft, string fieldName, Component owner)
 		{
 			GameObject go = owner.gameObject;
-			if (ft.IsAbstract || ft == typeof(Object)) return null;
 			bool prefab = fieldName.IndexOf("prefab", StringComparison.OrdinalIgnoreCase) >= 0;
 			string name = fieldName;
-			if (ft == typeof(GameObject))
+			if (ft.IsAbstract) return null;
+			if (ft == typeof(GameObject) || ft == typeof(Object))
 			{
 				if (go.m_PlaceholderDepth >= MaxDepth) return null;
-				return NewObject(go, name, !prefab ? false : true, prefab);
+				return NewObject(go, name, prefab, prefab);
 			}
 			if (typeof(Component).IsAssignableFrom(ft))
 			{
@@ -112,7 +111,7 @@ namespace UnityEngine
 					for (Transform t = go.transform; t != null; t = t.m_Parent)
 						foreach (Component k in t.gameObject.m_Components)
 							if (k != owner && !k.m_Destroyed && ft.IsInstanceOfType(k)) return k;
-				GameObject holder = NewObject(go, name, prefab || !script, prefab);
+				GameObject holder = NewObject(go, name, true, prefab);
 				return typeof(Transform).IsAssignableFrom(ft) ? holder.transform : holder.AddComponent(ft);
 			}
 			return BlankAsset(ft, name);
@@ -147,7 +146,7 @@ namespace UnityEngine
 			return go;
 		}
 
-		// Transform.Find of a child that no file holds
+		// Transform.Find of a child that no file holds, and a placeholder's children by index
 		internal static Transform BlankChild(Transform parent, string name)
 		{
 			return NewObject(parent.gameObject, name, true, false).transform;
@@ -184,7 +183,7 @@ namespace UnityEngine
 
 	static class Cloner
 	{
-		internal static Object Clone(Object original, Transform parent, bool worldPositionStays, Vector3? position, Quaternion? rotation)
+		internal static Object Clone(Object original)
 		{
 			if (!Object.IsAlive(original)) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject src = original as GameObject ?? (original as Component)?.gameObject;
@@ -195,8 +194,6 @@ namespace UnityEngine
 			{
 				GameObject dst = CloneTree(src, null, map);
 				dst.name = src.name + "(Clone)";
-				if (parent != null) dst.transform.SetParent(parent, worldPositionStays);
-				if (position.HasValue) { dst.transform.position = position.Value; dst.transform.rotation = rotation.Value; }
 				foreach (var pair in map)
 					if (pair.Key is Component c && !(c is Transform)) CopyFields(c, (Component)pair.Value, map);
 				foreach (var pair in map)
@@ -213,7 +210,6 @@ namespace UnityEngine
 				m_ActiveSelf = src.m_ActiveSelf,
 				m_IsPlaceholder = src.m_IsPlaceholder,
 				m_PlaceholderDepth = src.m_PlaceholderDepth,
-				layer = src.layer,
 				tag = src.tag,
 			};
 			map[src] = dst;
@@ -275,7 +271,7 @@ namespace UnityEngine
 				foreach (object x in (IList)v) n.Add(Copy(x, et, map, nesting + 1, out object e) ? e : null);
 				result = n; return true;
 			}
-			if ((vt.Attributes & TypeAttributes.Serializable) != 0 && vt.Assembly != typeof(object).Assembly)
+			if ((vt.Attributes & TypeAttributes.Serializable) != 0 && !(vt.Namespace ?? "").StartsWith("System"))
 			{
 				object n;
 				try { n = Activator.CreateInstance(vt, true); } catch { n = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(vt); }

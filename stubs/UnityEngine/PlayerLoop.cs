@@ -14,8 +14,8 @@
 //   Pause(bool paused)     sends OnApplicationPause(paused) to the scripts of active objects.
 //   Quit()                 sends OnApplicationQuit, then destroys every object (Application.Quit asks for it at the
 //                          end of the frame); HasQuit tells that either happened.
-//   Roots()                the live root objects of the loaded scenes and of the DontDestroyOnLoad scene.
-//   Now                    the loop's clock (seconds of unscaled time since the start).
+//   Roots()                the live root objects of the loaded scenes and of the DontDestroyOnLoad scene (not those
+//                          hidden by hideFlags).
 // Call everything on one thread (the engine's main thread). Time.* follows the deltaTimes given to Frame.
 using System;
 using System.Collections;
@@ -35,12 +35,11 @@ namespace UnityEngine
 		static int s_Suspend;
 		static bool s_QuitRequested;
 
-		internal static float s_Time, s_DeltaTime, s_UnscaledTime, s_UnscaledDeltaTime, s_SmoothDeltaTime, s_TimeScale = 1f, s_LevelLoadTime;
+		internal static float s_Time, s_DeltaTime, s_SmoothDeltaTime;
 		internal static int s_FrameCount;
 		internal static bool s_InFrame;
 
 		public static bool HasQuit { get; private set; }
-		public static float Now { get { return s_UnscaledTime; } }
 
 		public static void RegisterScene(string name, int buildIndex, Action<Scene> build) { SceneManager.Register(name, buildIndex, build); }
 		public static void RegisterResource(string path, Object asset) { Resources.s_Registered[path] = asset; }
@@ -48,7 +47,7 @@ namespace UnityEngine
 		public static IEnumerable<GameObject> Roots()
 		{
 			foreach (GameObject go in LiveObjects())
-				if (go.transform.parent == null) yield return go;
+				if (go.transform.parent == null && !go.HiddenFromHierarchy) yield return go;
 		}
 
 		public static void Frame(float deltaTime)
@@ -56,10 +55,8 @@ namespace UnityEngine
 			if (HasQuit) return;
 			if (deltaTime < 0f) deltaTime = 0f;
 			s_FrameCount++;
-			s_UnscaledDeltaTime = deltaTime;
-			s_UnscaledTime += deltaTime;
-			s_DeltaTime = deltaTime * s_TimeScale;
-			s_Time += s_DeltaTime;
+			s_DeltaTime = deltaTime;
+			s_Time += deltaTime;
 			s_SmoothDeltaTime = s_FrameCount == 1 ? s_DeltaTime : s_SmoothDeltaTime + (s_DeltaTime - s_SmoothDeltaTime) * 0.2f;
 			s_InFrame = true;
 			try
@@ -93,7 +90,7 @@ namespace UnityEngine
 			if (HasQuit) return;
 			foreach (MonoBehaviour b in s_Behaviours.ToArray())
 				if (!b.m_Destroyed && b.m_Awoken) CallMessage(b, "OnApplicationQuit", false);
-			foreach (GameObject go in Roots()) DestroyNow(go);
+			foreach (GameObject go in LiveObjects()) if (go.transform.parent == null) DestroyNow(go);
 			HasQuit = true;
 		}
 		internal static void RequestQuit() { s_QuitRequested = true; }
@@ -185,14 +182,17 @@ namespace UnityEngine
 			return result;
 		}
 
+		static readonly Dictionary<(Type, string, int), MethodInfo> s_Messages = new Dictionary<(Type, string, int), MethodInfo>();
 		internal static void CallMessage(MonoBehaviour b, string name, bool startCoroutine, params object[] args)
 		{
-			foreach (MethodInfo m in Messages.Methods(b.GetType(), name))
-				if (m.GetParameters().Length == args.Length)
-				{
-					Call(b, m, args, startCoroutine);
-					return;
-				}
+			var key = (b.GetType(), name, args.Length);
+			if (!s_Messages.TryGetValue(key, out MethodInfo found))
+			{
+				foreach (MethodInfo m in Messages.Methods(key.Item1, name))
+					if (m.GetParameters().Length == args.Length) { found = m; break; }
+				s_Messages[key] = found;
+			}
+			if (found != null) Call(b, found, args, startCoroutine);
 		}
 
 		// ---- destruction

@@ -54,13 +54,10 @@ namespace UnityEngine
 		public static void SetString(string key, string value) { Set(key, "string", value ?? ""); }
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { return TryGet(key, "int", out JsonElement e) ? e.GetInt32() : defaultValue; }
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
 		public static float GetFloat(string key, float defaultValue) { return TryGet(key, "float", out JsonElement e) ? e.GetSingle() : defaultValue; }
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { return TryGet(key, "string", out JsonElement e) ? e.GetString() : defaultValue; }
 		public static bool HasKey(string key) { lock (s_Lock) return Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { lock (s_Lock) { if (Values.Remove(key)) Save(); } }
-		public static void DeleteAll() { lock (s_Lock) { Values.Clear(); Save(); } }
 
 		public static void Save()
 		{

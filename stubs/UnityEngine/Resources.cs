@@ -67,12 +67,10 @@ namespace UnityEngine
 
 	public class TextAsset : Object
 	{
-		readonly byte[] m_Bytes;
+		readonly string m_Text;
 		public TextAsset() : this("") { }
-		public TextAsset(string text) { m_Bytes = System.Text.Encoding.UTF8.GetBytes(text ?? ""); }
-		public TextAsset(byte[] bytes) { m_Bytes = bytes ?? new byte[0]; }
-		public string text { get { return System.Text.Encoding.UTF8.GetString(m_Bytes); } }
-		public byte[] bytes { get { return m_Bytes; } }
+		public TextAsset(string text) { m_Text = text ?? ""; }
+		public string text { get { return m_Text; } }
 		public override string ToString() { return text; }
 	}
 }

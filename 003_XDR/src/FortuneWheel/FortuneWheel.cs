@@ -348,7 +348,7 @@ namespace FortuneWheel
 
 
 			spinBtnController.SetButtonState(false);
-			spinBtnController.SetButtonState(_isAuto ? SpinButtonController.State.AutoSpinReady : SpinButtonController.State.NormalSpinReady);
+			spinBtnController.SetButtonState(_isAuto ? SpinButtonController.State.NormalAuto : SpinButtonController.State.NormalSpinReady);
 			spinBtnController.SetAuto(_isAuto);
 
 		}

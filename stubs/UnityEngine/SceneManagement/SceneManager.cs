@@ -7,42 +7,26 @@ using System.Collections.Generic;
 
 namespace UnityEngine.SceneManagement
 {
-	public enum LoadSceneMode { Single = 0, Additive = 1 }
-
-	public struct Scene : IEquatable<Scene>
+	public struct Scene
 	{
 		readonly int m_Handle;
 		internal Scene(int handle) { m_Handle = handle; }
-		public int handle { get { return m_Handle; } }
 		public string name { get { return SceneManager.Info(m_Handle).name; } }
 		public int buildIndex { get { return SceneManager.Info(m_Handle).buildIndex; } }
-		public bool isLoaded { get { return SceneManager.Info(m_Handle).loaded; } }
-		public bool IsValid() { return SceneManager.Info(m_Handle).name != null; }
-		public GameObject[] GetRootGameObjects()
-		{
-			var l = new List<GameObject>();
-			foreach (GameObject go in PlayerLoop.Roots()) if (go.m_SceneHandle == m_Handle) l.Add(go);
-			return l.ToArray();
-		}
-		public static bool operator ==(Scene a, Scene b) { return a.m_Handle == b.m_Handle; }
-		public static bool operator !=(Scene a, Scene b) { return a.m_Handle != b.m_Handle; }
-		public bool Equals(Scene o) { return m_Handle == o.m_Handle; }
-		public override bool Equals(object o) { return o is Scene s && Equals(s); }
-		public override int GetHashCode() { return m_Handle; }
 	}
 
 	public static class SceneManager
 	{
 		internal const int DontDestroyScene = -1;
 		sealed class Entry { internal string name; internal int buildIndex; internal Action<Scene> build; }
-		internal sealed class Loaded { internal string name; internal int buildIndex; internal bool loaded; }
+		internal sealed class Loaded { internal string name; internal int buildIndex; }
 		sealed class Request { internal Entry entry; internal AsyncOperation op; internal int frame; }
 
 		static readonly List<Entry> s_Table = new List<Entry>();
 		static readonly Dictionary<int, Loaded> s_Scenes = new Dictionary<int, Loaded>
 		{
-			{ 0, new Loaded { name = "", buildIndex = -1, loaded = true } },
-			{ DontDestroyScene, new Loaded { name = "DontDestroyOnLoad", buildIndex = -1, loaded = true } },
+			{ 0, new Loaded { name = "", buildIndex = -1 } },
+			{ DontDestroyScene, new Loaded { name = "DontDestroyOnLoad", buildIndex = -1 } },
 		};
 		static readonly List<Request> s_Requests = new List<Request>();
 		static int s_NextHandle = 1;
@@ -55,23 +39,19 @@ namespace UnityEngine.SceneManagement
 		}
 		internal static Loaded Info(int handle)
 		{
-			return s_Scenes.TryGetValue(handle, out Loaded l) ? l : new Loaded { buildIndex = -1 };
+			return s_Scenes[handle];
 		}
 
 		public static Scene GetActiveScene() { return new Scene(ActiveHandle); }
 
-		public static void LoadScene(string sceneName) { Ask(Find(sceneName, -1), null); }
-		public static void LoadScene(int sceneBuildIndex) { Ask(Find(null, sceneBuildIndex), null); }
-		public static void LoadScene(string sceneName, LoadSceneMode mode) { LoadScene(sceneName); }
-		public static AsyncOperation LoadSceneAsync(string sceneName) { return Ask(Find(sceneName, -1), new AsyncOperation()); }
-		public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return Ask(Find(null, sceneBuildIndex), new AsyncOperation()); }
-		public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode) { return LoadSceneAsync(sceneName); }
+		public static void LoadScene(string sceneName) { Ask(Find(sceneName), null); }
+		public static AsyncOperation LoadSceneAsync(string sceneName) { return Ask(Find(sceneName), new AsyncOperation()); }
 
-		static Entry Find(string name, int index)
+		static Entry Find(string name)
 		{
-			Entry e = s_Table.Find(x => name != null ? x.name == name : x.buildIndex == index);
+			Entry e = s_Table.Find(x => x.name == name);
 			if (e == null)
-				Debug.LogError("Scene '" + (name ?? index.ToString()) + "' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded.");
+				Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings or the AssetBundle has not been loaded.");
 			return e;
 		}
 
@@ -89,7 +69,6 @@ namespace UnityEngine.SceneManagement
 			{
 				Request r = s_Requests[0];
 				if (r.frame > PlayerLoop.s_FrameCount) return;
-				if (r.op != null && !r.op.allowSceneActivation) { r.op.m_Progress = 0.9f; return; }
 				s_Requests.RemoveAt(0);
 				Load(r.entry);
 				r.op?.Complete();
@@ -98,13 +77,11 @@ namespace UnityEngine.SceneManagement
 
 		static void Load(Entry e)
 		{
-			foreach (GameObject go in PlayerLoop.Roots())
-				if (go.m_SceneHandle != DontDestroyScene) PlayerLoop.DestroyNow(go);
-			foreach (Loaded l in s_Scenes.Values) if (l.name != "DontDestroyOnLoad") l.loaded = false;
+			foreach (GameObject go in PlayerLoop.LiveObjects())
+				if (go.transform.parent == null && go.m_SceneHandle != DontDestroyScene && !go.NotSaved) PlayerLoop.DestroyNow(go);
 			int handle = s_NextHandle++;
-			s_Scenes[handle] = new Loaded { name = e.name, buildIndex = e.buildIndex, loaded = true };
+			s_Scenes[handle] = new Loaded { name = e.name, buildIndex = e.buildIndex };
 			ActiveHandle = handle;
-			PlayerLoop.s_LevelLoadTime = PlayerLoop.s_Time;
 			PlayerLoop.Suspend();
 			try { e.build?.Invoke(new Scene(handle)); }
 			catch (Exception x) { Debug.LogException(x); }

@@ -6,7 +6,7 @@ namespace UnityEngine.UI
 {
 	public class Text : MaskableGraphic
 	{
-		static readonly Regex s_RichTag = new Regex(@"</?(b|i|color|size|material|quad)(=[^>]*)?>", RegexOptions.IgnoreCase);
+		static readonly Regex s_RichTag = new Regex(@"</?(b|i|color|size)(=[^>]*)?>", RegexOptions.IgnoreCase);
 
 		string m_Text = "";
 		[SerializeField] Font m_Font;
