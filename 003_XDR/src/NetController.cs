@@ -137,9 +137,9 @@ public class NetController : MonoBehaviour, HSPCore.HSPLoginCB, HSPCore.HSPLogou
 			DebugLog.Error("_xloController is null");
         }
 
-		// Only the HSP and REAL_US launching zones are accepted; any other zone only logs an error
-		// and setup goes on.
-		if (HSPConfiguration.LaunchingZone != HSPLaunchingZoneType.HSP &&			
+		// Only the real launching zones, REAL_JP (HSP's own) and REAL_US, are accepted; any other
+		// zone only logs an error and setup goes on.
+		if (HSPConfiguration.LaunchingZone != HSPLaunchingZoneType.REAL_JP &&			
 			HSPConfiguration.LaunchingZone != HSPLaunchingZoneType.REAL_US) {
 			DebugLog.Error ("Invalid Launching Zone. Check 'LaunchingZone' option on HSPUnityPlugin");
 		}			

@@ -826,7 +826,7 @@ public class XLOController : MonoBehaviour, ILobbyCallback, ILobbyManagerCallbac
 			}
             else
             {
-                var message = (IMessage)type.InvokeMember(null, BindingFlags.CreateInstance | BindingFlags.Public, 
+                var message = (IMessage)type.InvokeMember(null, BindingFlags.CreateInstance | BindingFlags.Public | BindingFlags.Instance, 
                                                               null, null, null);
 
                 XDR.Translator.Serializer.LoadMessage(br, message);
