@@ -178,7 +178,7 @@ namespace Game.Tests
 					new WELRIFEN.TCP_TP.AnsConnect { errorCode = 0 }.Save(new BinaryWriter(ms));
 					stream.Write(Frame(ms.ToArray(), 0, 0x01, (uint)ms.Length));
 					script(stream);
-					Thread.Sleep(500);
+					Thread.Sleep(5000); // holds the link open past the client's checks
 				}
 			});
 			thread.IsBackground = true;
