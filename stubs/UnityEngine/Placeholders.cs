@@ -5,10 +5,11 @@
 //    field gets an inactive child (panels and effects wait hidden in a scene until shown); a field named like a
 //    prefab gets a prefab (outside the scene); art, sound and fonts get blank assets; a script of a type that an
 //    ancestor object already carries gets that one. Placeholders' own fields are filled down to a small depth.
-//    Serialized arrays and lists are never null (empty), strings are "", serializable classes are created, as the
-//    engine's deserializer does.
-//  - a placeholder asked for a component it lacks gets a blank one (an abstract type: the subclass named like the
-//    object, or the only one); asked for a child by index, blank children up to it.
+//    Serialized arrays and lists are never null (empty; a sprite list that scripts index holds one blank sprite),
+//    strings are "", serializable classes are created, as the engine's deserializer does.
+//  - a placeholder asked for a component it lacks gets a blank one: the subclass named like the object (a prefab
+//    "VIPPopup" asked for its PopupBase holds a VIPPopup), else the type itself, else (abstract) the only subclass;
+//    asked for a child by index, blank children up to it.
 // Also Instantiate (Cloner): clones the tree with its components, copying serialized fields and remapping references
 // inside the cloned tree. See README.md.
 #pragma warning disable SYSLIB0050 // the engine's rules read [Serializable] and [NonSerialized]
@@ -73,8 +74,10 @@ namespace UnityEngine
 		static object Make(Type ft, string fieldName, Component owner, int nesting)
 		{
 			if (ft == typeof(string)) return "";
-			if (ft.IsArray) return Array.CreateInstance(ft.GetElementType(), 0);
-			if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) return Activator.CreateInstance(ft);
+			// a list of sprites that scripts pick from by index holds one blank sprite; other lists are empty
+			if (ft.IsArray) return ft.GetElementType() == typeof(Sprite) ? new[] { (Sprite)BlankAsset(typeof(Sprite), fieldName) } : Array.CreateInstance(ft.GetElementType(), 0);
+			if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))
+				return ft == typeof(List<Sprite>) ? new List<Sprite> { (Sprite)BlankAsset(typeof(Sprite), fieldName) } : Activator.CreateInstance(ft);
 			if (typeof(Object).IsAssignableFrom(ft)) return MakeObject(ft, fieldName, owner);
 			if (ft.IsClass && !ft.IsAbstract && ((ft.Attributes & TypeAttributes.Serializable) != 0 || InEvents(ft)) && !(ft.Namespace ?? "").StartsWith("System") && nesting < 5)
 			{
@@ -146,10 +149,13 @@ namespace UnityEngine
 			return go;
 		}
 
-		// Transform.Find of a child that no file holds, and a placeholder's children by index
+		// Transform.Find of a child that no file holds, and a placeholder's children by index: the code asks for them, so
+		// they sit as deep as their parent (the depth bounds only the filling of fields)
 		internal static Transform BlankChild(Transform parent, string name)
 		{
-			return NewObject(parent.gameObject, name, true, false).transform;
+			GameObject go = NewObject(parent.gameObject, name, true, false);
+			go.m_PlaceholderDepth = parent.gameObject.m_PlaceholderDepth;
+			return go.transform;
 		}
 
 		// A placeholder asked for a component gets a blank one.
@@ -164,7 +170,6 @@ namespace UnityEngine
 		static readonly Dictionary<(Type, string), Type> s_Concrete = new Dictionary<(Type, string), Type>();
 		static Type Concrete(Type type, string name)
 		{
-			if (!type.IsAbstract && !type.IsInterface) return type;
 			if (s_Concrete.TryGetValue((type, name), out Type found)) return found;
 			var candidates = new List<Type>();
 			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
@@ -176,6 +181,7 @@ namespace UnityEngine
 						candidates.Add(t);
 			}
 			found = candidates.Find(t => string.Equals(t.Name, name, StringComparison.OrdinalIgnoreCase));
+			if (found == null && !type.IsAbstract && !type.IsInterface) found = type;
 			if (found == null && candidates.Count == 1) found = candidates[0];
 			return s_Concrete[(type, name)] = found;
 		}

@@ -8,6 +8,9 @@
 //       in a scene load, so it may wire fields and tags first; unassigned serialized fields then get placeholders.
 //   RegisterResource(string path, Object asset)
 //       what Resources.Load(path) answers (e.g. a TextAsset); other paths answer blank placeholders.
+//   NewPrefab(string name)
+//       a blank prefab: a placeholder object outside every scene (no lifecycle), for a scene's prefab references;
+//       scripts added to it and objects parented under it are prefab content, Instantiate makes live copies.
 //   Frame(float deltaTime)
 //       runs one frame: Start for new scripts, Update, Invoke, coroutines, LateUpdate, Destroy, then a pending
 //       scene load (SceneManager.LoadScene loads at the end of the frame it was asked in, or of the next one).
@@ -43,6 +46,7 @@ namespace UnityEngine
 
 		public static void RegisterScene(string name, int buildIndex, Action<Scene> build) { SceneManager.Register(name, buildIndex, build); }
 		public static void RegisterResource(string path, Object asset) { Resources.s_Registered[path] = asset; }
+		public static GameObject NewPrefab(string name) { return new GameObject(name, true) { m_IsPlaceholder = true }; }
 
 		public static IEnumerable<GameObject> Roots()
 		{

@@ -196,7 +196,7 @@ namespace DG.Tweening
 
 	public static class TweenExtensions
 	{
-		public static void Kill(this Tween t, bool complete = false) { t.DoKill(complete); }
+		public static void Kill(this Tween t, bool complete = false) { if (t != null) t.DoKill(complete); } // a null tween: nothing (logged only when verbose)
 
 		public static void PlayBackwards(this Tween t) { t.DoPlayBackwards(); }
 

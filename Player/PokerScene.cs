@@ -1,0 +1,199 @@
+// What the poker lobby scene holds beyond blank placeholders where its code counts on it, worked out from the code:
+// the table spawner (its tabs, the table slots of its mover, its object pool's templates by Boxer, the table prefab's
+// resource path for the lobby's game type), the stakes filter's button prefab, and the table prefabs that
+// Resources.Load answers for those paths: seat arrangements for 2, 6 and 9 seats (PokerTableListConfig.seatsValues),
+// right- and left-handed seat prefabs with a card slot a hole card (two for hold'em, four for badugi), the pots'
+// main and side pot displays, and the action panel (NoLimitControl) with a button or toggle for each of its enums.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+using Object = UnityEngine.Object;
+
+namespace Player
+{
+	static class PokerScene
+	{
+		const BindingFlags All = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+		const int Tabs = 2;
+		static readonly int[] SeatSizes = { 2, 6, 9 };
+		const int Pots = 9;
+
+		public static string TablePath(GAME_TYPE type)
+		{
+			return "Prefabs/Poker/" + (type == GAME_TYPE.BADUGI ? "BadugiTable" : "HoldemTable");
+		}
+
+		public static void Build(Component root)
+		{
+			var lobby = (MPokerLobby)root;
+			var spawner = Add<PokerSpawner>(lobby, "_spawner");
+			spawner.tablePrefabPathList = new List<string> { TablePath(GlobalData.CurrentGameType) };
+			TablePrefab(GlobalData.CurrentGameType);
+
+			var multiTab = Add<MultiTab>(spawner, "_multiTab");
+			var tabs = new List<SingleTab>();
+			var slots = new List<PokerTable>();
+			for (int i = 0; i < Tabs; i++)
+			{
+				var tab = Add<SingleTab>(multiTab, null, "Tab" + i);
+				Set(tab, "_ordinal", i);
+				tabs.Add(tab);
+				slots.Add(null);
+			}
+			Set(multiTab, "_tabs", tabs);
+			Set(Add<TableMover>(spawner, "_tableMover"), "_tables", slots);
+
+			// the pool's templates, one a Boxer, each a blank prefab named after it (its scripts come as asked)
+			var flyweights = Add<Flyweights>(spawner, "_flyweights");
+			FieldInfo templates = typeof(Flyweights).GetField("_templates", All);
+			Type template = templates.FieldType.GetElementType();
+			Array list = Array.CreateInstance(template, Enum.GetNames(typeof(Boxer)).Length);
+			foreach (Boxer b in Enum.GetValues(typeof(Boxer)))
+			{
+				object t = Activator.CreateInstance(template, true);
+				Set(t, "gameObject", PlayerLoop.NewPrefab(b.ToString()));
+				list.SetValue(t, (int)b);
+			}
+			templates.SetValue(flyweights, list);
+
+			// the stakes filter's button prefab, with its label
+			var tableList = Add<MPokerTableList>(lobby, "tableList");
+			var stakes = Add<PokerTableListStakesFilter>(tableList, "stakeOption");
+			Set(stakes, "_btnPrefab", Prefab<CustomFilterButton>("BlindButton"));
+		}
+
+		static readonly Dictionary<GAME_TYPE, GameObject> s_Tables = new Dictionary<GAME_TYPE, GameObject>();
+
+		// The table prefab of the game type, registered at its resource path.
+		static void TablePrefab(GAME_TYPE type)
+		{
+			if (s_Tables.ContainsKey(type)) return;
+			bool badugi = type == GAME_TYPE.BADUGI;
+			int cards = badugi ? 4 : 2;
+			GameObject go = PlayerLoop.NewPrefab(badugi ? "BadugiTable" : "HoldemTable");
+			PokerTable table = badugi ? (PokerTable)go.AddComponent<BadugiTable>() : go.AddComponent<HoldemTable>();
+			s_Tables[type] = go;
+			PlayerLoop.RegisterResource(TablePath(type), go);
+
+			Set(table, "_seatPrefabs", new Seat[] { SeatPrefab(badugi, cards, false), SeatPrefab(badugi, cards, true) });
+			var locaters = new List<SeatLocater>();
+			foreach (int size in SeatSizes)
+			{
+				SeatLocater locater = Prefab<SeatLocater>("SeatLocater" + size);
+				for (int i = 0; i < size; i++)
+				{
+					SeatLayout layout = Prefab<SeatLayout>("Seat" + i);
+					layout.transform.SetParent(locater.transform, false);
+					Set(layout, "_leftHanded", i > size / 2);
+				}
+				locaters.Add(locater);
+			}
+			Set(table, "_seatLocaterPrefabs", locaters.ToArray());
+
+			// the pots: the main pot and the side pots
+			var pots = Prefab<PokerPots>("Pots");
+			var sidePots = new List<PokerSidePot>();
+			for (int i = 0; i < Pots; i++)
+			{
+				PokerSidePot pot = Prefab<PokerSidePot>(i == 0 ? "MainPot" : "SidePot" + i);
+				pot.transform.SetParent(pots.transform, false);
+				pot._isMainPot = i == 0;
+				pot.gameObject.SetActive(false);
+				sidePots.Add(pot);
+			}
+			Set(pots, "_sidePots", sidePots);
+			Set(table, "_pots", pots);
+
+			// the lower panel's action control: its rows, and a control for each value of its enums
+			var lower = Child<LowerControls>(go, "_lowerControls");
+			Set(table, "_lowerControls", lower);
+			var action = Child<NoLimitControl>(lower.gameObject, "_action");
+			Set(lower, "_action", action);
+			var rows = new GameObject[3];
+			foreach (ActionControl.Child c in Enum.GetValues(typeof(ActionControl.Child)))
+				rows[(int)c] = Child<Transform>(action.gameObject, c.ToString()).gameObject;
+			Set(action, "_children", rows);
+			Set(action, "_buttons", Controls<Button>(rows[(int)ActionControl.Child.Betting], typeof(ActionControl.Betting)));
+			Set(action, "_reserves", Controls<Toggle>(rows[(int)ActionControl.Child.Reservation], typeof(ActionControl.Reserve)));
+			Set(action, "_presets", Controls<Button>(rows[(int)ActionControl.Child.Presets], typeof(ActionControl.Preset)));
+			Set(action, "_quickBets", Controls<Button>(action.gameObject, typeof(NoLimitControl.Quick)));
+		}
+
+		static Seat SeatPrefab(bool badugi, int cards, bool leftHanded)
+		{
+			string name = (badugi ? "BadugiSeat" : "HoldemSeat") + (leftHanded ? "Left" : "");
+			GameObject go = PlayerLoop.NewPrefab(name);
+			Seat seat = badugi ? (Seat)go.AddComponent<BadugiSeat>() : go.AddComponent<HoldemSeat>();
+			Transform anchor = Child<Transform>(go, "_cardAnchor");
+			anchor.localPosition = new Vector3(leftHanded ? -60 : 60, 0, 0);
+			Set(seat, "_cardAnchor", anchor);
+			var slots = new List<Card>();
+			var large = new List<Vector3>();
+			var small = new List<Vector3>();
+			var whiles = new List<RectTransform>();
+			var results = new List<RectTransform>();
+			for (int i = 0; i < cards; i++)
+			{
+				slots.Add(null);
+				large.Add(new Vector3(Card.WIDTH * 0.5f * i, 0, -i));
+				small.Add(new Vector3(Card.WIDTH * 0.25f * i, 0, -i));
+				whiles.Add((RectTransform)Child<Transform>(go, "RankingWhile" + i));
+				results.Add((RectTransform)Child<Transform>(go, "RankingResult" + i));
+			}
+			Set(seat, "_cards", slots);
+			Set(seat, "_cardPositions", large);
+			Set(seat, "_smallCardPositions", small);
+			Set(seat, "_rankingCardWhile", whiles);
+			Set(seat, "_rankingCardResult", results);
+			return seat;
+		}
+
+		// A control for each value of the enum, named after it, under the row.
+		static List<T> Controls<T>(GameObject row, Type values) where T : Component
+		{
+			var list = new List<T>();
+			foreach (string name in Enum.GetNames(values)) list.Add(Child<T>(row, name));
+			return list;
+		}
+
+		// ---- building prefab content
+		static T Prefab<T>(string name) where T : Component
+		{
+			return PlayerLoop.NewPrefab(name).AddComponent<T>();
+		}
+
+		static T Child<T>(GameObject parent, string name) where T : Component
+		{
+			GameObject go = PlayerLoop.NewPrefab(name);
+			go.transform.SetParent(parent.transform, false);
+			return typeof(T) == typeof(Transform) ? (T)(Component)go.transform : go.AddComponent<T>();
+		}
+
+		// A scene child of the component's object holding the script; the serialized field (when named) is set to it.
+		static T Add<T>(Component owner, string field, string name = null) where T : Component
+		{
+			var go = new GameObject(name ?? field);
+			go.transform.SetParent(owner.transform, false);
+			T c = go.AddComponent<T>();
+			if (field != null) Set(owner, field, c);
+			return c;
+		}
+
+		// Sets a field; a blank placeholder that it held (a child made when the script was added) goes.
+		static void Set(object target, string member, object value)
+		{
+			for (Type t = target.GetType(); t != null; t = t.BaseType)
+			{
+				FieldInfo f = t.GetField(member, All | BindingFlags.DeclaredOnly);
+				if (f == null) continue;
+				if (f.GetValue(target) is Component old && old && old != (Object)value && target is Component owner && old.transform.parent == owner.transform)
+					Object.DestroyImmediate(old.gameObject);
+				f.SetValue(target, value);
+				return;
+			}
+			throw new MissingFieldException(target.GetType().Name, member);
+		}
+	}
+}
