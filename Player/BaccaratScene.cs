@@ -13,7 +13,7 @@ namespace Player
 	static class BaccaratScene
 	{
 		const BindingFlags All = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
-		const int Seats = 7, Sides = 5, PotsPerSide = 50, CardAnims = 11, CutCards = 16;
+		const int Seats = 7, Sides = 5, PotsPerSide = 50, CardAnims = 11, CutCards = 16, Leagues = 5, RewardRows = 10;
 
 		// the BaccaratTable root of the Baccarat and BaccaratVIP scenes
 		public static void Table(Component table)
@@ -133,18 +133,108 @@ namespace Player
 			Set(error, "sidePositions", new Vector3[Sides]);
 			Set(balloons, "betErrorPool", Pool("BetErrors", balloons.transform, balloon));
 			Set(table, "_chatBalloon", balloons);
-
-			// the betting timer panel (a resource prefab): the leader's bet side icon, tie/player/banker and their
-			// Chinese forms
-			GameObject timer = Obj("Panel-BettingTimer", prefabs);
-			Set(Add(timer, "BaccaratBettingTimer"), "_bettingAction", SpriteSetter("BettingAction", timer.transform, Scenes.Type("SpriteSetter"), 6));
-			PlayerLoop.RegisterResource("Prefabs/Baccarat/Panel-BettingTimer", timer);
+			// the chat: balloons over the seats, the history panel with its emoticon picker sending to the table
+			TableChat.Balloons(balloons, prefabs);
+			Set(table, "_history", TableChat.History(layers[4], table.gameObject));
+			Scenes.BroadCasting(table, "broadCasting");
 
 			Sounds();
 
 			// the league season's rank and title, each a text on its panel (shown while a season runs)
 			foreach (string field in new[] { "_seasonMyRankTxt", "_seasonTitleTxt" })
 				Set(table, field, Obj("Text", Obj(field.Substring(1, field.Length - 4), layers[3]).transform, typeof(Text)).GetComponent<Text>());
+		}
+
+		// The baccarat prefabs among the resources (blank assets that the code clones), built once: the betting timer
+		// panel and the league popups, with what their code indexes.
+		public static void Register()
+		{
+			GameObject timer = Resources.Load<GameObject>("Prefabs/Baccarat/Panel-BettingTimer");
+			// the leader's bet side icon: tie, player, banker, and their Chinese forms
+			Set(timer.AddComponent(Scenes.Type("BaccaratBettingTimer")), "_bettingAction", AssetSpriteSetter(timer.transform, "BettingAction", 6));
+
+			// the league's levels: emblems, their backgrounds' colours, and the items by level or rank
+			Component help = Popup("BaccaratLeagueSystemPopup", "BaccaratLeagueHelpPopup");
+			Set(help, "_systemInfoItemList", Items(help, "BaccaratLeagueSystemInfoItem", Leagues));
+			Component pay = Popup("BaccaratLeagueRewardPopup", "BaccaratLeaguePayTablePopup");
+			Set(pay, "_rewardInfoItemList", Items(pay, "BaccaratLeagueRewardInfoItem", RewardRows));
+			foreach (string notice in new[] { "BaccaratLeagueStartPopup", "BaccaratLeagueEndPopup" })
+			{
+				Component c = Popup(notice, notice);
+				Set(c, "_emblemIconList", Items(c, "BaccaratLeagueEmblemIcon", Leagues));
+				var colours = new System.Collections.Generic.List<Color>();
+				for (int i = 0; i < Leagues; i++) colours.Add(Color.white);
+				Set(c, "_emblemBgColor", colours);
+			}
+		}
+
+		// the BaccaratLeagueInfoPopup root of the BaccaratLeague scene: a popup of tabs (my league, rank, history)
+		public static void League(Component info)
+		{
+			Set(info, "_type", Enum.Parse(Scenes.Type("PopupBase").GetNestedType("Type"), "Toggle"));
+			info.gameObject.AddComponent<Canvas>();
+			Transform content = Obj("Panel-Content", info.transform).transform;
+			Transform toggles = Obj("ToggleParent", content, typeof(ToggleGroup)).transform;
+			Transform panels = Obj("TogglePanelParent", content).transform;
+			string[] tabs = { "BaccaratLeagueInfoTabMyLeague", "BaccaratLeagueInfoTabRank", "BaccaratLeagueInfoTabHistory" };
+			var tab = new Component[tabs.Length];
+			for (int i = 0; i < tabs.Length; i++)
+			{
+				Obj("Toggle" + i, toggles, typeof(Toggle)).GetComponent<Toggle>().group = toggles.GetComponent<ToggleGroup>();
+				GameObject panel = Obj(tabs[i].Substring("BaccaratLeagueInfoTab".Length), panels);
+				panel.SetActive(false);
+				tab[i] = Add(panel, tabs[i]);
+			}
+			// my league: the leagues' items by level
+			GameObject emblems = Obj("EmblemList", tab[0].transform);
+			Set(tab[0], "_emblemListRoot", emblems);
+			Set(tab[0], "_leagueSimpleDataItemList", List("BaccaratLeagueSimpleDataItem", "League", emblems.transform, Leagues));
+			// rank: the rankers' rows
+			Set(tab[1], "_rankerListViewer", Rows(tab[1].transform, "RankerList", "BaccaratLeagueRankerItem"));
+			// history: the best record in each league, the latest seasons' rows
+			Set(tab[2], "_bestRecordDataList", List("BaccaratLeagueBestRecordItem", "BestRecord", tab[2].transform, Leagues));
+			Set(tab[2], "_latestRecordDataListViewr", Rows(tab[2].transform, "LatestRecordList", "BaccaratLeagueLatestRecordItem"));
+		}
+
+		// a scroll list of reused rows (a ScrollRect with its ReuseScrollRect) and its row prefab holding the row script
+		static Component Rows(Transform parent, string name, string item)
+		{
+			Component scroll = Add(Obj(name, parent, typeof(ScrollRect)), "ReuseScrollRect");
+			GameObject row = Obj(item, scroll.transform);
+			row.SetActive(false);
+			Set(scroll, "_itemPrefab", Add(row, item));
+			return scroll;
+		}
+
+		static IList List(string type, string name, Transform parent, int n)
+		{
+			var list = (IList)Activator.CreateInstance(typeof(System.Collections.Generic.List<>).MakeGenericType(Scenes.Type(type)));
+			for (int i = 0; i < n; i++) list.Add(Add(Obj(name + i, parent), type));
+			return list;
+		}
+
+		// a popup prefab (Resources "Prefabs/Popups/<name>") holding its root script
+		static Component Popup(string prefab, string script)
+		{
+			GameObject go = Resources.Load<GameObject>("Prefabs/Popups/" + prefab);
+			return go.GetComponent(Scenes.Type(script)) ?? go.AddComponent(Scenes.Type(script));
+		}
+
+		// items of a prefab (its children, assets like it), each holding the item script
+		static IList Items(Component owner, string type, int n)
+		{
+			var list = (IList)Activator.CreateInstance(typeof(System.Collections.Generic.List<>).MakeGenericType(Scenes.Type(type)));
+			for (int i = 0; i < n; i++) list.Add(owner.transform.Find(type + i).gameObject.AddComponent(Scenes.Type(type)));
+			return list;
+		}
+
+		static Component AssetSpriteSetter(Transform owner, string name, int sprites)
+		{
+			GameObject go = owner.Find(name).gameObject;
+			Component c = go.AddComponent(Scenes.Type("SpriteSetter"));
+			Set(c, "_sprites", Sprites(sprites));
+			Set(c, "_targetImage", go.GetComponent<Image>() ?? go.AddComponent<Image>());
+			return c;
 		}
 
 		// the BaccaratTableList root of the BaccaratLobby scene: a table row shows its text and joins by its button
@@ -216,6 +306,19 @@ namespace Player
 			foreach (string field in new[] { "_crown", "_leagueEmblem" })
 				if (view.GetType().GetField(field, All) != null)
 					Set(view, field, SpriteSetter(field, go.transform, Scenes.Type("SpriteSetter"), 8));
+			if (ui == "BaccaratSeatPlayerUI")
+			{
+				// the seat's portrait (photo, name, money) and its empty and sit-down states, shown one at a time
+				GameObject portrait = Obj("_potraitRoot", go.transform);
+				Set(view, "_potraitRoot", portrait);
+				GameObject photo = Obj("_photo", portrait.transform, typeof(RawImage));
+				Add(photo, "PhotoScript");
+				Set(view, "_photo", photo.GetComponent<RawImage>());
+				foreach (string text in new[] { "_playerName", "_pocketMoney", "_bettingMoney" })
+					Set(view, text, Obj(text, portrait.transform, typeof(Text)).GetComponent<Text>());
+				Set(view, "_emptySeatRoot", Obj("_emptySeatRoot", go.transform));
+				Set(view, "_sitDownButtonRoot", Obj("_sitDownButtonRoot", go.transform, typeof(Button)));
+			}
 			Set(player, "_playerUIScript", view);
 			return player;
 		}

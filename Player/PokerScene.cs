@@ -1,9 +1,10 @@
 // What the poker lobby scene holds beyond blank placeholders where its code counts on it, worked out from the code:
-// the table spawner (its tabs, the table slots of its mover, its object pool's templates by Boxer, the table prefab's
-// resource path for the lobby's game type), the stakes filter's button prefab, and the table prefabs that
-// Resources.Load answers for those paths: seat arrangements for 2, 6 and 9 seats (PokerTableListConfig.seatsValues),
-// right- and left-handed seat prefabs with a card slot a hole card (two for hold'em, four for badugi), the pots'
-// main and side pot displays, and the action panel (NoLimitControl) with a button or toggle for each of its enums.
+// the table spawner prefab (its tabs with their label sprites, the table slots of its mover, its object pool's templates by Boxer, the table prefab's
+// resource path for the lobby's game type), the table list's row prefab and contents, the stakes filter's button
+// prefab, and the table prefabs that Resources.Load answers for those paths: seat arrangements for 2, 6 and 9 seats
+// (PokerTableListConfig.seatsValues), right- and left-handed seat prefabs with a card slot a hole card (two for
+// hold'em, four for badugi), the pots' main and side pot displays, the wallet and fold dialog prefabs, and the action panel (NoLimitControl) with a
+// button or toggle for each value of its enums.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -28,25 +29,36 @@ namespace Player
 		public static void Build(Component root)
 		{
 			var lobby = (MPokerLobby)root;
-			var spawner = Add<PokerSpawner>(lobby, "_spawner");
+			// the spawner: a prefab that the lobby instantiates (MPokerLobby.Awake, AllocatePrefab)
+			var spawner = Prefab<PokerSpawner>("PokerSpawner");
+			Set(lobby, "_spawner", spawner);
+			Scenes.BroadCasting(lobby, "broadCasting");       // the lobby's broadcasting bar
 			spawner.tablePrefabPathList = new List<string> { TablePath(GlobalData.CurrentGameType) };
 			TablePrefab(GlobalData.CurrentGameType);
 
-			var multiTab = Add<MultiTab>(spawner, "_multiTab");
+			var multiTab = Child<MultiTab>(spawner.gameObject, "_multiTab");
+			Set(spawner, "_multiTab", multiTab);
 			var tabs = new List<SingleTab>();
 			var slots = new List<PokerTable>();
 			for (int i = 0; i < Tabs; i++)
 			{
-				var tab = Add<SingleTab>(multiTab, null, "Tab" + i);
+				var tab = Child<SingleTab>(multiTab.gameObject, "Tab" + i);
 				Set(tab, "_ordinal", i);
+				// its state label's sprites: open, reserved, fold, ready, sitting out
+				var sprites = new List<Sprite>();
+				for (int k = 0; k < 5; k++) sprites.Add(Sprite.Create(new Texture2D(8, 8), new Rect(0, 0, 8, 8), Vector2.zero));
+				Set(tab, "_sprites", sprites);
 				tabs.Add(tab);
 				slots.Add(null);
 			}
 			Set(multiTab, "_tabs", tabs);
-			Set(Add<TableMover>(spawner, "_tableMover"), "_tables", slots);
+			var mover = Child<TableMover>(spawner.gameObject, "_tableMover");
+			Set(mover, "_tables", slots);
+			Set(spawner, "_tableMover", mover);
 
 			// the pool's templates, one a Boxer, each a blank prefab named after it (its scripts come as asked)
-			var flyweights = Add<Flyweights>(spawner, "_flyweights");
+			var flyweights = Child<Flyweights>(spawner.gameObject, "_flyweights");
+			Set(spawner, "_flyweights", flyweights);
 			FieldInfo templates = typeof(Flyweights).GetField("_templates", All);
 			Type template = templates.FieldType.GetElementType();
 			Array list = Array.CreateInstance(template, Enum.GetNames(typeof(Boxer)).Length);
@@ -58,8 +70,11 @@ namespace Player
 			}
 			templates.SetValue(flyweights, list);
 
-			// the stakes filter's button prefab, with its label
+			// the table list's rows: a row prefab cloned under the shown contents; the stakes filter's button prefab
 			var tableList = Add<MPokerTableList>(lobby, "tableList");
+			tableList._tableItem = Prefab<MPokerTableListItem>("TableListItem");
+			tableList._tableContents = new GameObject("_tableContents");
+			tableList._tableContents.transform.SetParent(tableList.transform, false);
 			var stakes = Add<PokerTableListStakesFilter>(tableList, "stakeOption");
 			Set(stakes, "_btnPrefab", Prefab<CustomFilterButton>("BlindButton"));
 		}
@@ -105,6 +120,9 @@ namespace Player
 			}
 			Set(pots, "_sidePots", sidePots);
 			Set(table, "_pots", pots);
+			// the prefabs that the table instantiates in its Start
+			Set(table, "_wallet", Prefab<Wallet>("Wallet"));
+			Set(table, "_foldDialog", Prefab<FoldDialog>("FoldDialog"));
 
 			// the lower panel's action control: its rows, and a control for each value of its enums
 			var lower = Child<LowerControls>(go, "_lowerControls");
@@ -119,6 +137,8 @@ namespace Player
 			Set(action, "_reserves", Controls<Toggle>(rows[(int)ActionControl.Child.Reservation], typeof(ActionControl.Reserve)));
 			Set(action, "_presets", Controls<Button>(rows[(int)ActionControl.Child.Presets], typeof(ActionControl.Preset)));
 			Set(action, "_quickBets", Controls<Button>(action.gameObject, typeof(NoLimitControl.Quick)));
+			// the chat history panel with its emoticon picker, which sends through the lower panel (TableChat.cs)
+			Set(table, "_history", TableChat.History(go.transform, lower.gameObject, true));
 		}
 
 		static Seat SeatPrefab(bool badugi, int cards, bool leftHanded)
@@ -171,13 +191,13 @@ namespace Player
 			return typeof(T) == typeof(Transform) ? (T)(Component)go.transform : go.AddComponent<T>();
 		}
 
-		// A scene child of the component's object holding the script; the serialized field (when named) is set to it.
-		static T Add<T>(Component owner, string field, string name = null) where T : Component
+		// A scene child of the component's object holding the script; the serialized field is set to it.
+		static T Add<T>(Component owner, string field) where T : Component
 		{
-			var go = new GameObject(name ?? field);
+			var go = new GameObject(field);
 			go.transform.SetParent(owner.transform, false);
 			T c = go.AddComponent<T>();
-			if (field != null) Set(owner, field, c);
+			Set(owner, field, c);
 			return c;
 		}
 

@@ -44,11 +44,19 @@ namespace Player
 			{
 				// the promotion banners by PromotionBannerType: special offer, all-in
 				Child(lobby, "promotionBannerParent", null, "SpecialOfferBanner", "AllInBanner");
+				foreach (Transform banner in lobby.transform.Find("promotionBannerParent")) banner.gameObject.AddComponent(Type("TimePromotionBanner"));
+				lobby.gameObject.AddComponent(Type("BonusBtnGroup"));   // on the root, where the collect answers arrive
 				BroadCasting(lobby, "mainBroadCasting");
+				MiniGames.Sounds();                       // the speaker's clips, before the lobby's music plays
 			},
 			["MPokerLobby"] = PokerScene.Build,              // its spawner, table prefabs and filter button (PokerScene.cs)
 			["BaccaratTable"] = BaccaratScene.Table,
 			["BaccaratTableList"] = BaccaratScene.TableList,
+			["BaccaratLeagueInfoPopup"] = BaccaratScene.League,
+			["FortuneGameMenu"] = MiniGames.Menu,             // the fortune games (MiniGames.cs)
+			["FortuneWheel"] = MiniGames.Wheel,
+			["FortuneSlot"] = MiniGames.Slot,
+			["MScratch"] = MiniGames.Scratch,
 		};
 
 		static bool s_KeptBuilt;
@@ -62,6 +70,9 @@ namespace Player
 			s_Registered = true;
 			RegisterResources(resourceFolder);
 			LobbyPopups.Register();                       // the lobby popups' prefabs (LobbyPopups.cs)
+			MiniGames.Register();                         // the carat game popup's prefab (MiniGames.cs)
+			SocialPopups.Register();                      // the social popups' prefabs (SocialPopups.cs)
+			BaccaratScene.Register();                     // the baccarat prefabs (BaccaratScene.cs)
 			for (int i = 0; i < Table.Length; i++)
 			{
 				var entry = Table[i];
@@ -155,12 +166,15 @@ namespace Player
 			return c;
 		}
 
-		// A broadcasting bar: its notice and winner bars wait hidden until a notice or a winner plays.
-		static void BroadCasting(Component owner, string field)
+		// A broadcasting bar: its notice and winner bars (the winner's with its background image) wait hidden until a
+		// notice or a winner plays.
+		internal static void BroadCasting(Component owner, string field)
 		{
 			Component bar = Child(owner, field, "BroadCastingBar");
 			Child(bar, "noticeBar", null).gameObject.SetActive(false);
-			Child(bar, "winnerBar", null).gameObject.SetActive(false);
+			GameObject winner = Child(bar, "winnerBar", null).gameObject;
+			winner.AddComponent<UnityEngine.UI.Image>();
+			winner.SetActive(false);
 		}
 
 		// A popup that the scene holds under PopupManager (hidden until shown, with its canvas), added to its

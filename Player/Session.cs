@@ -142,14 +142,20 @@ namespace Player
 		}
 
 		/// <summary>
-		/// The live component of that class (an active one first), or null.
+		/// The live component of that class (an active one first), or null; "Class#name" takes the one on the object of
+		/// that name (a row of a list, one of several drop-downs), "Class#n" else the n-th one from 0 (one of the clones
+		/// of a prefab, which share its name).
 		/// </summary>
 		public Component Find(string type)
 		{
 			Component found = null;
+			int hash = type.IndexOf('#');
+			string name = hash < 0 ? null : type.Substring(hash + 1);
+			if (hash >= 0) type = type.Substring(0, hash);
+			int nth = name != null && int.TryParse(name, out int n) && !Live().Any(c => IsA(c.GetType(), type) && c.gameObject.name == name) ? n : -1;
 			foreach (Component c in Live())
 			{
-				if (!IsA(c.GetType(), type)) continue;
+				if (!IsA(c.GetType(), type) || (name != null && c.gameObject.name != name && nth-- != 0)) continue;
 				if (c.gameObject.activeInHierarchy) return c;
 				if (found == null) found = c;
 			}
@@ -236,8 +242,10 @@ namespace Player
 			args.RemoveAt(0);
 			Component c = Find(type);
 			Type t = c != null ? c.GetType() : Scenes.Type(type) ?? throw new ArgumentException("no live " + type);
-			MethodInfo m = t.GetMethods(Members).FirstOrDefault(x => x.Name == name && x.GetParameters().Count(q => !q.IsOptional) <= args.Count
-				&& x.GetParameters().Length >= args.Count && (c != null || x.IsStatic));
+			// an overload taking the words as they are before one that looks them up as components (SendChat(string), SendChat(Text))
+			MethodInfo m = t.GetMethods(Members).Where(x => x.Name == name && x.GetParameters().Count(q => !q.IsOptional) <= args.Count
+				&& x.GetParameters().Length >= args.Count && (c != null || x.IsStatic))
+				.OrderBy(x => x.GetParameters().Count(q => typeof(Component).IsAssignableFrom(q.ParameterType))).FirstOrDefault();
 			if (m == null) throw new ArgumentException((c == null ? "no live " + type + " and no static " : type + " has no ") + name + " taking " + args.Count + " argument(s)");
 			ParameterInfo[] ps = m.GetParameters();
 			object[] values = new object[ps.Length];

@@ -17,6 +17,8 @@ public class DailyBonusWheel : MonoBehaviour
 	public Action callbackCompletedSpin;
 
 	private int _wonSlot = -1;
+	private int _slotCount = 1;
+	private bool _spinPending = false;
 
 	public int wonSlot { get { return _wonSlot; } }
 
@@ -55,16 +57,30 @@ public class DailyBonusWheel : MonoBehaviour
 		if (_wonSlot < 0)
 			_wonSlot = 0;
 
-		int slotCount = Math.Max(1, Math.Max(wheelChip.Count, wheelCarat.Count));
-		float slotAngle = 360f / slotCount;
+		_slotCount = Math.Max(1, Math.Max(wheelChip.Count, wheelCarat.Count));
 
+		// A popup queued by the popup list is set while still hidden: the wheel spins once it shows.
+		_spinPending = true;
+		if (isActiveAndEnabled)
+			SpinToWonSlot();
+	}
+
+	void OnEnable()
+	{
+		if (_spinPending)
+			SpinToWonSlot();
+	}
+
+	void SpinToWonSlot()
+	{
+		_spinPending = false;
 		if (wheel == null)
 		{
 			OnSpinCompleted();
 			return;
 		}
 		wheel.Reset();
-		wheel.Spin(0f, 360f * extraTurns + _wonSlot * slotAngle, OnSpinCompleted);
+		wheel.Spin(0f, 360f * extraTurns + _wonSlot * (360f / _slotCount), OnSpinCompleted);
 	}
 
 	static void Fill(DailyBonusNum[] slots, List<long> amounts)

@@ -11,8 +11,8 @@ public enum Samples
 /// <summary>
 /// Paints into a texture's pixels (Apply uploads them). PaintLineNoGauss paints a round-ended stroke
 /// of the given width between two pixel positions, with no gaussian blur of its rim: the paint
-/// fades out toward the rim, the faster the higher the hardness. It returns how many pixels took the
-/// colour in full that did not have it before.
+/// fades out toward the rim, the faster the higher the hardness. It returns how many pixels of the
+/// stroke hold the colour in full after it, so a pixel under two strokes is counted by both.
 /// </summary>
 public static class Drawing
 {
@@ -43,7 +43,6 @@ public static class Drawing
 
 				int i = y * w + x;
 				Color old = pixels[i];
-				if (Same(old, color)) continue;
 				float strength = Mathf.Clamp01((radius - distance) / radius * hardness);
 				Color next = strength >= 1f ? color : Color.Lerp(old, color, strength);
 				pixels[i] = next;

@@ -1249,7 +1249,7 @@ public class MCasinoLobby : SceneRootBase
 
             AllinPopup popup = (AllinPopup)PopupManager.instance.OpenPopup(PopupType.AllinPopup);
             if (popup != null)
-                popup.SetCashItem(res.productid);
+                popup.SetCashItem(res.productid, false);
         }
 
         PopupManager.instance.ShowLoading(false);

@@ -6,7 +6,8 @@ using XDR;
 
 /// <summary>
 /// Runs a table's steps one after another: AddProc queues a coroutine method of the table by name
-/// with its message, and each step calls DoneProc when it has finished, which starts the next one.
+/// with its message; a step is done when it calls DoneProc or its coroutine ends, and the next one
+/// starts. A step that is stopped gets its "&lt;step&gt;_Stopped" method called, if the table has one.
 /// </summary>
 public class ProcScript : MonoBehaviour
 {
@@ -89,13 +90,33 @@ public class ProcScript : MonoBehaviour
 		if (_running != null && _target != null)
 			_target.StopCoroutine(_running);
 		_running = null;
+
+		// The step's stop method puts back what the step left half done.
+		MethodInfo stopped = _current != null && _target != null ? FindProc(_target, _current.name + "_Stopped") : null;
+		if (stopped != null && stopped.GetParameters().Length == 0)
+			stopped.Invoke(_target, null);
 	}
 
+	/// <summary>
+	/// The queue is emptied first, so a stop method that calls DoneProc starts none of the dropped steps.
+	/// </summary>
 	public void DeleteAllProc()
 	{
-		StopCurrentProc();
 		_queue.Clear();
+		StopCurrentProc();
 		_current = null;
+	}
+
+	/// <summary>
+	/// Runs a step's coroutine; when it ends while still the current step (it did not call DoneProc),
+	/// the next step starts.
+	/// </summary>
+	IEnumerator Step(Proc proc, IEnumerator routine)
+	{
+		while (routine.MoveNext())
+			yield return routine.Current;
+		if (_current == proc)
+			DoneProc();
 	}
 
 	void RunNext()
@@ -123,7 +144,7 @@ public class ProcScript : MonoBehaviour
 				continue;
 			}
 			// A step may finish within its first frame and start the next one before this returns.
-			Coroutine running = target.StartCoroutine(routine);
+			Coroutine running = target.StartCoroutine(Step(proc, routine));
 			if (_current == proc)
 				_running = running;
 		}

@@ -18,8 +18,8 @@ public class RequestFriendListItem : ReuseScrollRectItem
     private XXP_CASINO_Person_2 _request = null;
 
     /// <summary>
-    /// Blocks a second accept or reject request from the same row; it is not cleared in Reset, so
-    /// it stays set when the row is reused.
+    /// Blocks a second accept or reject request from the same row; Reset clears it for the request
+    /// the reused row shows next.
     /// </summary>
     private bool sent = false;
 
@@ -96,6 +96,7 @@ public class RequestFriendListItem : ReuseScrollRectItem
 
         this._listPopup = listPopup;
         _request = data;
+        sent = false;
         nick.text = _request.nickName;
 
         _vipClassListItem.SetVIPClass(data.vipClass);

@@ -42,7 +42,8 @@ public class SeatLocater : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The table this arrangement was made for: the layouts learn it and make their seats.
+	/// The table this arrangement was made for: the layouts learn it and make their seats (OnOpened is the
+	/// open button's, which also sits down there).
 	/// </summary>
 	void OnTable(PokerTable table)
 	{
@@ -51,7 +52,8 @@ public class SeatLocater : MonoBehaviour
 		foreach (SeatLayout layout in layouts)
 		{
 			layout.OnTable(table);
-			layout.OnOpened();
+			if (!layout.seat)
+				layout.Allocate();
 			_seats.Add(layout.seat);
 		}
 	}

@@ -257,32 +257,7 @@ public class XLOController : MonoBehaviour, ILobbyCallback, ILobbyManagerCallbac
         // The address from GetAddressAndPort is the default. A server type selected in
         // TDontDestroyInfo overrides it, and the default branch keeps it.
         GetAddressAndPort(out addr, out port);
-
-        if (TDontDestroyInfo.Instance != null)
-        {
-            switch (TDontDestroyInfo.Instance.ServerType)
-            {
-                case TDontDestroyInfo.ConnectServerType.Drametorwss:
-                    addr = "lobby-wss.example";
-                    port = 10443;
-                    break;
-                case TDontDestroyInfo.ConnectServerType.AlphaServer:
-                    addr = "lobby-alpha.example";
-                    port = 10443;
-
-                    break;
-                case TDontDestroyInfo.ConnectServerType.LocalServer:
-                    addr = "10.77.95.159";
-                    port = 10443;
-                    break;
-                case TDontDestroyInfo.ConnectServerType.InputServer:
-                    addr = TDontDestroyInfo.Instance.ServerIP;
-                    port = TDontDestroyInfo.Instance.ServerPort;
-                    break;
-                default:
-                    break;
-            }
-        }
+        SelectServer(ref addr, ref port);
 
         ILobbyManager lobbyMgr = Creator.GetIXLOClient().GetLobbyManager();
 		// The context is a separate object from lobbyInfo. It is the object added to the
@@ -339,6 +314,7 @@ public class XLOController : MonoBehaviour, ILobbyCallback, ILobbyManagerCallbac
         string addr = string.Empty;
         uint port = 0;
         GetAddressAndPort(out addr, out port);
+        SelectServer(ref addr, ref port);
 
         // A request that is still awaiting its join answer for the same address and port counts as
         // already connecting. In that case 0 is returned without a new request.
@@ -379,32 +355,7 @@ public class XLOController : MonoBehaviour, ILobbyCallback, ILobbyManagerCallbac
         uint port = 0;
         
         GetAddressAndPort(out addr, out port);
-
-        if (TDontDestroyInfo.Instance != null)
-        {
-            switch (TDontDestroyInfo.Instance.ServerType)
-            {
-                case TDontDestroyInfo.ConnectServerType.Drametorwss:
-                    addr = "lobby-wss.example";
-                    port = 10443;
-                    break;
-                case TDontDestroyInfo.ConnectServerType.AlphaServer:
-                    addr = "lobby-alpha.example";
-                    port = 10443;
-
-                    break;
-                case TDontDestroyInfo.ConnectServerType.LocalServer:
-                    addr = "10.77.95.159";
-                    port = 10443;
-                    break;
-                case TDontDestroyInfo.ConnectServerType.InputServer:
-                    addr = TDontDestroyInfo.Instance.ServerIP;
-                    port = TDontDestroyInfo.Instance.ServerPort;
-                    break;
-                default:
-                    break;
-            }
-        }
+        SelectServer(ref addr, ref port);
 
         ILobbyManager lobbyMgr = Creator.GetIXLOClient().GetLobbyManager();
         LobbyInfo context = new LobbyInfo(addr, port);
@@ -878,6 +829,36 @@ public class XLOController : MonoBehaviour, ILobbyCallback, ILobbyManagerCallbac
 
 		return result;
 	}
+
+    // A server type selected in TDontDestroyInfo overrides the default address; the default branch keeps it.
+    private void SelectServer(ref string addr, ref uint port)
+    {
+        if (TDontDestroyInfo.Instance != null)
+        {
+            switch (TDontDestroyInfo.Instance.ServerType)
+            {
+                case TDontDestroyInfo.ConnectServerType.Drametorwss:
+                    addr = "lobby-wss.example";
+                    port = 10443;
+                    break;
+                case TDontDestroyInfo.ConnectServerType.AlphaServer:
+                    addr = "lobby-alpha.example";
+                    port = 10443;
+
+                    break;
+                case TDontDestroyInfo.ConnectServerType.LocalServer:
+                    addr = "10.77.95.159";
+                    port = 10443;
+                    break;
+                case TDontDestroyInfo.ConnectServerType.InputServer:
+                    addr = TDontDestroyInfo.Instance.ServerIP;
+                    port = TDontDestroyInfo.Instance.ServerPort;
+                    break;
+                default:
+                    break;
+            }
+        }
+    }
 
     private void GetAddressAndPort(out string addr, out uint port)
     {

@@ -64,6 +64,10 @@ namespace UnityEngine
 						FillFields(v, ft, owner, nesting + 1);
 						f.SetValue(target, v);
 					}
+					// an array of a serializable class that a script's initializer sized holds no null element
+					else if (v is Array arr && ft.GetElementType().IsClass && ft.GetElementType() != typeof(string) && !typeof(Object).IsAssignableFrom(ft.GetElementType()))
+						for (int i = 0; i < arr.Length; i++)
+							if (arr.GetValue(i) == null) arr.SetValue(Make(ft.GetElementType(), f.Name, owner, nesting), i);
 					continue;
 				}
 				object made = Make(ft, f.Name, owner, nesting);

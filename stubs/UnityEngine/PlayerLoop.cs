@@ -11,6 +11,9 @@
 //   NewPrefab(string name)
 //       a blank prefab: a placeholder object outside every scene (no lifecycle), for a scene's prefab references;
 //       scripts added to it and objects parented under it are prefab content, Instantiate makes live copies.
+//   SetExecutionOrder(Type script, int order)
+//       the project's script execution order (a project setting): scripts of a lower order start and update before
+//       the others (0 when not set), in the order they were added within one order.
 //   Frame(float deltaTime)
 //       runs one frame: Start for new scripts, Update, Invoke, coroutines, LateUpdate, Destroy, then a pending
 //       scene load (SceneManager.LoadScene loads at the end of the frame it was asked in, or of the next one).
@@ -134,9 +137,18 @@ namespace UnityEngine
 			foreach (GameObject go in trees) RefreshTree(go);
 		}
 
+		static readonly Dictionary<Type, int> s_Order = new Dictionary<Type, int>();
+		public static void SetExecutionOrder(Type script, int order) { s_Order[script] = order; }
+		static int Order(MonoBehaviour b) { return s_Order.TryGetValue(b.GetType(), out int o) ? o : 0; }
+
 		internal static void ComponentAdded(Component c)
 		{
-			if (c is MonoBehaviour mb && !c.gameObject.m_IsAsset) s_Behaviours.Add(mb);
+			if (c is MonoBehaviour mb && !c.gameObject.m_IsAsset)
+			{
+				int i = s_Behaviours.Count;
+				while (i > 0 && Order(s_Behaviours[i - 1]) > Order(mb)) i--;
+				s_Behaviours.Insert(i, mb);
+			}
 			Suspend();
 			s_Pending.Add(c);
 			Resume();

@@ -9,6 +9,7 @@ using ExitGames.Client.Photon;
 using ExitGames.Client.Photon.Chat;
 using UnityEngine;
 using UnityEngine.UI;
+using XDR;
 using Xunit;
 
 namespace Game.Tests
@@ -18,7 +19,7 @@ namespace Game.Tests
 	public class ChatTests : IDisposable
 	{
 		// Another player's chat app: a second client of the in-process chat hub.
-		private sealed class Peer : IChatClientListener
+		internal sealed class Peer : IChatClientListener
 		{
 			public readonly ChatClient client;
 			public readonly List<string> got = new List<string>();
@@ -36,9 +37,9 @@ namespace Game.Tests
 
 			public void OnGetMessages(string channelName, string[] senders, object[] messages)
 			{
-				foreach (object m in messages) got.Add(channelName + " " + ChatMessage.Deserialize(m)?.Message);
+				foreach (object m in messages) got.Add(channelName + " " + ChatMessage.Deserialize(m)?.NickName + ": " + ChatMessage.Deserialize(m)?.Message);
 			}
-			public void OnPrivateMessage(string sender, object message, string channelName) { if (sender != id) got.Add("private " + ChatMessage.Deserialize(message).Message); }
+			public void OnPrivateMessage(string sender, object message, string channelName) { if (sender != id) got.Add("private " + ChatMessage.Deserialize(message).NickName + ": " + ChatMessage.Deserialize(message).Message); }
 			public void OnConnected() { }
 			public void OnDisconnected() { }
 			public void OnSubscribed(string[] channels, bool[] results) { }
@@ -192,7 +193,7 @@ namespace Game.Tests
 				peer.Say(ChatChannelManager.NOTICE_CHANNEL, "maintenance at ten");
 				Assert.True(Pump(() => heard.Count == 1 && notices.Count == 1));
 				Assert.True(chat.SendPublic("hello"));
-				Assert.True(Pump(() => peer.got.Contains("Turkey:0 hello")));
+				Assert.True(Pump(() => peer.got.Contains("Turkey:0 Me: hello")));
 
 				// Changing the country leaves the old channel and saves the new one as the default (when the popup listens).
 				Assert.True(chat.ChangeChannelCountry(ChatCountry.Russia));
@@ -264,6 +265,7 @@ namespace Game.Tests
 		public void PrivateBadgesCountUnreadMessagesPerSender()
 		{
 			ChatManager chat = Connect("531", "France:0");
+			GlobalData.Nick = "Me";
 			var changes = new List<string>();
 			ChatPrivateBadge.Instance.ChangeBadgeEvent += (id, nick, count, total) => changes.Add(id + " " + nick + " " + count + "/" + total);
 			Peer anna = NewPeer("532"), bob = NewPeer("533");
@@ -280,7 +282,7 @@ namespace Game.Tests
 			ChatPrivateBadge.Instance.Clear("532");
 			anna.Tell("531", "good");
 			Assert.True(chat.SendPrivate("533", "later"));
-			Assert.True(Pump(() => bob.got.Contains("private later")));
+			Assert.True(Pump(() => bob.got.Contains("private Me: later")));
 			Pump(() => false, 5);
 			ChatPrivateBadge.Instance.Clear("534");
 
@@ -288,6 +290,40 @@ namespace Game.Tests
 			Assert.Equal(1, ChatPrivateBadge.Instance.totalCount);
 		}
 			[Fact]
+		public void NoticeScreenSendsNoticesAndShowsWhetherTheLastOneCameBack()
+		{
+			// the operator's notice screen is an app of its own: its chat is the only one
+			ChatManager chat = ChatManager.Instance;
+			chat.Disconnect(true);
+			Pump(() => !chat.CanChat);
+			Peer player = NewPeer("541");
+			player.client.Subscribe(new[] { ChatChannelManager.NOTICE_CHANNEL }, 0);
+			var screen = new GameObject("notices").AddComponent<ChatNoticeController>();
+			try
+			{
+				Assert.True(Pump(() => chat.CanChat && IsSubscribed(ChatChannelManager.NOTICE_CHANNEL)));
+				Assert.Equal("pelnotra-administrator", chat.LocalUserId);
+				Assert.Equal(Color.green, screen.connectStatus.color);
+
+				screen.noticeInputField.text = "Maintenance at ten";
+				screen.OnNoticeSend();
+				Assert.Equal("", screen.noticeInputField.text);
+				Assert.True(Pump(() => player.got.Contains(ChatChannelManager.NOTICE_CHANNEL + " administrator: Maintenance at ten")));
+				Assert.True(Pump(() => screen.sendStatus.color == Color.green));
+
+				player.Say(ChatChannelManager.NOTICE_CHANNEL, "not the operator's");
+				Assert.True(Pump(() => screen.sendStatus.color == Color.red));
+				chat.Disconnect(true);
+				Assert.True(Pump(() => screen.connectStatus.color == Color.red));
+			}
+			finally
+			{
+				UnityEngine.Object.Destroy(screen.gameObject);
+				PlayerLoop.Frame(0.05f);
+			}
+		}
+
+		[Fact]
 		public void BroadcastingBarPlaysNoticesFirstAndDropsChatMeanwhile()
 		{
 			var bar = new GameObject("broadcasting").AddComponent<BroadCastingBar>();
@@ -361,4 +397,133 @@ namespace Game.Tests
 			}
 		}
 	}
+
+	// Job 14 from the start: the signed-in lobby, another user on the chat hub.
+	[Collection("Engine")]
+	public class ChatStartTests
+	{
+		readonly StartFixture start;
+
+		public ChatStartTests(StartFixture start)
+		{
+			this.start = start;
+		}
+
+		[Fact]
+		public void LobbyChatReachesTheBarAndThePopupAndPrivateMessagesCountOnTheBadge()
+		{
+			Player.Session session = start.session;
+			// Back from a pause, the chat connects as the signed-in user and joins its channel; a pause while a photo is
+			// edited leaves it connected.
+			PlayerLoop.Pause(true);
+			session.Wait(0.1);
+			PlayerLoop.Pause(false);
+			string me = GlobalData.UserNo.ToString();
+			Assert.True(session.WaitUntil(() => ChatManager.Instance.CanChat && ChatManager.Instance.LocalUserId == me, 3));
+			GlobalData.EdittingPhoto = true;
+			PlayerLoop.Pause(true);
+			session.Wait(0.1);
+			PlayerLoop.Pause(false);
+			GlobalData.EdittingPhoto = false;
+			Assert.True(ChatManager.Instance.CanChat);
+			string channel = ChatChannelManager.Instance[ChatManager.Instance.CurrentChannelCountry, ChatManager.Instance.CurrentChannelNum];
+
+			var alice = new ChatTests.Peer("9001");
+			var bob = new ChatTests.Peer("9002");
+			Func<Func<bool>, bool> until = condition => session.WaitUntil(() => { alice.client.Service(); bob.client.Service(); return condition(); }, 3);
+			try
+			{
+				Assert.True(until(() => alice.client.CanChat && bob.client.CanChat));
+				alice.client.Subscribe(new[] { channel }, 0);
+				Assert.True(until(() => alice.client.PublicChannels.ContainsKey(channel)));
+				alice.Say(channel, "hello Tester");
+				var bar = (BroadCastingBar)session.Find("BroadCastingBar");
+				Assert.True(until(() => bar.nextChatText.text == "<color=#efcc06>Nick9001 : </color><color=#ffffff>hello Tester</color>"));
+
+				session.Execute("call BroadCastingBar.OnClickBroadCasting");
+				var popup = (ChannelChatPopup)session.Find("ChannelChatPopup");
+				Assert.True(popup.gameObject.activeSelf);
+				Assert.Equal("<color=#efcc06>Nick9001</color> : hello Tester", popup.chatText.text);
+				session.Execute("set ChannelChatPopup.chatInput \"hi Alice\"");
+				session.Execute("call ChannelChatPopup.OnClickSend");
+				Assert.True(until(() => alice.got.Contains(channel + " Tester: hi Alice")));
+				Assert.Equal("", popup.chatInput.text);
+
+				alice.Tell(me, "psst");
+				bob.Tell(me, "yo");
+				Assert.True(until(() => bar.newPrivateMessageCount.text == "2"));
+				Assert.True(bar.newPrivateMessage.activeSelf);
+				session.Execute("call PopupManager.SetChannelPrivateChat 9001 Nick9001");
+				Assert.Equal("1", bar.newPrivateMessageCount.text);
+				Assert.Equal("Nick9001", popup.titleText.text);
+				Assert.Equal("<color=#efcc06>Nick9001</color> : psst", popup.chatText.text);
+				session.Execute("call ChannelChatPopup.OnClose");
+				Assert.False(popup.gameObject.activeSelf);
+			}
+			finally
+			{
+				alice.client.Disconnect();
+				bob.client.Disconnect();
+				ChatPrivateBadge.Instance.Clear("9001");
+				ChatPrivateBadge.Instance.Clear("9002");
+			}
+		}
+
+		[Fact]
+		public void TableChatGoesThroughTheRoomIntoBalloonsAndTheHistory()
+		{
+			Player.Session session = start.session;
+			string scene = session.ActiveScene;
+			// the table scene on its own: the table's local room, the user (1) at seat 3, test04 (4) at seat 6
+			session.Load("Baccarat");
+			try
+			{
+				var table = (BaccaratTable)session.Find("BaccaratTable");
+				var setter = (ChatBalloonSetter)session.Find("ChatBalloonSetter");
+				Func<ChatBalloon[]> shown = () => setter.balloonPool.pooledObjects.Where(o => o.activeSelf).Select(o => o.GetComponent<ChatBalloon>()).ToArray();
+				TextWriter console = Console.Out;
+				var log = new StringWriter();
+				Console.SetOut(log);
+				try
+				{
+					session.Execute("call BaccaratTable.SendChat \"hello everyone at this table\"");
+				}
+				finally { Console.SetOut(console); }
+				Assert.Contains("Send:XXP_BACCARAT_ChatMessage_C2R_1", log.ToString());
+				ChatBalloon mine = Assert.Single(shown());
+				Assert.Equal("hello everyone at th", mine.chat.text);
+				Assert.Equal(setter.sitPositions[3], mine.transform.localPosition);
+				Assert.Equal(0f, mine.balloon.transform.localEulerAngles.y, 1);
+
+				// what the room passes on from test04, on the right of the table: a mirrored balloon; then an emoticon from the picker
+				Action<IMessage> room = m => NetController.Instance.Dispatch(new IMessage[] { new XR_Req_Send_R2C_1(), m });
+				room(new XXP_BACCARAT_ChatMessage_R2C_1 { type = 0, sender = 4, text = "hi" });
+				ChatBalloon theirs = shown().Single(b => b != mine);
+				Assert.Equal("hi", theirs.chat.text);
+				Assert.Equal(setter.sitPositions[6].x - theirs.rect.sizeDelta.x, theirs.transform.localPosition.x, 1);
+				Assert.Equal(180f, theirs.balloon.transform.localEulerAngles.y, 1);
+				session.Execute("call BaccaratTable.OnClickSystemChat");
+				session.Execute("call InitEmoticon.OnClick 7");
+				ChatBalloon emoticon = shown().Single(b => b != mine && b != theirs);
+				Assert.True(emoticon.emoticon.gameObject.activeSelf);
+				Assert.False(emoticon.chat.gameObject.activeSelf);
+				Assert.Same(emoticon.emoticon._sprites[7], emoticon.emoticon._targetImage.sprite);
+
+				// a muted player's lines are dropped; the balloons go after three seconds; the history kept the lines
+				table.AddBlockedUser(4);
+				room(new XXP_BACCARAT_ChatMessage_R2C_1 { type = 0, sender = 4, text = "can you hear me" });
+				Assert.Equal(3, shown().Length);
+				session.Wait(3.2);
+				Assert.Empty(shown());
+				session.Execute("call BaccaratTable.OnClickSystemChat");
+				Assert.Contains("<color=#efcc06>test01</color> : hello everyone at this table\n<color=#efcc06>test04</color> : hi", table._history.logText.text);
+				Assert.DoesNotContain("can you hear me", table._history.logText.text);
+			}
+			finally
+			{
+				session.Load(scene);
+			}
+		}
+	}
 }
+

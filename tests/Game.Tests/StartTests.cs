@@ -12,18 +12,17 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// The engine stand-in's state is static: tests that run the player loop go in this collection, which runs alone.
+	/// The engine stand-in's state is static and the game signs in once a process: tests that run the player loop go
+	/// in this collection, which runs alone and shares one signed-in start.
 	/// </summary>
 	[CollectionDefinition("Engine", DisableParallelization = true)]
-	public class EngineCollection
+	public class EngineCollection : ICollectionFixture<StartFixture>
 	{
 	}
 
 	/// <summary>
 	/// The start (Player) on the stand-ins, as typed commands: the login screen pointed at the server stand-in
-	/// in this process, the intro's HSP sign-in, the lobby join with the join package, the lobby scene; then a join
-	/// that a server refuses with XXP_COMM_FailToC. The player loop runs once a process, so the fixture plays both
-	/// in this order and the tests check what each left.
+	/// in this process, the intro's HSP sign-in, the lobby join with the join package, the lobby scene.
 	/// </summary>
 	public sealed class StartFixture : IDisposable
 	{
@@ -33,10 +32,9 @@ namespace Game.Tests
 		public readonly Player.Session session = new Player.Session(TextWriter.Null);
 		public string signedInScene, shownChips, joinPackage;
 		public object globalChips, globalNick;
-		public bool refusedReachedServerError, maintenance;
 
-		readonly TransportServer server = new TransportServer(0);
-		readonly TransportServer refusing = new TransportServer(0);
+		public readonly TransportServer server = new TransportServer(0);
+		public readonly LobbyServer lobby;
 		readonly List<string> serverLines = new List<string>();
 
 		public StartFixture()
@@ -47,13 +45,9 @@ namespace Game.Tests
 			Console.SetOut(output);
 
 			server.Log = line => { };
-			LobbyServer lobby = new LobbyServer(server, line => { lock (serverLines) serverLines.Add(line); });
+			lobby = new LobbyServer(server, line => { lock (serverLines) serverLines.Add(line); });
 			server.Start();
 			lobby.Reply("XXP_CASINO_GetProfile_L2C_2 {\"nickName\":\"Tester\",\"chip\":" + Chips + ",\"carat\":77}");
-			refusing.Log = line => { };
-			refusing.OnPayload += Refuse;
-			refusing.Start();
-
 			// sign in from the login screen
 			session.Start();
 			foreach (string line in new[]
@@ -78,14 +72,54 @@ namespace Game.Tests
 					joinPackage = serverLines[login] + "\n" + serverLines[login + 1];
 			}
 
-			// a join that the other server refuses: under maintenance
-			session.Execute("set TDontDestroyInfo.ServerPort " + refusing.Port);
-			session.Execute("call LobbyNetworkController.ConnectLobby");
-			refusedReachedServerError = session.WaitUntil(() => Logged("[LobbyNetworkHandler OnServerError]"), 15);
-			session.Wait(0.3);
-			maintenance = (bool)Static("GlobalData", "bMaintenance");
 			Console.SetOut(console);
 		}
+
+		public bool Logged(string text)
+		{
+			lock (output) return output.ToString().Contains(text);
+		}
+
+		public static object Static(string type, string field)
+		{
+			return Type.GetType(type + ", Assembly-CSharp").GetField(field).GetValue(null);
+		}
+
+		public void Dispose()
+		{
+			Console.SetOut(console);
+			server.Stop();
+		}
+	}
+
+	[Collection("Engine")]
+	public class StartTests
+	{
+		readonly StartFixture start;
+
+		public StartTests(StartFixture start)
+		{
+			this.start = start;
+		}
+
+		[Fact]
+		public void SignInReachesTheLobbyWithTheProfilesChips()
+		{
+			Assert.NotNull(start.joinPackage);
+			Assert.Equal("Lobby", start.signedInScene);
+			Assert.Equal(StartFixture.Chips, start.globalChips);
+			Assert.Equal("Tester", start.globalNick);
+			Assert.Equal("12,345", start.shownChips);
+		}
+	}
+
+	/// <summary>
+	/// A join that a server refuses with XXP_COMM_FailToC, in a program of its own (Player as a child process): signed
+	/// in against the server stand-in, the lobby joined again at a server that answers every join under maintenance.
+	/// </summary>
+	public class RefusedJoinTests
+	{
+		readonly TransportServer refusing = new TransportServer(0);
 
 		// The refusing lobby: every join is answered with an error and XXP_COMM_FailToC in the payload.
 		void Refuse(TransportConnection conn, byte[] data)
@@ -108,50 +142,51 @@ namespace Game.Tests
 			}
 		}
 
-		public bool Logged(string text)
-		{
-			lock (output) return output.ToString().Contains(text);
-		}
-
-		public static object Static(string type, string field)
-		{
-			return Type.GetType(type + ", Assembly-CSharp").GetField(field).GetValue(null);
-		}
-
-		public void Dispose()
-		{
-			Console.SetOut(console);
-			server.Stop();
-			refusing.Stop();
-		}
-	}
-
-	[Collection("Engine")]
-	public class StartTests : IClassFixture<StartFixture>
-	{
-		readonly StartFixture start;
-
-		public StartTests(StartFixture start)
-		{
-			this.start = start;
-		}
-
 		[Fact]
-		public void SignInReachesTheLobbyWithTheProfilesChips()
+		public void RefusedJoinReachesLobbyNetworkControllerOnServerErrorAndTheErrorPopup()
 		{
-			Assert.NotNull(start.joinPackage);
-			Assert.Equal("Lobby", start.signedInScene);
-			Assert.Equal(StartFixture.Chips, start.globalChips);
-			Assert.Equal("Tester", start.globalNick);
-			Assert.Equal("12,345", start.shownChips);
-		}
-
-		[Fact]
-		public void RefusedJoinReachesLobbyNetworkControllerOnServerError()
-		{
-			Assert.True(start.refusedReachedServerError);
-			Assert.True(start.Logged("[LobbyNetworkHandler OnServerError] under maintenance, Code : 0x1000000E"));
-			Assert.True(start.maintenance);
+			var server = new TransportServer(0) { Log = line => { } };
+			new LobbyServer(server, line => { });
+			server.Start();
+			refusing.Log = line => { };
+			refusing.OnPayload += Refuse;
+			refusing.Start();
+			try
+			{
+				var info = new System.Diagnostics.ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Player.dll") + "\"")
+				{
+					RedirectStandardInput = true,
+					RedirectStandardOutput = true,
+					UseShellExecute = false,
+					WorkingDirectory = AppContext.BaseDirectory,
+				};
+				info.Environment["STANDIN_PREFS_FILE"] = Path.Combine(Path.GetTempPath(), "refused-" + Guid.NewGuid().ToString("N") + ".json");
+				using (var player = System.Diagnostics.Process.Start(info))
+				{
+					var output = player.StandardOutput.ReadToEndAsync();
+					player.StandardInput.Write(string.Join("\n",
+						"set MLoginMain.ConnectInputServer true",
+						"set MLoginMain.InputIPPort 127.0.0.1:" + server.Port,
+						"call MLoginMain.OnEnterIPPort 127.0.0.1:" + server.Port,
+						"call MLoginMain.OnClickStart",
+						"wait 3",
+						"set TDontDestroyInfo.ServerPort " + refusing.Port,
+						"call LobbyNetworkController.ConnectLobby",
+						"wait 2",
+						"show SystemPopup",
+						"quit", ""));
+					player.StandardInput.Close();
+					Assert.True(player.WaitForExit(60000));
+					string log = output.Result;
+					Assert.Contains("[LobbyNetworkHandler OnServerError] under maintenance, Code : 0x1000000E", log);
+					Assert.Contains("\"The server is under maintenance.\"", log);
+				}
+			}
+			finally
+			{
+				server.Stop();
+				refusing.Stop();
+			}
 		}
 	}
 }

@@ -63,6 +63,19 @@ namespace GameServer.Lobby
             {
                 sb.Append(System.Convert.ToString(value, CultureInfo.InvariantCulture));
             }
+            else if (value is IDictionary)
+            {
+                sb.Append('{');
+                bool first = true;
+                foreach (DictionaryEntry entry in (IDictionary)value)
+                {
+                    if (!first) sb.Append(',');
+                    first = false;
+                    sb.Append(JsonSerializer.Serialize(System.Convert.ToString(entry.Key, CultureInfo.InvariantCulture))).Append(':');
+                    Write(sb, entry.Value);
+                }
+                sb.Append('}');
+            }
             else if (value is IList)
             {
                 sb.Append('[');
@@ -136,7 +149,7 @@ namespace GameServer.Lobby
             {
                 return Array.CreateInstance(type.GetElementType(), 0);
             }
-            if (typeof(IMessage).IsAssignableFrom(type) || typeof(IList).IsAssignableFrom(type))
+            if (typeof(IMessage).IsAssignableFrom(type) || typeof(IList).IsAssignableFrom(type) || typeof(IDictionary).IsAssignableFrom(type))
             {
                 return type.IsAbstract ? null : Activator.CreateInstance(type);
             }
@@ -166,6 +179,23 @@ namespace GameServer.Lobby
             if (node == null)
             {
                 return Blank(type);
+            }
+            if (typeof(IDictionary).IsAssignableFrom(type))
+            {
+                // a map takes an object: its keys as the names, its values as the fields' values
+                JsonObject map = node as JsonObject;
+                if (map == null)
+                {
+                    throw new ArgumentException(where + " takes an object");
+                }
+                Type[] kv = type.GetGenericArguments();
+                IDictionary dictionary = (IDictionary)Activator.CreateInstance(type);
+                foreach (KeyValuePair<string, JsonNode> entry in map)
+                {
+                    object key = kv[0].IsEnum ? Enum.Parse(kv[0], entry.Key) : System.Convert.ChangeType(entry.Key, kv[0], CultureInfo.InvariantCulture);
+                    dictionary[key] = FromJson(entry.Value, kv[1], null, where + "." + entry.Key);
+                }
+                return dictionary;
             }
             if (typeof(IMessage).IsAssignableFrom(type) || (!type.IsPrimitive && !type.IsEnum && type != typeof(string) && !typeof(IList).IsAssignableFrom(type) && type.IsClass))
             {
