@@ -61,6 +61,7 @@ namespace Player
 		{
 			Sounds();
 			var slot = (FortuneSlot.FortuneSlot)root;
+			Hidden(root, "resultTextAnimator", "resultEffectAnimator");
 			// the reels start (and clear themselves) before the slot fills them
 			PlayerLoop.SetExecutionOrder(typeof(SlotReelScroll), -1);
 			slot.reelList = new List<FortuneSlot.SlotReelData>();
@@ -116,6 +117,7 @@ namespace Player
 		{
 			Sounds();
 			var scratch = (MScratch)root;
+			Hidden(root, "resultTextAnimator", "resultEffectAnimator", "_autoScratchAnimator");
 			var mask = new Texture2D(100, 100);
 			var cover = new Color[100 * 100];
 			for (int i = 0; i < cover.Length; i++) cover[i] = Color.gray;
@@ -128,6 +130,13 @@ namespace Player
 			scratch._txtPurchaseSale = Texts(root, "_txtPurchaseSale", 2).ToArray();
 			scratch._purchaseIconSale = new[] { Obj(root, "_purchaseIconSale0"), Obj(root, "_purchaseIconSale1") };
 			ScrollList(Child<FortuneWheelRankingPopup>(root, "rankingPopup", false), "_winnerList", typeof(FortuneSlotWinnerListItem));
+		}
+
+		// The lobby's game list: its scroll view and a game item (the one offering guests the Facebook login).
+		public static void GameList(Component lobby)
+		{
+			var list = Child<LobbyGameList>(lobby, "gameList");
+			Child<MGameListItem>(list, "gameItem");
 		}
 
 		// The carat game popup's prefab: its top bar (the two game icons by game type, the lobby and pay-table buttons)
@@ -198,6 +207,12 @@ namespace Player
 			var list = Child<ReuseScrollRect>(owner, field);
 			list.gameObject.AddComponent<ScrollRect>();
 			Set(list, "_itemPrefab", PlayerLoop.NewPrefab(row.Name).AddComponent(row));
+		}
+
+		// the result effects (animators) that wait hidden until a result plays
+		static void Hidden(Component root, params string[] animators)
+		{
+			foreach (string field in animators) Child<Animator>(root, field, false);
 		}
 
 		// a sprite setter with its image and count blank sprites

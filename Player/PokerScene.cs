@@ -120,6 +120,9 @@ namespace Player
 			}
 			Set(pots, "_sidePots", sidePots);
 			Set(table, "_pots", pots);
+			// the stakes label sits in the panel that ShowTableStakeState shows and hides
+			var stakeState = Child<Transform>(go, "TableStakeState");
+			table._tableStakeLabel = Child<Text>(stakeState.gameObject, "_tableStakeLabel");
 			// the prefabs that the table instantiates in its Start
 			Set(table, "_wallet", Prefab<Wallet>("Wallet"));
 			Set(table, "_foldDialog", Prefab<FoldDialog>("FoldDialog"));

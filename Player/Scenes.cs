@@ -48,6 +48,7 @@ namespace Player
 				lobby.gameObject.AddComponent(Type("BonusBtnGroup"));   // on the root, where the collect answers arrive
 				BroadCasting(lobby, "mainBroadCasting");
 				MiniGames.Sounds();                       // the speaker's clips, before the lobby's music plays
+				MiniGames.GameList(lobby);
 			},
 			["MPokerLobby"] = PokerScene.Build,              // its spawner, table prefabs and filter button (PokerScene.cs)
 			["BaccaratTable"] = BaccaratScene.Table,

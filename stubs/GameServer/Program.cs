@@ -2,6 +2,7 @@
 // listens on 127.0.0.1:N (TCP and websocket, plain and secure; 0 or no --port: a free port, printed),
 // speaks the lobby protocol of the XLO client and prints every message. Console lines on standard input:
 //   reply <Type> <json>                       field values for the later answers of that type
+//   reply <Type> off|on                       no answers of that type (the console pushes them) / again
 //   push <Type> [<json>] [<Type> [<json>]...]  send the messages now, in one payload, to the joined clients
 //   kick [reason]                             end the joined clients' sessions (reason 1 when none)
 //   quit
@@ -34,7 +35,7 @@ namespace GameServer
             TransportServer transport = new TransportServer(port);
             LobbyServer lobby = new LobbyServer(transport, Console.WriteLine);
             transport.Start();
-            Console.WriteLine("[server] console: reply <Type> <json> | push <Type> [<json>] ... | kick [reason] | quit");
+            Console.WriteLine("[server] console: reply <Type> <json>|off|on | push <Type> [<json>] ... | kick [reason] | quit");
 
             string line;
             while ((line = Console.ReadLine()) != null)

@@ -128,7 +128,7 @@ namespace GameServer.Lobby
             {
                 lines.Add(who + "    <- " + MessageText.ToLine(request));
                 Type type = MessageCatalog.PairOf(request.GetType());
-                if (type == null)
+                if (type == null || IsOff(type.Name))
                 {
                     continue;
                 }
@@ -223,7 +223,7 @@ namespace GameServer.Lobby
                     case "quit":
                         return false;
                     default:
-                        output_("commands: reply <Type> <json> | push <Type> [<json>] [<Type> [<json>] ...] | kick [reason] | quit");
+                        output_("commands: reply <Type> <json>|off|on | push <Type> [<json>] [<Type> [<json>] ...] | kick [reason] | quit");
                         break;
                 }
             }
@@ -237,9 +237,26 @@ namespace GameServer.Lobby
         /// <summary>
         /// reply &lt;Type&gt; &lt;json&gt;: field values for the later answers of that type. A later
         /// reply for the same type replaces the fields it names and keeps the others.
+        /// reply &lt;Type&gt; off: no more answers of that type (the console pushes them itself, or
+        /// the client's message is a notice its name pairs with the server's own); on: again.
         /// </summary>
         public void Reply(string text)
         {
+            string[] words = text.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 2 && (words[1] == "off" || words[1] == "on"))
+            {
+                Type answer = MessageCatalog.FindByName(words[0]);
+                if (answer == null)
+                {
+                    throw new ArgumentException("no message type " + words[0]);
+                }
+                lock (replies_)
+                {
+                    if (words[1] == "off") off_.Add(answer.Name); else off_.Remove(answer.Name);
+                }
+                output_("reply " + answer.Name + " " + words[1]);
+                return;
+            }
             int pos = 0;
             List<KeyValuePair<Type, JsonObject>> parsed = ParseMessages(text, ref pos);
             if (parsed.Count != 1)
@@ -263,6 +280,14 @@ namespace GameServer.Lobby
                     stored[property.Key] = property.Value == null ? null : property.Value.DeepClone();
                 }
                 output_("reply " + type.Name + " " + stored.ToJsonString());
+            }
+        }
+
+        private bool IsOff(string typeName)
+        {
+            lock (replies_)
+            {
+                return off_.Contains(typeName);
             }
         }
 
@@ -444,5 +469,6 @@ namespace GameServer.Lobby
         private readonly object printLock_ = new object();
         private readonly ConcurrentDictionary<int, TransportConnection> connections_ = new ConcurrentDictionary<int, TransportConnection>();
         private readonly Dictionary<string, JsonObject> replies_ = new Dictionary<string, JsonObject>();
+        private readonly HashSet<string> off_ = new HashSet<string>();
     }
 }
