@@ -1,7 +1,8 @@
 // What the baccarat scenes hold beyond blank placeholders where the code counts on it: the table's canvas layers,
 // seats and standing seats with their player UI, the pots of each side, cards and their art, the arrays indexed by
-// bet side, the pools' prefabs; the lobby's table rows; the scoreboard popup of the kept PopupManager. Classes and
-// fields are named here and looked up in Assembly-CSharp (Scenes.Type), wired by reflection as a scene file would.
+// bet side, the pools' prefabs; the lobby's table rows; the scoreboard popup of the kept PopupManager; the league
+// scene's tabs and the league popups' and betting timer's prefabs. Classes and fields are named here and looked up in
+// Assembly-CSharp (Scenes.Type), wired by reflection as a scene file would.
 using System;
 using System.Collections;
 using System.Reflection;
