@@ -1,7 +1,8 @@
 // What the mini-game scenes and popups hold beyond blank placeholders where their code counts on it, worked out from
 // the code: the fortune games' sounds (their scenes compare the music clip's name), the fortune wheel's wheel
 // prefabs and colours, the fortune slot's reels (their scroll items and effects by symbol), the scratch card's mask
-// and the carat game popup's two games (wheel and match) with what they index. Wired by reflection.
+// and pay table, the lobby's game list and the carat game popup's two games (wheel and match) with what they index.
+// Wired by reflection where the fields are not public.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -41,7 +42,7 @@ namespace Player
 			var wheel = (FortuneWheel.FortuneWheel)root;
 			GameObject inner = PlayerLoop.NewPrefab("innerWheelPrefab");
 			wheel.innerWheelPrefab = inner.AddComponent<FortuneWheel.InnerWheelListItem>();
-			new GameObject("Line-L").transform.SetParent(inner.transform, false);
+			PlayerLoop.NewPrefab("Line-L").transform.SetParent(inner.transform, false);
 			wheel.outerWheelPrefab = PlayerLoop.NewPrefab("outerWheelPrefab").AddComponent<FortuneWheel.OuterWheelListItem>();
 			wheel.colors = new[] { Color.red, Color.yellow, Color.green, Color.blue };
 			wheel.strokeColors = new[] { Color.white, Color.white, Color.white, Color.white };
@@ -130,6 +131,11 @@ namespace Player
 			scratch._txtPurchaseSale = Texts(root, "_txtPurchaseSale", 2).ToArray();
 			scratch._purchaseIconSale = new[] { Obj(root, "_purchaseIconSale0"), Obj(root, "_purchaseIconSale1") };
 			ScrollList(Child<FortuneWheelRankingPopup>(root, "rankingPopup", false), "_winnerList", typeof(FortuneSlotWinnerListItem));
+			// the pay table: a pool of prize rows (a row prefab with its layout and its two texts)
+			var pool = Child<ObjectPool>(Child<ScratchPayTablePopup>(root, "_scratchPayTablePopup", false), "_payTableObjectItemPool");
+			pool.pooledObject = PlayerLoop.NewPrefab("pooledObject");
+			pool.pooledObject.AddComponent<HorizontalLayoutGroup>();
+			pool.pooledObject.AddComponent<ScratchPayTableItem>();
 		}
 
 		// The lobby's game list: its scroll view and a game item (the one offering guests the Facebook login).

@@ -48,6 +48,10 @@ namespace Player
 				var sprites = new List<Sprite>();
 				for (int k = 0; k < 5; k++) sprites.Add(Sprite.Create(new Texture2D(8, 8), new Rect(0, 0, 8, 8), Vector2.zero));
 				Set(tab, "_sprites", sprites);
+				// where the tab shows its own hole cards
+				var thumbnails = new Transform[4];
+				for (int k = 0; k < thumbnails.Length; k++) thumbnails[k] = Child<Transform>(tab.gameObject, "Thumbnail" + k);
+				Set(tab, "_thumbnails", thumbnails);
 				tabs.Add(tab);
 				slots.Add(null);
 			}
@@ -120,6 +124,12 @@ namespace Player
 			}
 			Set(pots, "_sidePots", sidePots);
 			Set(table, "_pots", pots);
+			// the dealer deals for its table, and marks the shared cards of a hand rank
+			var dealer = Child<Dealer>(go, "_dealer");
+			Set(table, "_dealer", dealer);
+			Set(dealer, "_table", table);
+			Set(dealer, "_rankingCardWhile", Marks(dealer.gameObject, "RankingWhile", 5));
+			Set(dealer, "_rankingCardResult", Marks(dealer.gameObject, "RankingResult", 5));
 			// the stakes label sits in the panel that ShowTableStakeState shows and hides
 			var stakeState = Child<Transform>(go, "TableStakeState");
 			table._tableStakeLabel = Child<Text>(stakeState.gameObject, "_tableStakeLabel");
@@ -140,6 +150,9 @@ namespace Player
 			Set(action, "_reserves", Controls<Toggle>(rows[(int)ActionControl.Child.Reservation], typeof(ActionControl.Reserve)));
 			Set(action, "_presets", Controls<Button>(rows[(int)ActionControl.Child.Presets], typeof(ActionControl.Preset)));
 			Set(action, "_quickBets", Controls<Button>(action.gameObject, typeof(NoLimitControl.Quick)));
+			// the amounts on the call, raise and bet buttons
+			foreach (var amount in new[] { ("_call", ActionControl.Betting.Call), ("_raise", ActionControl.Betting.Raise), ("_bet", ActionControl.Betting.Bet) })
+				Set(action, amount.Item1, new[] { Child<Text>(rows[0].transform.Find(amount.Item2.ToString()).gameObject, "Money") });
 			// the chat history panel with its emoticon picker, which sends through the lower panel (TableChat.cs)
 			Set(table, "_history", TableChat.History(go.transform, lower.gameObject, true));
 		}
@@ -155,22 +168,31 @@ namespace Player
 			var slots = new List<Card>();
 			var large = new List<Vector3>();
 			var small = new List<Vector3>();
-			var whiles = new List<RectTransform>();
-			var results = new List<RectTransform>();
 			for (int i = 0; i < cards; i++)
 			{
 				slots.Add(null);
 				large.Add(new Vector3(Card.WIDTH * 0.5f * i, 0, -i));
 				small.Add(new Vector3(Card.WIDTH * 0.25f * i, 0, -i));
-				whiles.Add((RectTransform)Child<Transform>(go, "RankingWhile" + i));
-				results.Add((RectTransform)Child<Transform>(go, "RankingResult" + i));
 			}
 			Set(seat, "_cards", slots);
 			Set(seat, "_cardPositions", large);
 			Set(seat, "_smallCardPositions", small);
-			Set(seat, "_rankingCardWhile", whiles);
-			Set(seat, "_rankingCardResult", results);
+			Set(seat, "_rankingCardWhile", Marks(go, "RankingWhile", cards));
+			Set(seat, "_rankingCardResult", Marks(go, "RankingResult", cards));
+			// the seat's panel, shown while the seat is taken, holds the player's nick and chips
+			var panel = Child<Image>(go, "_background");
+			Set(seat, "_background", panel);
+			Set(seat, "_nick", Child<Text>(panel.gameObject, "_nick"));
+			Set(seat, "_poketMoney", Child<Text>(panel.gameObject, "_poketMoney"));
 			return seat;
+		}
+
+		// The marks laid on the cards of a hand rank, one a card.
+		static List<RectTransform> Marks(GameObject owner, string name, int count)
+		{
+			var list = new List<RectTransform>();
+			for (int i = 0; i < count; i++) list.Add((RectTransform)Child<Transform>(owner, name + i));
+			return list;
 		}
 
 		// A control for each value of the enum, named after it, under the row.
@@ -204,7 +226,8 @@ namespace Player
 			return c;
 		}
 
-		// Sets a field; a blank placeholder that it held (a child made when the script was added) goes.
+		// Sets a field (before the engine fills the fields left unassigned with placeholders, at the end of the scene's
+		// build); a blank placeholder that it held all the same goes.
 		static void Set(object target, string member, object value)
 		{
 			for (Type t = target.GetType(); t != null; t = t.BaseType)
