@@ -13,8 +13,8 @@ namespace UnityEngine
 		public void Play(string stateName) { }
 		public void StopPlayback() { }
 		public void SetBool(string name, bool value) { m_Bools[name] = value; }
-		// blank clips: whatever state plays has already reached its end
-		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(1f); }
+		// blank clips: whatever state plays has already reached its end; an inactive animator plays nothing (time 0)
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(isActiveAndEnabled ? 1f : 0f); }
 	}
 
 	public struct AnimatorStateInfo
