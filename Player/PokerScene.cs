@@ -1,10 +1,11 @@
 // What the poker lobby scene holds beyond blank placeholders where its code counts on it, worked out from the code:
-// the table spawner prefab (its tabs with their label sprites, the table slots of its mover, its object pool's templates by Boxer, the table prefab's
-// resource path for the lobby's game type), the table list's row prefab and contents, the stakes filter's button
-// prefab, and the table prefabs that Resources.Load answers for those paths: seat arrangements for 2, 6 and 9 seats
-// (PokerTableListConfig.seatsValues), right- and left-handed seat prefabs with a card slot a hole card (two for
-// hold'em, four for badugi), the pots' main and side pot displays, the wallet and fold dialog prefabs, and the action panel (NoLimitControl) with a
-// button or toggle for each value of its enums.
+// the table spawner prefab (its tabs with their label sprites and card thumbnails, the table slots of its mover, its
+// object pool's templates by Boxer, the table prefab's resource path for the lobby's game type), the table list's row
+// prefab and shown contents, the stakes filter's button prefab, and the table prefabs that Resources.Load answers for
+// those paths: seat arrangements for 2, 6 and 9 seats (PokerTableListConfig.seatsValues), right- and left-handed
+// seat prefabs with a card slot a hole card (two for hold'em, four for badugi) and their panel and rank badge, the
+// dealer of the table, the stakes label in its panel, the pots' main and side pot displays, the wallet and fold
+// dialog prefabs, and the action panel (NoLimitControl) with a button or toggle for each value of its enums.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -26,16 +27,14 @@ namespace Player
 			return "Prefabs/Poker/" + (type == GAME_TYPE.BADUGI ? "BadugiTable" : "HoldemTable");
 		}
 
-		public static void Build(Component root)
-		{
-			var lobby = (MPokerLobby)root;
-			// the spawner: a prefab that the lobby instantiates (MPokerLobby.Awake, AllocatePrefab)
-			var spawner = Prefab<PokerSpawner>("PokerSpawner");
-			Set(lobby, "_spawner", spawner);
-			Scenes.BroadCasting(lobby, "broadCasting");       // the lobby's broadcasting bar
-			spawner.tablePrefabPathList = new List<string> { TablePath(GlobalData.CurrentGameType) };
-			TablePrefab(GlobalData.CurrentGameType);
+		static PokerSpawner s_Spawner;
 
+		// The spawner prefab, made before any scene loads (Scenes.Register), so that the fields it leaves unassigned
+		// stay so.
+		public static void Register()
+		{
+			if (s_Spawner) return;
+			var spawner = s_Spawner = Prefab<PokerSpawner>("PokerSpawner");
 			var multiTab = Child<MultiTab>(spawner.gameObject, "_multiTab");
 			Set(spawner, "_multiTab", multiTab);
 			var tabs = new List<SingleTab>();
@@ -56,6 +55,9 @@ namespace Player
 				slots.Add(null);
 			}
 			Set(multiTab, "_tabs", tabs);
+			// no tab is selected or reserved before a table comes
+			Set(multiTab, "_selectedTab", null);
+			Set(multiTab, "_reservedTab", null);
 			var mover = Child<TableMover>(spawner.gameObject, "_tableMover");
 			Set(mover, "_tables", slots);
 			Set(spawner, "_tableMover", mover);
@@ -73,6 +75,18 @@ namespace Player
 				list.SetValue(t, (int)b);
 			}
 			templates.SetValue(flyweights, list);
+		}
+
+		public static void Build(Component root)
+		{
+			var lobby = (MPokerLobby)root;
+			Register();
+			// the spawner: a prefab that the lobby instantiates (MPokerLobby.Awake, AllocatePrefab), with the table of
+			// the lobby's game type
+			Set(lobby, "_spawner", s_Spawner);
+			s_Spawner.tablePrefabPathList = new List<string> { TablePath(GlobalData.CurrentGameType) };
+			TablePrefab(GlobalData.CurrentGameType);
+			Scenes.BroadCasting(lobby, "broadCasting");       // the lobby's broadcasting bar
 
 			// the table list's rows: a row prefab cloned under the shown contents; the stakes filter's button prefab
 			var tableList = Add<MPokerTableList>(lobby, "tableList");
@@ -142,17 +156,17 @@ namespace Player
 			Set(table, "_lowerControls", lower);
 			var action = Child<NoLimitControl>(lower.gameObject, "_action");
 			Set(lower, "_action", action);
-			var rows = new GameObject[3];
+			var rows = new GameObject[3];     // by ActionControl.Child: betting, reservation, presets
 			foreach (ActionControl.Child c in Enum.GetValues(typeof(ActionControl.Child)))
 				rows[(int)c] = Child<Transform>(action.gameObject, c.ToString()).gameObject;
 			Set(action, "_children", rows);
-			Set(action, "_buttons", Controls<Button>(rows[(int)ActionControl.Child.Betting], typeof(ActionControl.Betting)));
-			Set(action, "_reserves", Controls<Toggle>(rows[(int)ActionControl.Child.Reservation], typeof(ActionControl.Reserve)));
-			Set(action, "_presets", Controls<Button>(rows[(int)ActionControl.Child.Presets], typeof(ActionControl.Preset)));
+			Set(action, "_buttons", Controls<Button>(rows[0], typeof(ActionControl.Betting)));
+			Set(action, "_reserves", Controls<Toggle>(rows[1], typeof(ActionControl.Reserve)));
+			Set(action, "_presets", Controls<Button>(rows[2], typeof(ActionControl.Preset)));
 			Set(action, "_quickBets", Controls<Button>(action.gameObject, typeof(NoLimitControl.Quick)));
 			// the amounts on the call, raise and bet buttons
-			foreach (var amount in new[] { ("_call", ActionControl.Betting.Call), ("_raise", ActionControl.Betting.Raise), ("_bet", ActionControl.Betting.Bet) })
-				Set(action, amount.Item1, new[] { Child<Text>(rows[0].transform.Find(amount.Item2.ToString()).gameObject, "Money") });
+			foreach (var amount in new[] { ("_call", "Call"), ("_raise", "Raise"), ("_bet", "Bet") })
+				Set(action, amount.Item1, new[] { Child<Text>(rows[0].transform.Find(amount.Item2).gameObject, "Money") });
 			// the chat history panel with its emoticon picker, which sends through the lower panel (TableChat.cs)
 			Set(table, "_history", TableChat.History(go.transform, lower.gameObject, true));
 		}
@@ -184,6 +198,10 @@ namespace Player
 			Set(seat, "_background", panel);
 			Set(seat, "_nick", Child<Text>(panel.gameObject, "_nick"));
 			Set(seat, "_poketMoney", Child<Text>(panel.gameObject, "_poketMoney"));
+			// the hand rank's badge holds its text
+			var rankBack = Child<Image>(go, "_rankBack");
+			Set(seat, "_rankBack", rankBack);
+			Set(seat, "_rank", Child<Text>(rankBack.gameObject, "_rank"));
 			return seat;
 		}
 
@@ -226,15 +244,16 @@ namespace Player
 			return c;
 		}
 
-		// Sets a field (before the engine fills the fields left unassigned with placeholders, at the end of the scene's
-		// build); a blank placeholder that it held all the same goes.
+		// Sets a field; a blank placeholder that it held (the engine fills what is unassigned, at the end of a scene's
+		// build or when the script is added outside one) goes.
 		static void Set(object target, string member, object value)
 		{
 			for (Type t = target.GetType(); t != null; t = t.BaseType)
 			{
 				FieldInfo f = t.GetField(member, All | BindingFlags.DeclaredOnly);
 				if (f == null) continue;
-				if (f.GetValue(target) is Component old && old && old != (Object)value && target is Component owner && old.transform.parent == owner.transform)
+				if (f.GetValue(target) is Component old && old && old != (Object)value && target is Component owner
+					&& old.transform.parent == owner.transform)
 					Object.DestroyImmediate(old.gameObject);
 				f.SetValue(target, value);
 				return;

@@ -74,6 +74,7 @@ namespace Player
 			MiniGames.Register();                         // the carat game popup's prefab (MiniGames.cs)
 			SocialPopups.Register();                      // the social popups' prefabs (SocialPopups.cs)
 			BaccaratScene.Register();                     // the baccarat prefabs (BaccaratScene.cs)
+			PokerScene.Register();                        // the poker table spawner's prefab (PokerScene.cs)
 			for (int i = 0; i < Table.Length; i++)
 			{
 				var entry = Table[i];

@@ -9,6 +9,7 @@ namespace UnityEngine
 	public class Component : Object
 	{
 		internal GameObject m_GameObject;
+		internal bool m_Copied;   // made by Instantiate: its fields are the original's, unassigned ones stay so
 
 		public GameObject gameObject { get { return m_GameObject; } }
 		public Transform transform { get { return m_GameObject?.m_Transform; } }

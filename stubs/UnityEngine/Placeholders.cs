@@ -11,7 +11,8 @@
 //    "VIPPopup" asked for its PopupBase holds a VIPPopup), else the type itself, else (abstract) the only subclass;
 //    asked for a child by index, blank children up to it.
 // Also Instantiate (Cloner): clones the tree with its components, copying serialized fields and remapping references
-// inside the cloned tree. See README.md.
+// inside the cloned tree; a clone's fields are not filled again (what the original left unassigned stays so). See
+// README.md.
 #pragma warning disable SYSLIB0050 // the engine's rules read [Serializable] and [NonSerialized]
 using System;
 using System.Collections;
@@ -46,7 +47,7 @@ namespace UnityEngine
 
 		internal static void Fill(Component c)
 		{
-			if (c.m_Destroyed || IsCore(c.GetType())) return;
+			if (c.m_Destroyed || c.m_Copied || IsCore(c.GetType())) return;
 			FillFields(c, c.GetType(), c, 0);
 		}
 
@@ -207,7 +208,7 @@ namespace UnityEngine
 				foreach (var pair in map)
 					if (pair.Key is Component c && !(c is Transform)) CopyFields(c, (Component)pair.Value, map);
 				foreach (var pair in map)
-					if (pair.Value is Component c && !(c is Transform)) PlayerLoop.ComponentAdded(c);
+					if (pair.Value is Component c && !(c is Transform)) { c.m_Copied = true; PlayerLoop.ComponentAdded(c); }
 				return map[original];
 			}
 			finally { PlayerLoop.Resume(); }
