@@ -13,27 +13,28 @@ namespace Game.Tests
 		[Fact]
 		public void LevelFiltersPrintWarningAndErrorButNotTempMsg()
 		{
+			// other tests log at the same time: only this test's messages (marked "dl-") are kept
 			var seen = new List<string>();
-			DebugLog.outsideLog = m => seen.Add(m.ToString());
+			DebugLog.outsideLog = m => { lock (seen) if (m.ToString().Contains("dl-")) seen.Add(m.ToString()); };
 			try
 			{
 				DebugLog.logLevel = DebugLog.LOG_LEVEL.ERROR;
-				DebugLog.Print("p1");
-				DebugLog.Warning("w1");
-				DebugLog.Error("e1");
+				DebugLog.Print("dl-p1");
+				DebugLog.Warning("dl-w1");
+				DebugLog.Error("dl-e1");
 				Assert.Single(seen);
 				Assert.StartsWith("<color=red>ERROR:", seen[0]);
 				Assert.Contains("{Class:DebugLogTests}", seen[0]);
-				Assert.EndsWith(", e1</color>", seen[0]);
+				Assert.EndsWith(", dl-e1</color>", seen[0]);
 
 				seen.Clear();
 				DebugLog.logLevel = DebugLog.LOG_LEVEL.NONE;
-				DebugLog.Print("p2");
-				DebugLog.Warning("w2", null);
-				DebugLog.Error("e2");
-				DebugLog.TempMsg("t2");
+				DebugLog.Print("dl-p2");
+				DebugLog.Warning("dl-w2", null);
+				DebugLog.Error("dl-e2");
+				DebugLog.TempMsg("dl-t2");
 				Assert.Single(seen);
-				Assert.EndsWith(", t2", seen[0]);
+				Assert.EndsWith(", dl-t2", seen[0]);
 			}
 			finally
 			{
