@@ -7,6 +7,7 @@ using com.toast.android.logncrash;
 using Toast.LogNCrash;
 using Xunit;
 
+[Collection("Engine")] // it sets the platform the engine stand-in reports, which the game reads
 public class LogNCrashTests
 {
 	[Fact]
