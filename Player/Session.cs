@@ -6,6 +6,7 @@
 //   wait <seconds>                     run frames
 //   show [<Component>]                 print the active objects with their texts: the screen
 //   chat <id> <what> ...               another chat user in this process (see ChatPeer)
+//   pause on|off                       the application goes to the background and back (OnApplicationPause)
 //   quit
 using System;
 using System.Collections.Generic;
@@ -71,8 +72,9 @@ namespace Player
 					case "wait": Wait(double.Parse(rest, CultureInfo.InvariantCulture)); break;
 					case "show": Show(rest); break;
 					case "chat": ChatPeer.Command(rest, _out); break;
+					case "pause": PlayerLoop.Pause(rest == "on"); break;
 					case "quit": Quit(); return false;
-					default: _out.WriteLine("commands: scene <name> | call <Component>.<Method> [args] | set <Component>.<member> <value> | wait <seconds> | show [<Component>] | chat <id> ... | quit"); break;
+					default: _out.WriteLine("commands: scene <name> | call <Component>.<Method> [args] | set <Component>.<member> <value> | wait <seconds> | show [<Component>] | chat <id> ... | pause on|off | quit"); break;
 				}
 			}
 			catch (Exception e)

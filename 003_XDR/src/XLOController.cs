@@ -384,13 +384,11 @@ public class XLOController : MonoBehaviour, ILobbyCallback, ILobbyManagerCallbac
         System.Buffer.BlockCopy(customMessage, 0, packageMessage, joinLobbyMessage.Length, customMessage.Length);
 
         // Restore uses the ticket and member number from the other services rather than
-        // parameters. No context is passed here.
+        // parameters. The context is removed from the connecting list in Ans_RestoreLobby.
         int nRes = lobbyMgr.Req_RestoreLobbyTicket((ulong)LobbyNetworkController.GetMemberNo(),
                                                  ticket, ticket.Length,
                                                  lobbyInfo,
-                                                 packageMessage, packageMessage.Length);
-        // This context has no shown removal path, since Ans_RestoreLobby does not touch the
-        // connecting list.
+                                                 packageMessage, packageMessage.Length, context);
         if (nRes == 0)
             _connectingLobbyInfoList.Add(context);
 
@@ -638,6 +636,7 @@ public class XLOController : MonoBehaviour, ILobbyCallback, ILobbyManagerCallbac
     public void Ans_RestoreLobby(ILobbyManager lobbyManager, int errorCode, ILobby lobby, IRestoreRoomTicketList restoreRoomTicketList, byte[] payload, int payloadSize, object context)
     {
         DebugLog.Print("Ans_RestoreLobby errorCode = " + errorCode.ToString("X8"));
+        _connectingLobbyInfoList.Remove((ILobbyInfo)context);
 
         // On failure, the error code is reported before any server fail message, and currentLobby
         // is then cleared.
@@ -662,6 +661,7 @@ public class XLOController : MonoBehaviour, ILobbyCallback, ILobbyManagerCallbac
         // NetController.
         currentLobby = lobby;
         currentLobby.SetCallback(this);
+        lobby.SetData(context);
         _netController.Ans_JoinLobby(errorCode);
         _netController.Dispatch(LoadMessages(payload));
     }

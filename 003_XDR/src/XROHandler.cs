@@ -6,12 +6,12 @@ using XDR;
 public static class XROHandler
 {
 	/// <summary>
-	/// Writes the message with all its fields to the log and the log file.
+	/// Writes the message with all its fields to the log.
 	/// </summary>
 	public static void MakeLog(IMessage message)
 	{
 		if (message == null)
 			return;
-		Utility.MakeClassLog(message, 0, null, true);
+		Utility.MakeClassLog(message);
 	}
 }

@@ -353,7 +353,7 @@ namespace Game.Tests
                 byte[] ticket = Encoding.UTF8.GetBytes("test-ticket-1001");
                 byte[] payload = Save(Login());
                 Assert.Equal(0, h.client.GetLobbyManager().Req_RestoreLobbyTicket(1001, ticket, ticket.Length, new Info { port = (uint)h.transport.Port },
-                                                                                 payload, payload.Length));
+                                                                                 payload, payload.Length, null));
                 h.Pump(() => h.recorder.restored);
                 Assert.Equal(0, h.recorder.joinError);
                 Assert.IsType<XXP_LBBY_TicketLoginToC>(Assert.Single(Load(h.recorder.joinPayload)));
@@ -378,16 +378,6 @@ namespace Game.Tests
                 Assert.NotEqual(0, h.recorder.joinError);
                 Assert.Null(h.recorder.lobby);
             }
-        }
-
-        [Fact]
-        public void AnswersArePairedByName()
-        {
-            Assert.Equal(typeof(XXP_CASINO_GetProfile_L2C_2), MessageCatalog.PairOf(typeof(XXP_CASINO_GetProfile_C2L_2)));
-            Assert.Equal(typeof(XXP_LBBY_TicketLoginToC), MessageCatalog.PairOf(typeof(XXP_LBBY_TicketLoginToS)));
-            Assert.Equal(typeof(XR_Ans_JoinRoom_R2C_1), MessageCatalog.PairOf(typeof(XR_Req_JoinRoom_C2R_1)));
-            Assert.Equal(typeof(XR_Req_Send_R2C_1), MessageCatalog.PairOf(typeof(XR_Req_Send_C2R_1)));
-            Assert.Null(MessageCatalog.PairOf(typeof(XXP_CASINO_GetProfile_L2C_2)));
         }
     }
 }

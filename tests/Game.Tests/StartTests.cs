@@ -111,6 +111,50 @@ namespace Game.Tests
 			Assert.Equal("Tester", start.globalNick);
 			Assert.Equal("12,345", start.shownChips);
 		}
+
+		[Fact]
+		public void AResumeRestoresTheLobbyOnOneConnectionAndADropJoinsAgain()
+		{
+			var opened = new List<TransportConnection>();
+			Action<TransportConnection> onOpened = conn => { lock (opened) opened.Add(conn); };
+			start.server.OnConnected += onOpened;
+			try
+			{
+				ILobby before = NetController.currentLobby;
+				start.session.Execute("pause on");
+				start.session.Execute("pause off");
+				Assert.True(start.session.WaitUntil(() => NetController.currentLobby != null && NetController.currentLobby != before, 10));
+				start.session.Wait(0.5);
+				// the lobby restored on a new connection, the one before it closed: a push reaches one client
+				Assert.Equal(1, start.lobby.Push("XXP_CASINO_GetNewMailCount_L2C_1 {\"newMailCount\":0}"));
+
+				start.server.Close(opened[0]);
+				Assert.True(start.session.WaitUntil(() => opened.Count == 2 && NetController.IsConnected && !start.session.Find("ReconnectPopup").gameObject.activeSelf, 15));
+			}
+			finally
+			{
+				start.server.OnConnected -= onOpened;
+			}
+		}
+
+		[Fact]
+		public void ARoomSessionInTheLobbyIsLoggedWithItsFields()
+		{
+			var output = new StringWriter();
+			TextWriter console = Console.Out;
+			Console.SetOut(output);
+			try
+			{
+				start.lobby.Push("XXP_CASINO_RoomSession_L2C_1 {\"rooms\":[]}");
+				start.session.WaitUntil(() => output.ToString().Contains("room session is empty."), 5);
+			}
+			finally
+			{
+				Console.SetOut(console);
+			}
+			Assert.Contains("-rooms(empty)", output.ToString());
+			Assert.Contains("room session is empty.", output.ToString());
+		}
 	}
 
 	/// <summary>

@@ -65,6 +65,11 @@ namespace XLO.Client
             return XLOError.NO_ERROR;
         }
 
+        internal long MemberNo
+        {
+            get { return memberNo_; }
+        }
+
         #region -ILobby-
         public int Req_SendToLobby(byte[] payload, int payloadSize)
         {
@@ -247,6 +252,10 @@ namespace XLO.Client
                 {
                     state_ = State.Joined;
                     lastAliveSent_ = XLOClient.Now();
+                    if (restore_)
+                    {
+                        client_.Replace(this);
+                    }
                 }
                 else
                 {

@@ -170,9 +170,9 @@ namespace XLO.Client
         }
 
         public int Req_RestoreLobbyTicket(ulong memberNo, byte[] ticket, int ticketSize, ILobbyInfo lobbyInfo,
-                                          byte[] payload, int payloadSize)
+                                          byte[] payload, int payloadSize, object context)
         {
-            return Join(true, memberNo, ticket, ticketSize, lobbyInfo, payload, payloadSize, null);
+            return Join(true, memberNo, ticket, ticketSize, lobbyInfo, payload, payloadSize, context);
         }
 
         public ILobbyList GetMyLobbyList()
@@ -320,6 +320,26 @@ namespace XLO.Client
         internal void Forget(Lobby lobby)
         {
             lobbies_.Remove(lobby);
+        }
+
+        /// <summary>
+        /// A restored lobby takes the place of the member's other lobbies: they are closed and
+        /// leave the lobby list without a word to the game.
+        /// </summary>
+        internal void Replace(Lobby restored)
+        {
+            foreach (Lobby lobby in lobbies_.ToArray())
+            {
+                if (lobby != restored && lobby.MemberNo == restored.MemberNo)
+                {
+                    Output("[XLO] the restored lobby replaces an earlier one of member " + lobby.MemberNo);
+                    lobby.Drop(XLOError.NO_ERROR);
+                    lock (myLobbies_)
+                    {
+                        myLobbies_.Remove(lobby);
+                    }
+                }
+            }
         }
         #endregion
 

@@ -79,10 +79,11 @@ namespace XLO.Client
                                 byte[] payload, int payloadSize, object context);
         /// <summary>
         /// Like Req_JoinLobbyTicket for a session that is restored after a pause; Ans_RestoreLobby
-        /// follows.
+        /// follows. Once restored, the lobby takes the place of the member's other lobbies, which
+        /// are closed without a word to the game.
         /// </summary>
         int Req_RestoreLobbyTicket(ulong memberNo, byte[] ticket, int ticketSize, ILobbyInfo lobbyInfo,
-                                   byte[] payload, int payloadSize);
+                                   byte[] payload, int payloadSize, object context);
         /// <summary>
         /// The lobbies whose join or restore answer has been dispatched and that are still joined.
         /// </summary>
