@@ -312,7 +312,7 @@ public static class GlobalData
     /// <summary>
     /// Result of purchase, when return to Casino Lobby
     /// </summary>
-    public static PurchaseResultCode PurchaseResult = PurchaseResultCode.CasinoLobby;
+    public static PurchaseResultCode PurchaseResult = PurchaseResultCode.None;
 
     /// <summary>
     /// Type of purchase request (by what)

@@ -845,6 +845,7 @@ public class MPokerLobby : SceneRootBase
 	{
 		XXP_POKER_GetTableOption_L2C_1 actualMsg = message as XXP_POKER_GetTableOption_L2C_1;
 		SetOptionEnvironment(actualMsg);
+		quickStartMenu.SetOptionEnvironment(actualMsg);
 	}
 
 	void XXP_CASINO_Notice_L2C_1( IMessage message )

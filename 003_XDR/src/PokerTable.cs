@@ -1972,7 +1972,7 @@ public abstract class PokerTable : MessageHandler
             sb.Append(hand).Append(_handNumber).AppendLine();
         }
 
-        if (potIndex == 0)
+        if (potIndex == infos.Count - 1)
         {
             var mainpot = LanguagePack.GetMultiLingualText("POKER_DM_MAINPOT");
             sb.Append(mainpot).AppendLine();
@@ -1980,7 +1980,7 @@ public abstract class PokerTable : MessageHandler
         else
         {
             var sidepot = LanguagePack.GetMultiLingualText("POKER_DM_SIDEPOT");
-            sb.Append(sidepot).Append(potIndex).AppendLine();
+            sb.Append(sidepot).Append(infos.Count - 1 - potIndex).AppendLine();
         }
 
         IList<Person> ps = persons.Values;

@@ -53,7 +53,7 @@ public class VIPShopItem : MonoBehaviour, HSPPayment.HSPPurchaseCB
 
         // Price is in whole currency units; scaling by 100 feeds MoneyToString, which takes
         // hundredths.
-        _labelPrice.text = Utility.MoneyToString((long)(_info.priceList[0].price * 100d), true, M2S_OPT.SHOW_HUNDREDTH_PLACE);
+        _labelPrice.text = Utility.MoneyToString((long)System.Math.Round(_info.priceList[0].price * 100d), true, M2S_OPT.SHOW_HUNDREDTH_PLACE);
         _labelPrice.text += _info.priceList[0].currency;
     }
 

@@ -31,6 +31,7 @@ namespace Game.Tests
 		readonly TextWriter console;
 		public readonly Player.Session session = new Player.Session(TextWriter.Null);
 		public string signedInScene, shownChips, joinPackage;
+		public bool deliveryAsked;
 		public object globalChips, globalNick;
 
 		public readonly TransportServer server = new TransportServer(0);
@@ -70,6 +71,7 @@ namespace Game.Tests
 				int login = serverLines.FindIndex(l => l.Contains("<- XXP_LBBY_TicketLoginToS"));
 				if (login >= 0 && login + 1 < serverLines.Count && serverLines[login + 1].Contains("<- XXP_CASINO_GetProfile_C2L_2"))
 					joinPackage = serverLines[login] + "\n" + serverLines[login + 1];
+				deliveryAsked = serverLines.Any(l => l.Contains("<- XXP_CASINO_RequestItemDelivery_C2L_3"));
 			}
 
 			Console.SetOut(console);
@@ -110,6 +112,7 @@ namespace Game.Tests
 			Assert.Equal(StartFixture.Chips, start.globalChips);
 			Assert.Equal("Tester", start.globalNick);
 			Assert.Equal("12,345", start.shownChips);
+			Assert.True(start.deliveryAsked);
 		}
 
 		[Fact]
