@@ -133,6 +133,14 @@ namespace Player
 			Set(error, "errorText", Obj("Text", balloon.transform, typeof(Text)).GetComponent<Text>());
 			Set(error, "sidePositions", new Vector3[Sides]);
 			Set(balloons, "betErrorPool", Pool("BetErrors", balloons.transform, balloon));
+			// the icon flying from a seat to another: a like (0) or a carat (1), its particle by the same index
+			GameObject gift = Obj("IconGift", prefabs);
+			Component giftIcon = Add(gift, "IconGift");
+			Component giftSetter = SpriteSetter("Icon", gift.transform, Scenes.Type("SpriteSetter"), 2);
+			Set(giftIcon, "iconSetter", giftSetter);
+			Set(giftIcon, "icon", giftSetter.GetComponent<Image>());
+			Set(giftIcon, "particles", System.Array.ConvertAll(Objects("Particle", gift.transform, 2, typeof(ParticleSystem)), p => p.GetComponent<ParticleSystem>()));
+			Set(balloons, "giftIconPool", Pool("GiftIcons", balloons.transform, gift));
 			Set(table, "_chatBalloon", balloons);
 			// the chat: balloons over the seats, the history panel with its emoticon picker sending to the table
 			TableChat.Balloons(balloons, prefabs);

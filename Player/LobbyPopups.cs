@@ -52,6 +52,8 @@ namespace Player
 			}),
 			// texts by line: amount, bonus, "no-bonus" mark, next bonus
 			("AllinPopup", "AllinPopup", allin => Set(allin, "_Type1Text", Scripts(allin, "Type1Text", typeof(Text), 4))),
+			// the offer's timer counts down the seconds left that SetOffer gives it
+			("SpecialOfferPopup", "SpecialOfferPopup", offer => Set(offer.transform.Find("timerMgr").gameObject.GetComponent(Scenes.Type("TimerManager")), "isTimeLeftMode", true)),
 			// tagged as the scenes' roots, where NetController sends the join answer that closes it
 			("ReconnectPopup", "ReconnectPopup", reconnect => reconnect.gameObject.tag = "SceneRoot"),
 		};

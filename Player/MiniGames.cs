@@ -170,7 +170,7 @@ namespace Player
 			Child<Image>(wheel, "_winLight").gameObject.AddComponent<Animation>();
 
 			var match = Child<MatchGameController>(popup, "match");
-			Game(match, 11);
+			Game(match, 20);   // the match game's number, as the broadcasts name it (20 or 40)
 			Set(match, "_scenes", new List<GameObject> { Obj(match, "select"), Obj(match, "result") });
 			((GameObject)FieldOf(match.GetType(), "_btnRoot").GetValue(match)).SetActive(true);   // the cards, in view
 			var rewards = new List<MatchItem>();

@@ -62,7 +62,8 @@ namespace Player
 			Set(mover, "_tables", slots);
 			Set(spawner, "_tableMover", mover);
 
-			// the pool's templates, one a Boxer, each a blank prefab named after it (its scripts come as asked)
+			// the pool's templates, one a Boxer, each a blank prefab named after it (its scripts come as asked); the
+			// profile is the tables' common one (SocialPopups.TableProfile)
 			var flyweights = Child<Flyweights>(spawner.gameObject, "_flyweights");
 			Set(spawner, "_flyweights", flyweights);
 			FieldInfo templates = typeof(Flyweights).GetField("_templates", All);
@@ -71,7 +72,7 @@ namespace Player
 			foreach (Boxer b in Enum.GetValues(typeof(Boxer)))
 			{
 				object t = Activator.CreateInstance(template, true);
-				Set(t, "gameObject", PlayerLoop.NewPrefab(b.ToString()));
+				Set(t, "gameObject", b == Boxer.GameProfile ? Resources.Load<GameObject>("Prefabs/Common/GameProfile") : PlayerLoop.NewPrefab(b.ToString()));
 				list.SetValue(t, (int)b);
 			}
 			templates.SetValue(flyweights, list);

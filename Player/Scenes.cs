@@ -108,10 +108,12 @@ namespace Player
 			// LobbyNetworkController object (tagged so; it handles the lobby's messages), under the same method names,
 			// so the two are apart. DontDestroy keeps both (none of their scripts keeps itself).
 			GameObject net = Root("NetController", "XLOController", "NetController", "DontDestroy");
-			GameObject client = Root("LobbyNetworkController", "LobbyNetworkController", "FreeVideoProc", "DontDestroy");
-			// FreeVideoProc's baccarat table lives in the table scene, which a kept object cannot point at: none until it wakes
-			BaccaratScene.Missing(Find(client, "FreeVideoProc"), "baccaratTable");
+			GameObject client = Root("LobbyNetworkController", "LobbyNetworkController", "DontDestroy");
 			client.tag = "LobbyNetworkController";
+			// FreeVideoProc on its own object: the lobby and the tables hand it the free video's answers (on the client
+			// target it would get each twice). Its baccarat table lives in the table scene, which a kept object cannot
+			// point at: none until it wakes.
+			BaccaratScene.Missing(Find(Root("FreeVideoProc", "FreeVideoProc", "DontDestroy"), "FreeVideoProc"), "baccaratTable");
 			Set(Find(net, "NetController"), "clientTargetNetController", client);
 			Set(Find(net, "XLOController"), "_selectedProtocols", MessageTypes());
 

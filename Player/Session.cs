@@ -312,7 +312,9 @@ namespace Player
 			else
 			{
 				int n = 0;
-				foreach (Component c in Live().Where(c => IsA(c.GetType(), type) && c.gameObject.activeInHierarchy).ToArray())
+				// "Class#name" or "Class#n": the one that Find picks
+				IEnumerable<Component> shown = type.IndexOf('#') < 0 ? Live().Where(c => IsA(c.GetType(), type)) : new[] { Find(type) }.Where(c => c != null);
+				foreach (Component c in shown.Where(c => c.gameObject.activeInHierarchy).ToArray())
 				{
 					Print(c.gameObject, 0, sb);
 					n++;

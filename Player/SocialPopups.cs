@@ -1,6 +1,7 @@
 // What the lobby's social popups' prefabs (Resources "Prefabs/Popups/<PopupType>": profile, friends, invite, mail box,
 // ranking) hold beyond blank placeholders where their code counts on it: the tabs and their panels' scripts, the
-// sub-popups, the rows that their scroll lists copy, the lists their code indexes, and flags named by country code.
+// sub-popups, the rows that their scroll lists copy, the lists their code indexes, and flags named by country code;
+// and the tables' profile of another player (GameProfile), which the tables clone.
 // Built once on the blank prefab assets, which PopupManager clones. Classes and fields are named here and looked up in
 // Assembly-CSharp, wired by reflection.
 using System;
@@ -26,6 +27,7 @@ namespace Player
 			Invite(Popup("InvitePopup"));
 			MessageBox(Popup("MessageBoxPopup"));
 			Ranking(Popup("RankingPopup"));
+			TableProfile();
 		}
 
 		// The prefab is kept hidden: the popup wakes when PopupManager shows it, after its Init.
@@ -56,8 +58,28 @@ namespace Player
 			Flags(Get<Component>(info, "countryMark"));
 			Fresh(info, "vipClassItem");
 
-			// the game records by Record.GameFilterType: hold'em, baccarat, baccarat league; each value shown by its key
-			Component record = tabs[1], holdem = Script(record, "RecordHoldem", "RecordHoldem");
+			Component record = tabs[1];
+			Set(record, "recordPanels", Records(record));
+			// the game filter's choice shows that game's panel
+			Listen(popup, "Panel-Content/TogglePanelParent/Record/gameCombobox:ComboBox", "onSelectionChanged", "Panel-Content/TogglePanelParent/Record:Record", "OnSelectionChanged");
+		}
+
+		// The table profile (Resources "Prefabs/Common/GameProfile": a seat's photo opens it at poker and baccarat
+		// tables): its game records shown on the record tab's list (_listItem2) and the country flags, as the profile
+		// popup's.
+		static void TableProfile()
+		{
+			Component profile = Resources.Load<GameObject>("Prefabs/Common/GameProfile").AddComponent(Scenes.Type("GameProfile"));
+			Set(profile, "recordPanels", Records(Get<GameObject>(profile, "_listItem2").transform));
+			Listen(profile, "gameCombobox:ComboBox", "onSelectionChanged", ":GameProfile", "OnSelectionChanged");
+			Flags(Get<Component>(profile, "_countryMark"));
+		}
+
+		// The game records by GameFilterType (Record's and GameProfile's): hold'em, baccarat, baccarat league, each a
+		// hidden panel under the owner, each value shown by its key.
+		static Array Records(Component record)
+		{
+			Component holdem = Script(record, "RecordHoldem", "RecordHoldem");
 			Stats(holdem, "intDataList", "HANDS_PLAYED:NUMBER", "BIGGEST_WIN:CHIP", "POST_RATE:RATE");
 			Stats(holdem, "strDataList", "BEST_HAND:CARD");
 			Set(holdem, "cardList", Cards(holdem, 5));
@@ -69,10 +91,8 @@ namespace Player
 			Stats(league, "strDataList", "LEAGUE_TITLE:TEXT");
 			Stats(league, "intDataList", "RANKING_POINT:NUMBER", "WIN_RATE:RATE", "GAMES_PLAYED:NUMBER", "LONGEST_WINNING_STREAK:NUMBER", "BIGGEST_WIN:CHIP",
 				"WIN_RATE_PLAYER_WIN:RATE", "WIN_RATE_BANKER_WIN:RATE", "WIN_RATE_TIE:RATE", "WIN_RATE_PLAYER_PAIR:RATE", "WIN_RATE_BANKER_PAIR:RATE");
-			Set(record, "recordPanels", Typed("RecordBase", holdem, baccarat, league));
 			foreach (Component panel in new[] { holdem, baccarat, league }) panel.gameObject.SetActive(false);
-			// the game filter's choice shows that game's panel
-			Listen(popup, "Panel-Content/TogglePanelParent/Record/gameCombobox:ComboBox", "onSelectionChanged", "Panel-Content/TogglePanelParent/Record:Record", "OnSelectionChanged");
+			return Typed("RecordBase", holdem, baccarat, league);
 		}
 
 		// FriendsListPopup: tabs by TabType (friends, requests, search), each list's row.
@@ -92,11 +112,15 @@ namespace Player
 			Set(tabs[2], "_prefabSearchItem", Rows(Get<Component>(tabs[2], "_reuseScroll"), "SearchItem"));
 		}
 
-		// InvitePopup: the invite (Facebook friends) and recommend tabs, two friends a row.
+		// InvitePopup: the invite (Facebook friends) and recommend tabs, two friends a row; the recommend tab's global
+		// and country toggles in one group (the one turned on turns the other off).
 		static void Invite(Component popup)
 		{
 			Rows(Get<Component>(Get<Component>(popup, "inviteTab"), "scrollList"), "InviteFriendItem");
-			Rows(Get<Component>(Get<Component>(popup, "recommandTab"), "friendsList"), "RecommendFriendItem");
+			Component recommend = Get<Component>(popup, "recommandTab");
+			Rows(Get<Component>(recommend, "friendsList"), "RecommendFriendItem");
+			var group = recommend.gameObject.AddComponent<ToggleGroup>();
+			foreach (string toggle in new[] { "globalButton", "countryButton" }) Get<Toggle>(recommend, toggle).group = group;
 		}
 
 		// MessageBoxPopup: tabs by TabType (inbox, admin inbox, sent), a MessageBoxList each.

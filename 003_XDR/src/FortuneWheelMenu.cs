@@ -1,4 +1,5 @@
 using UnityEngine;
+using HSPClient;
 
 public class FortuneWheelMenu : MonoBehaviour
 {

@@ -12,3 +12,4 @@ namespace XXPProtocol { }
 namespace NE.Chatting { }
 namespace NE.Chatting.TcpChat { }
 namespace Flush.Components.UGUI { }
+namespace HSPClient { }

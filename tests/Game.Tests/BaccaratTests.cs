@@ -397,6 +397,31 @@ namespace Game.Tests
 			Assert.Equal(416 - 8, counter.GetRemainCard());
 			Assert.Empty(Table.roomInfo.roomInfo.scoreboard);
 		}
+
+		[Fact]
+		public void ASeatsPhotoShowsThePlayersProfileAndACaratGoesToEachOtherPlayer()
+		{
+			Assert.True(f.Run(f.Idle, 60));
+			f.Room("XXP_BACCARAT_SitDown_R2C_1", "{\"userInfo\":{\"sitNo\":5,\"sno\":2003,\"nick\":\"Bob\",\"money\":3000000},\"potNo\":2}");
+			Assert.True(f.Run(() => Table.GetPlayerInfo(2003) != null, 5));
+			f.lobby.Reply("XXP_CASINO_GetProfile_L2C_2 {\"nickName\":\"Alice\",\"chip\":" + BaccaratFixture.AliceChips + "}");
+			f.lobby.Reply("XXP_CASINO_GetGameStat_L2C_1 {\"intStats\":{\"HANDS_PLAYED\":300}}");
+			int sent = f.Got("XXP_CASINO_SendMail_C2L_1").Count;
+			try
+			{
+				// the batch's answers: the name and chips, and the baccarat record
+				Table.GetBaccaratPlayerBySitNo(2).OnPhotoClick();
+				GameProfile profile = Table.profile;
+				Assert.True(f.Run(() => BaccaratStart.Shown(profile, "_userName") == "Alice", 5));
+				Assert.Equal("200,000", BaccaratStart.Shown(profile, "_bankroll"));
+				profile.OnClickRecordTabClick();
+				Assert.Equal("300", profile.recordPanels[1].intDataList[0].valueTxt.text);
+				// a carat to Alice and one to Bob, each icon flying from the user's spot
+				profile.OnSendToAll();
+				Assert.True(f.Run(() => f.Got("XXP_CASINO_SendMail_C2L_1").Count >= sent + 2, 5));
+			}
+			finally { f.lobby.Reply("XXP_CASINO_GetProfile_L2C_2 {\"nickName\":\"Tester\",\"chip\":" + BaccaratStart.StartChips + ",\"carat\":77}"); }
+		}
 	}
 
 	/// <summary>

@@ -154,6 +154,20 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheQuickStartScreenTakesTheServersSpeedsAndSeats()
+		{
+			QuickStartMenu menu = Lobby().quickStartMenu;
+			menu.speedIndex = 0;
+			menu.seatIndex = 0;
+			menu.OnClickSpeedForward();
+			menu.OnClickSeatForward();
+			// two speeds and three seat sizes from the options: forward goes to the second of each
+			Assert.Equal(1, menu.speedIndex);
+			Assert.Equal(1, menu.seatIndex);
+			Assert.NotEqual("", menu.chips.text);
+		}
+
+		[Fact]
 		public void AWholeHandWithSidePotsFromTheServerAndTheUsersBets()
 		{
 			PokerTable table = Seated();
@@ -212,7 +226,8 @@ namespace Game.Tests
 			Push("XXP_HOLDEM_River_R2C_1 {\"card\":" + C(7, 8) + "}");
 			string mine = "{\"sno\":1001,\"sitNo\":7,\"type\":4,\"score\":400,\"gainPot\":300000,\"ranks\":[" + C(12, 8) + "," + C(12, 4) + "," + C(12, 1) + "]}";
 			string bobs = "{\"sno\":2002,\"sitNo\":3,\"type\":7,\"score\":700,\"gainPot\":450000,\"ranks\":[" + C(5, 8) + "," + C(5, 2) + "," + C(5, 1) + "," + C(12, 4) + "," + C(12, 1) + "]}";
-			Push("XXP_POKER_GameResult_R2C_1 {\"result\":{\"potInfos\":[{\"winners\":[" + mine + "],\"totalPot\":300000},{\"winners\":[" + bobs + "],\"totalPot\":450000}]},"
+			// the result's pots: the main pot first
+			Push("XXP_POKER_GameResult_R2C_1 {\"result\":{\"potInfos\":[{\"winners\":[" + bobs + "],\"totalPot\":450000},{\"winners\":[" + mine + "],\"totalPot\":300000}]},"
 				+ "\"ranks\":[{\"sno\":2002,\"type\":7,\"score\":700,\"hands\":[" + C(5, 8) + "," + C(5, 2) + "]},{\"sno\":1001,\"type\":4,\"score\":400,\"hands\":[" + C(12, 8) + "," + C(11, 2) + "]},{\"sno\":2001,\"type\":3,\"score\":300,\"hands\":[" + C(11, 4) + "," + C(11, 1) + "]}],"
 				+ "\"myrank\":" + mine + ",\"isShowCard\":true}");
 			Assert.True(Run(() => Sent("XXP_POKER_ReadyCompleted_C2R_1") > 0 && table.idle, 30), "the showdown over");

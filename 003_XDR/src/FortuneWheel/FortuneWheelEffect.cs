@@ -1,4 +1,5 @@
 using System.Collections;
+using HSPClient;
 using structure;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,5 +1,6 @@
 // Stand-in for the Facebook SDK (Facebook.Unity): init, sign-in of the test user named by StandInSettings
-// (FacebookUserId, FacebookToken), and plain answers for graph calls, app requests, shares and canvas payments.
+// (FacebookUserId, FacebookToken), the app link that they name (FacebookAppLink), and plain answers for graph calls,
+// app requests, shares and canvas payments.
 // Every answer reaches its callback on the player loop, a frame later, as the SDK's do. See README.md.
 using System;
 using System.Collections.Generic;
@@ -85,10 +86,11 @@ namespace Facebook.Unity
 
 		public static void ActivateApp() { }
 
-		// No app link launched the game.
+		// The app link that launched the game, as the settings name it (StandInSettings.FacebookAppLink): empty when none.
 		public static void GetAppLink(FacebookDelegate<IAppLinkResult> callback)
 		{
-			Answer(callback, (IAppLinkResult)new Result { RawResult = "{}", Url = string.Empty });
+			string url = StandInSettings.FacebookAppLink;
+			Answer(callback, (IAppLinkResult)new Result { RawResult = url.Length == 0 ? "{}" : global::MiniJSON.Json.Serialize(new Dictionary<string, object> { { "url", url } }), Url = url });
 		}
 
 		// Signs in the test user of the settings.
