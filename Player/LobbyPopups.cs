@@ -56,6 +56,8 @@ namespace Player
 			("SpecialOfferPopup", "SpecialOfferPopup", offer => Set(offer.transform.Find("timerMgr").gameObject.GetComponent(Scenes.Type("TimerManager")), "isTimeLeftMode", true)),
 			// tagged as the scenes' roots, where NetController sends the join answer that closes it
 			("ReconnectPopup", "ReconnectPopup", reconnect => reconnect.gameObject.tag = "SceneRoot"),
+			// the carat screen that opens it is set by the code: the prefab holds neither
+			("CaratCushionPopup", "CaratCushionPopup", cushion => { foreach (string f in new[] { "caratGamePopup", "caratGameMain" }) UnityEngine.Object.DestroyImmediate(cushion.transform.Find(f).gameObject); }),
 		};
 
 		public static void Register()

@@ -420,6 +420,26 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void CaratExchangeSpendsCaratsAndItsPopupCountsToTheNewBalance()
+		{
+			const string info = "{\"userTicketCount\":2,\"maxTicketCount\":6,\"buyTicketCount\":1,\"consumptionCarat\":40,\"gainChip\":120000,\"uptoRatio\":3}";
+			GlobalData.Chips = 1234500;
+			GlobalData.Carats = 55;
+			lobby.Push("XXP_CASINO_GetCaratExchange_L2C_1 {\"info\":" + info + "}");
+			Assert.True(Run(() => GlobalData.CaratExchangeData?.consumptionCarat == 40, 5));
+			session.Execute("call MCasinoLobby.OnClickCaratExchangeBanner");
+			CaratGamePopup popup = Find<CaratGamePopup>();
+			lobby.Reply("XXP_CASINO_UseCaratExchange_L2C_1 {\"result\":0,\"chip\":120000,\"info\":" + info + "}");
+			popup.OnExchangeNowBtn();
+			Assert.True(Run(() => Active<CaratCushionPopup>(), 5));
+			CaratCushionPopup cushion = Find<CaratCushionPopup>();
+			Assert.Equal("You got 1,200 chips!", cushion.poupText.text);
+			cushion.OnClickOK();
+			Assert.True(Run(() => Text(popup, "_labelChips") == "13,545" && Text(popup, "_labelCarats") == "15", 5));
+			Assert.False(Logged("Exception"), Log);
+		}
+
+		[Fact]
 		public void TimePromotionRaisesTheShopsTotals()
 		{
 			long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
