@@ -633,6 +633,7 @@ namespace WELRIFEN
 				+ "), " + strLocalEndPoint_ + "<->" + strRemoteEndPoint_);
 
 			singletonInstance_.xloClient_.recvQueueCollection_.Remove(receiveResultQueue_);
+			receiveResultQueue_ = new ReceiveResultQueue_NoLock();
 
 			if (!IsConnected(state_))
 			{
