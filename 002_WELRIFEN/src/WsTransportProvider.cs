@@ -15,6 +15,7 @@ namespace WELRIFEN
     class WsLink :  ILink
     {
         public WELRIFENStream packet_ = new WELRIFENStream();
+        public CryptoManager cryptoManager_ = null;
 
         public WsLink(WebSocket webSocket)
         {
@@ -173,6 +174,13 @@ namespace WELRIFEN
                 inited_ = false;
             }
 
+            foreach (WebSocket ws in new List<WebSocket>(linkMap_.Keys))
+            {
+                ws.Close();
+            }
+            linkMap_.Clear();
+            connectContexts_.Clear();
+
             if (params_ != null)
             {
                 params_.callback.OnUninitCompleted(params_);
@@ -212,6 +220,8 @@ namespace WELRIFEN
             ws.OnError += OnError;
             ws.OnErrorDesc += OnErrorDesc;
 
+            connectContexts_[ws] = context;
+
             try
             {
                 UnityEngine.DebugLog.Print("WsTransportProvider Connect");
@@ -220,6 +230,7 @@ namespace WELRIFEN
             catch (System.Exception ex)
             {
                 UnityEngine.Debug.LogError(ex);
+                connectContexts_.Remove(ws);
                 return false;
             }
 
@@ -237,7 +248,7 @@ namespace WELRIFEN
             WsLink wsLink = (WsLink)link;
             wsLink.SetDisconnectReason(reason);
             // The close is asynchronous. The reason set above is read later in OnDisconnected,
-            // where it is replaced by the close code.
+            // where it is kept in place of the close code.
             wsLink.GetWebSocket().Close();
 
             return true;
@@ -394,7 +405,7 @@ namespace WELRIFEN
         {
             if (wsLink.IsSecure() && (header.flag & XPNTF_SECURE) == XPNTF_SECURE)
             {
-                CryptoManager cryptoManager = cryptoManager_;
+                CryptoManager cryptoManager = wsLink.cryptoManager_;
                 byteArray = cryptoManager.Decrypt(byteArray);
 
                 params_.callback.OnRecved(wsLink, (int)XPNTP_ERROR.NO_ERROR, byteArray, (int)bufLen);
@@ -474,9 +485,8 @@ namespace WELRIFEN
             }
             else
             {
-                // Keys are stored per provider, so all links of this provider share one
-                // CryptoManager.
-                cryptoManager_ = new CryptoManager(packet.Key_Cipher.ToArray(), packet.IV.ToArray());
+                // Keys are stored per link.
+                wsLink.cryptoManager_ = new CryptoManager(packet.Key_Cipher.ToArray(), packet.IV.ToArray());
 
                 wsLink.SetHandShaked(0);
             }
@@ -486,7 +496,7 @@ namespace WELRIFEN
 
         private bool SendSecure(WsLink wsLink, WELRIFENMemory packet, uint flags)
         {
-            CryptoManager cryptoManager = cryptoManager_;
+            CryptoManager cryptoManager = wsLink.cryptoManager_;
 
             byte[] srcBuffer = new byte[packet.GetWrittenLength()];
             Array.Copy(packet.GetByteArray(), packet.GetPosition(), srcBuffer, 0, srcBuffer.Length);
@@ -569,8 +579,13 @@ namespace WELRIFEN
             UnityEngine.DebugLog.Print("WsTransportProvider.OnConnected");
             WsLink wsLink = new WsLink(webSocket);
 
-            // The connect context here is the provider itself, not the context passed to Connect.
-            wsLink.SetConnectContext(this);
+            // The connect context here is the context passed to Connect.
+            object context;
+            if (connectContexts_.TryGetValue(webSocket, out context))
+            {
+                connectContexts_.Remove(webSocket);
+            }
+            wsLink.SetConnectContext(context);
             // The link is registered before the handshake request is sent, so replies and closes
             // can find it.
             linkMap_.Add(webSocket, wsLink);
@@ -578,7 +593,7 @@ namespace WELRIFEN
             if (DoOnConnected(wsLink) == false)
             {
                 UnityEngine.DebugLog.Print("WsTransportProvider.OnConnected - false == DoOnConnected(wsLink)");
-                params_.callback.OnConnected(null, (int)XPNTP_ERROR.OTHER_ERROR, this);
+                params_.callback.OnConnected(null, (int)XPNTP_ERROR.OTHER_ERROR, context);
                 webSocket.Close();
             }
         }
@@ -611,8 +626,11 @@ namespace WELRIFEN
                 return;
             }
 
-            // The WebSocket close code replaces any reason set by Disconnect.
-            wsLink.SetDisconnectReason((int)code);
+            // The WebSocket close code is used only when Disconnect set no reason.
+            if (wsLink.GetDisconnectReason() == (int)XPNTP_ERROR.NO_ERROR)
+            {
+                wsLink.SetDisconnectReason((int)code);
+            }
             DoOnDisconnected(wsLink, true);
 
             // The link is removed only after the caller has been told of the close.
@@ -622,6 +640,25 @@ namespace WELRIFEN
         private void OnError(WebSocket webSocket, System.Exception ex)
         {
             UnityEngine.DebugLog.Error(ex);
+
+            WsLink wsLink;
+            if (linkMap_.TryGetValue(webSocket, out wsLink))
+            {
+                if (wsLink.GetDisconnectReason() == (int)XPNTP_ERROR.NO_ERROR)
+                {
+                    wsLink.SetDisconnectReason((int)XPNTP_ERROR.OTHER_ERROR);
+                }
+                DoOnDisconnected(wsLink, true);
+                linkMap_.Remove(webSocket);
+                return;
+            }
+
+            object context;
+            if (connectContexts_.TryGetValue(webSocket, out context))
+            {
+                connectContexts_.Remove(webSocket);
+                params_.callback.OnConnected(null, (int)XPNTP_ERROR.OTHER_ERROR, context);
+            }
         }
 
         private void OnErrorDesc(WebSocket webSocket, string desc)
@@ -638,8 +675,8 @@ namespace WELRIFEN
         private bool inited_ = false;
         private TransportProviderParams params_ = null;
         private Common.SingletonManager singletonInstance_ = null;
-        private CryptoManager cryptoManager_ = null;
 
         private Dictionary<WebSocket, WsLink> linkMap_ = new Dictionary<WebSocket, WsLink>();
+        private Dictionary<WebSocket, object> connectContexts_ = new Dictionary<WebSocket, object>();
     }
 }
