@@ -406,8 +406,8 @@ public abstract class ActionControl : MonoBehaviour {
         if (toggle.isOn) {
             toggle.isOn = false;
             return true;
-        } else if (!toggle.isOn) {
-            toggle.isOn = true;
+        } else if (_reserves[(int)Reserve.StandPat].isOn) {
+            _reserves[(int)Reserve.StandPat].isOn = false;
             return true;
         }
         return false;
