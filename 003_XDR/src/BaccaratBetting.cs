@@ -548,7 +548,7 @@ public class BaccaratBetting : MonoBehaviour
     /// <summary>
     /// Returns false when a bet on this side must be refused, and shows the reason on that side.
     /// </summary>
-    private bool CheckBetAndDiplayMsg(int side)
+    private bool CheckBetAndDiplayMsg(int side, bool isMaxBet = false)
     {
         BaccaratTable baccaratTable = BaccaratTable.Instance;
         //if selected side's total money is over maxbet, the actor cannot place bet.
@@ -564,10 +564,11 @@ public class BaccaratBetting : MonoBehaviour
         long currentMoney = baccaratTable.GetPotMoneyFromPotInfo(side, potInfoIndex);
         long maxBet = baccaratTable.stakeInfo.maxBet;
 
-        // Lack of funds only shows a message and does not return false, so the bet still goes on.
-        if (player._myPlayerInfo.info.money < baccaratTable.coinSelectedMoney)
+        // Lack of funds shows a message and refuses the bet; a max bet takes what money is left.
+        if (!isMaxBet && player._myPlayerInfo.info.money < baccaratTable.coinSelectedMoney)
         {
             baccaratTable.ShowBetErrorMessage(side, LanguagePack.GetMultiLingualText("BACCARAT_BET_NOTICE_LACKCHIP"));
+            return false;
         }
 
         if (baccaratTable.coinSelectedMoney < baccaratTable.stakeInfo.minBet)
@@ -787,7 +788,7 @@ public class BaccaratBetting : MonoBehaviour
 
     public void OnClickPlayerMaxBet()
     {
-        if (CheckBetAndDiplayMsg(1) == false)
+        if (CheckBetAndDiplayMsg(1, true) == false)
         {
             return;
         }
@@ -825,7 +826,7 @@ public class BaccaratBetting : MonoBehaviour
 
     public void OnClickBankerMaxBet()
     {
-        if (CheckBetAndDiplayMsg(2) == false)
+        if (CheckBetAndDiplayMsg(2, true) == false)
         {
             return;
         }
