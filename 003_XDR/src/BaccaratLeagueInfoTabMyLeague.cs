@@ -107,11 +107,13 @@ public class BaccaratLeagueInfoTabMyLeague : MonoBehaviour
         }
     }
     /// <summary>
-    /// Resets the box and animator so the next show starts from 0. DOTween.KillAll stops every
-    /// active tween in the game, not just this tab's.
+    /// Resets the box and animator so the next show starts from 0. Only this tab's rank tweens
+    /// are killed.
     /// </summary>
     void OnDisable()
     {
+        DOTween.Kill(this);
+        _myRankBottom.DOKill();
         _myRankBox.value = 0;
         _myRankSlider.SetBool("endMoving", false);
 
@@ -119,7 +121,6 @@ public class BaccaratLeagueInfoTabMyLeague : MonoBehaviour
         {
             _textEffect.transform.localScale = Vector3.one;
         }
-        DOTween.KillAll();
     }
 
     /// <summary>
@@ -222,17 +223,17 @@ public class BaccaratLeagueInfoTabMyLeague : MonoBehaviour
 
         // cutoff Ranking
         float cutoffOverLapWeight = 0.99f;
-        // The 0.99 weight pushes a fractional bound up to the last rank inside it. Example: 200
-        // rankers, upgradeRange 10 gives 10.99 * 200 / 100 = 21.98, truncated to 21 (without the
-        // weight, 20). Bounds of 0 and 100 get no weight, so 100 maps to exactly totalRankers.
-        float upGrade = upgradeRange + ((upgradeRange.Equals(0u) || upgradeRange.Equals(100u)) ? 0 : cutoffOverLapWeight);
-        float keepUp = keepUpRange + ((keepUpRange.Equals(0u) || keepUpRange.Equals(100u)) ? 0 : cutoffOverLapWeight);
-        float downGrade = downgradeRange + ((downgradeRange.Equals(0u) || downgradeRange.Equals(100u)) ? 0 : cutoffOverLapWeight);
+        // The 0.99 weight, added to the rank, pushes a fractional bound up to the next whole rank.
+        // Example: 15 rankers, upgradeRange 10 gives 1.5 + 0.99 = 2.49, truncated to 2; 200 rankers
+        // gives 20.99, truncated to 20. Bounds of 0 and 100 get no weight, so 100 maps to exactly totalRankers.
+        float upGrade = (upgradeRange.Equals(0u) || upgradeRange.Equals(100u)) ? 0 : cutoffOverLapWeight;
+        float keepUp = (keepUpRange.Equals(0u) || keepUpRange.Equals(100u)) ? 0 : cutoffOverLapWeight;
+        float downGrade = (downgradeRange.Equals(0u) || downgradeRange.Equals(100u)) ? 0 : cutoffOverLapWeight;
 
         // A range of 0 means the zone does not exist, and its cut-off rank is 0.
-        BaccaratLeagueInfoPopup.instance._promotionCutOffRank = (uint)(upgradeRange == 0 ? 0 : (uint)(((float)(uint)totalRankers * upGrade) / 100));
-        BaccaratLeagueInfoPopup.instance._remainCutOffRank = (uint)(keepUpRange == 0 ? 0 : (uint)(((float)(uint)totalRankers * keepUp) / 100));
-        BaccaratLeagueInfoPopup.instance._relegationCutOffRank = (uint)(downgradeRange == 0 ? 0 : (uint)(((float)(uint)totalRankers * downGrade) / 100));
+        BaccaratLeagueInfoPopup.instance._promotionCutOffRank = (uint)(upgradeRange == 0 ? 0 : (uint)(((float)(uint)totalRankers * upgradeRange) / 100 + upGrade));
+        BaccaratLeagueInfoPopup.instance._remainCutOffRank = (uint)(keepUpRange == 0 ? 0 : (uint)(((float)(uint)totalRankers * keepUpRange) / 100 + keepUp));
+        BaccaratLeagueInfoPopup.instance._relegationCutOffRank = (uint)(downgradeRange == 0 ? 0 : (uint)(((float)(uint)totalRankers * downgradeRange) / 100 + downGrade));
     }
 
     /// <summary>
@@ -650,7 +651,7 @@ public class BaccaratLeagueInfoTabMyLeague : MonoBehaviour
 
         float volume = Speaker.instance.EffectVolume;
         // An unranked player hears no rank sound. The effect volume is muted, then restored when
-        // the tween completes.
+        // the tween ends.
         if (BaccaratLeagueManager._currentMyRanking == 0)
         {
             Speaker.instance.EffectVolume = 0f;
@@ -660,12 +661,15 @@ public class BaccaratLeagueInfoTabMyLeague : MonoBehaviour
                    {
                        _myRankBox.value = f;
                    }, 0, _targetRankingBoxValue, 1.25f)
+                .SetTarget(this)
                 .OnComplete(() =>
                             {
                                 _myRankSlider.SetBool("endMoving", true);
-
-                                Speaker.instance.EffectVolume = volume;
-                            });
+                            })
+                .OnKill(() =>
+                        {
+                            Speaker.instance.EffectVolume = volume;
+                        });
 
         _myRankBottom.DOAnchorPos3D(new Vector3(_targetRankingBottomPosX, _myRankBottomDefaultPos.y, _myRankBottomDefaultPos.z), 1.25f);
     }

@@ -542,14 +542,14 @@ namespace Game.Tests
 				return BaccaratStart.Shown(my, "_myRankTxt");
 			};
 
-			// 3rd of 40 is in the promotion zone; the zones end at ranks 4, 28 and 40 (the bounds weighted up by 0.99)
+			// 3rd of 40 is in the promotion zone; the zones end at ranks 4, 28 and 40 (a bound between two ranks goes up to the next)
 			Assert.Equal("3", rank(3, 40));
 			Assert.Equal(BaccaratLeagueInfoPopup.CutOff.Promotion, info._currentCutOff);
 			Assert.Equal(new uint[] { 4, 28, 40 }, new[] { info._promotionCutOffRank, info._remainCutOffRank, info._relegationCutOffRank });
 			// past 100 the rank shows as a percent of the rankers
 			Assert.Equal("15%", rank(150, 1000));
 			Assert.Equal(BaccaratLeagueInfoPopup.CutOff.Remain, info._currentCutOff);
-			Assert.Equal(new uint[] { 109, 709, 1000 }, new[] { info._promotionCutOffRank, info._remainCutOffRank, info._relegationCutOffRank });
+			Assert.Equal(new uint[] { 100, 700, 1000 }, new[] { info._promotionCutOffRank, info._remainCutOffRank, info._relegationCutOffRank });
 			Assert.Equal(BaccaratLeagueInfoPopup.CutOff.Relegation, (rank(900, 1000), info._currentCutOff).Item2);
 			// unranked, and a rank the server gives past its rankers
 			Assert.Equal("-", rank(0, 1000));

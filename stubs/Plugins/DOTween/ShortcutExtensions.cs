@@ -26,6 +26,8 @@ namespace DG.Tweening
 			return new Tweener(target, duration, begin);
 		}
 
+		public static int DOKill(this Component target, bool complete = false) { return DOTween.Kill(target, complete); }
+
 		// Transform: position
 
 		public static Tweener DOMove(this Transform t, Vector3 endValue, float duration, bool snapping = false)

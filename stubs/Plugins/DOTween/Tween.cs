@@ -180,6 +180,13 @@ namespace DG.Tweening
 			return all.Length;
 		}
 
+		public static int Kill(object targetOrId, bool complete = false)
+		{
+			Tween[] found = tweens.FindAll(t => t.active && (Equals(t.target, targetOrId) || Equals(t.id, targetOrId))).ToArray();
+			foreach (Tween t in found) t.DoKill(complete);
+			return found.Length;
+		}
+
 		public static List<Tween> TweensById(object id, bool playingOnly = false)
 		{
 			if (id == null) return null;
@@ -207,6 +214,7 @@ namespace DG.Tweening
 	{
 		public static T SetEase<T>(this T t, Ease ease) where T : Tween { t.ease = ease; return t; }
 		public static T SetDelay<T>(this T t, float delay) where T : Tween { t.delay = delay; return t; }
+		public static T SetTarget<T>(this T t, object target) where T : Tween { t.target = target; return t; }
 		public static T SetId<T>(this T t, object id) where T : Tween { t.id = id; return t; }
 		public static T OnStart<T>(this T t, TweenCallback action) where T : Tween { t.onStart = action; return t; }
 		public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
