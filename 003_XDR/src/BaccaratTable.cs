@@ -608,11 +608,7 @@ public class BaccaratTable : SceneRootBase
 
         }
 
-        // The reward coroutine is started by name and waited on. It also calls DoneProc.
-        if (m.isReward == true)
-        {
-            yield return StartCoroutine("Proc_RewardPairPots", msg);
-        }
+        // The reward is paid by the separate Proc_RewardPairPots proc queued after this one.
 
         tableWinEffect[3].SetActive(false);
         tableWinEffect[4].SetActive(false);
@@ -1431,7 +1427,10 @@ public class BaccaratTable : SceneRootBase
         XXP_BACCARAT_DEBUG_Check_Money_C2R_1 debugSend = new XXP_BACCARAT_DEBUG_Check_Money_C2R_1();
 
         if (AmIObserver() == true)
+        {
+            procScript.DoneProc();
             yield break;
+        }
 
         long nTotalChip = 0;
 
@@ -1482,6 +1481,7 @@ public class BaccaratTable : SceneRootBase
 
 		if(GetMyPlayerInfo().info.money < stakeInfo.minBet)
 		{
+			procScript.DoneProc();
 			yield break;
 		}
 
@@ -3956,8 +3956,8 @@ public class BaccaratTable : SceneRootBase
     }
 
 	/// <summary>
-	/// Two procs from one packet. Proc_PairResult also starts the reward coroutine, and the second
-	/// proc repeats only the reward path.
+	/// Two procs from one packet. Proc_PairResult shows the pair effects, and the second proc runs
+	/// only the reward path.
 	/// </summary>
 	public void XXP_BACCARAT_PairResult_R2C_1(IMessage msg)
 	{
