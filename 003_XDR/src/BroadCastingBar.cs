@@ -209,6 +209,7 @@ public class BroadCastingBar : MonoBehaviour
     private void Clear()
     {
         this.StopAllCoroutines();
+        isPlayingChat = false;
         if (this.tweener != null) tweener.Kill();
         this.HideAllBars();
     }
@@ -335,6 +336,7 @@ public class BroadCastingBar : MonoBehaviour
             {
                 winnerEffect.transform.localScale = Vector3.one;
                 winnerEffect.SetActive(true);
+                winnerEffectText.gameObject.SetActive(true);
                 winnerEffectText.text = winner; 
                 // The effect overlay plays first with the bar image hidden; the scrolling text
                 // starts only afterwards.
