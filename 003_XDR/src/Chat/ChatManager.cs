@@ -257,6 +257,7 @@ namespace Chat
 			string defaultChannelName = ChatChannelManager.Instance.GetDefaultChannel();
             ChatChannelManager.GetChannelInfo(defaultChannelName, out this._currentCountry, out this._currentChannelNum); // 기존에 있던 channel 정보를 셋팅 시켜줌.
             this._userId = userId;
+            this.IsExplicitDisconnect = false;
 			#endregion
 
 			this._listener.OnConnectEvent -= this.InitialSubscribe;
