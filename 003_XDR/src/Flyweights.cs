@@ -83,13 +83,13 @@ public class Flyweights : MonoBehaviour {
 
   public GameObject Acquire(Boxer sort, float lifetime) {
     GameObject go = Acquire(sort);
-    StartCoroutine(_TrackLifetime(go, lifetime));
+    _lifetimes[go.GetHashCode()] = StartCoroutine(_TrackLifetime(go, lifetime));
     return go;
   }
 
   public GameObject Acquire(int sort, float lifetime) {
     GameObject go = Acquire(sort);
-    StartCoroutine(_TrackLifetime(go, lifetime));
+    _lifetimes[go.GetHashCode()] = StartCoroutine(_TrackLifetime(go, lifetime));
     return go;
   }
 
@@ -189,6 +189,11 @@ public class Flyweights : MonoBehaviour {
     
     if (_.ContainsKey(fly.go.GetHashCode())) {
       _.Remove(fly.go.GetHashCode());
+      Coroutine pending;
+      if (_lifetimes.TryGetValue(fly.go.GetHashCode(), out pending)) {
+        _lifetimes.Remove(fly.go.GetHashCode());
+        if (pending != null) StopCoroutine(pending);
+      }
     } else {
       List<Fly> col;
     if (_idleEffects.TryGetValue(sort, out col) && col.Contains(fly)) {
@@ -327,4 +332,6 @@ public class Flyweights : MonoBehaviour {
   private SortedList<int, Dictionary<int, GameObject>> _busyEffects = new SortedList<int, Dictionary<int, GameObject>>();
 
   private Action _completed = () => { };
+
+  private Dictionary<int, Coroutine> _lifetimes = new Dictionary<int, Coroutine>();
 }
