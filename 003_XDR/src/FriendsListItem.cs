@@ -31,7 +31,7 @@ public class FriendsListItem : ReuseScrollRectItem
     public static long giftInterval = 0;
     public FriendState[] _friend = new FriendState[1];
     public GameObject rightSide;
-    private XXP_CASINO_Person_2[] _friendData = new XXP_CASINO_Person_2[1];
+    private XXP_CASINO_Person_2[] _friendData = new XXP_CASINO_Person_2[2];
     protected bool _photoDownload = false;
     protected FriendsListPopup _listPopup = null;
     private long remainSeconds;
@@ -52,8 +52,8 @@ public class FriendsListItem : ReuseScrollRectItem
 
     public bool IsOnline()
     {
-        // _friendData has length 1, so reaching index 1 throws; that happens only when slot 0 is
-        // null or offline.
+        // _friendData has length 2; slot 1 is never filled by Reset, so it stays null and only
+        // slot 0 decides.
         if (_friendData[0] != null && _friendData[0].isOnLine || _friendData[1] != null && _friendData[1].isOnLine)
             return true;
 
@@ -62,7 +62,7 @@ public class FriendsListItem : ReuseScrollRectItem
 
     public void ShowOnlineOnly()
     {
-        // Index 1 is read first here, so this throws with the one-element array.
+        // Index 1 is read here; it is never filled by Reset, so the right side stays hidden.
         if (_friendData[1] == null || (_friendData[1] != null && _friendData[1].isOnLine == false))
             rightSide.SetActive(false);
         else
