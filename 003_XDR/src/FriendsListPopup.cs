@@ -239,7 +239,8 @@ public class FriendsListPopup : PopupBase
         float prevScroll = requestsListSlider.value;
         DebugLog.Warning("prevScroll = " + prevScroll);
 
-        _requestsDataList.Remove(data);
+        if (_requestsDataList.Remove(data))
+            _requestsListOffset--;
 
         float curScroll = requestsListSlider.value;
 
@@ -378,8 +379,8 @@ public class FriendsListPopup : PopupBase
             for (int i = 0; i < msg.users.Count; ++i)
                 requestsList.AddItem(true); // 중간에 하나씩 추가
         }
-        // The next offset counts rows received, but rows removed by accept or reject are taken
-        // from the local list only.
+        // The next offset counts rows received; rows removed by accept or reject are subtracted
+        // in RemoveRequestListItem.
         _requestsListOffset += (uint)msg.users.Count;
 
         if (_requestsListOffset >= msg.totalCount) // 가져올 도전자 리스트 마지막 도달 시 더 이상 요청 X
