@@ -62,18 +62,21 @@ public class GlobalSprite : MonoBehaviour
 		
 		bool activeSelf = gameObject.activeSelf;
 		Transform parent = transform.parent;
+		int siblingIndex = transform.GetSiblingIndex();
 		
 		// Detaching and re-enabling an active object is meant to re-run its enable logic; the next
 		// block then restores the original parent and active state.
 		if (gameObject.activeInHierarchy)
 		{
 			transform.SetParent(null);
+			gameObject.SetActive(false);
 			gameObject.SetActive(true);
 		}
 		// Restores the original parent and active flag only when the block above changed them.
 		if (parent != transform.parent || activeSelf != gameObject.activeSelf)
 		{
 			transform.SetParent(parent);
+			transform.SetSiblingIndex(siblingIndex);
 			gameObject.SetActive(activeSelf);
 		}
 	}

@@ -51,6 +51,7 @@ namespace UnityEngine
 			for (Transform t = this; t != null; t = t.m_Parent) if (t == parent) return true;
 			return false;
 		}
+		public int GetSiblingIndex() { return m_Parent == null ? 0 : m_Parent.m_Children.IndexOf(this); }
 		public void SetSiblingIndex(int index)
 		{
 			if (m_Parent == null) return;
