@@ -44,6 +44,7 @@ public class InviteFriendItemUI : MonoBehaviour
     public string id;
 
     FriendItemData _data;
+    bool _binding;
     
 	void Start ()
     {
@@ -61,9 +62,11 @@ public class InviteFriendItemUI : MonoBehaviour
 
         _name.text = _data.name;
         this.id = _data.id;
-        // Setting isOn fires OnToggle when the value changes, which adjusts selectedCount. This
-        // happens when recycled cells are rebound, not only on user clicks.
+        // Setting isOn fires OnToggle when the value changes. While rebinding, OnToggle leaves
+        // selectedCount alone so only user clicks adjust it.
+        _binding = true;
         toggle.isOn = _data.selected;
+        _binding = false;
         checkBox.gameObject.SetActive(_data.selected);
         
         // StartCoroutine fails on an inactive object, so the photo download starts only when this
@@ -74,6 +77,8 @@ public class InviteFriendItemUI : MonoBehaviour
 
     public void OnToggle(bool tf)
     {
+        if (_binding)
+            return;
         checkBox.gameObject.SetActive(tf);
         _data.selected = tf;
 

@@ -330,12 +330,13 @@ public class InviteFriendsTab : MonoBehaviour
     
     public void OnClickSelectAll(bool tf)
     {
-        // Changes the data only. UpdateItem rebinds the visible cells, and their toggles then
-        // adjust selectedCount through OnToggle.
+        // Changes the data and the count. UpdateItem rebinds the visible cells, whose toggles
+        // leave selectedCount alone.
         foreach(var data in _dataList)
         {
             data.selected = tf;
         }
+        selectedCount = tf ? _dataList.Count : 0;
         scrollList.UpdateItem();
     }
     public void OnClickInvite()
