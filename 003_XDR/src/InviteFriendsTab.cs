@@ -310,6 +310,7 @@ public class InviteFriendsTab : MonoBehaviour
                     
                     // Invited entries are removed from the list. The server reply later shows the
                     // reward popup.
+                    GlobalData.InvitedIdList.AddRange(_dataList.FindAll(t => t.selected).ConvertAll(t => t.id));
                     DeleteSelectedItems();
                 }
                 else
@@ -354,9 +355,6 @@ public class InviteFriendsTab : MonoBehaviour
 
         // Already-invited ids go in as the exclude list, so the dialog never offers them again.
         FB.AppRequest("Come play this great Casino!", selectedIds.ToArray(), null, GlobalData.InvitedIdList.ToArray(), 0, "", "", AppRequestCallback);
-        // Ids are recorded as invited before the dialog result arrives, even if the user then
-        // cancels.
-        GlobalData.InvitedIdList.AddRange(selectedIds);
         PopupManager.instance.ShowLoading(true);
     }
 
