@@ -124,7 +124,7 @@ public class LanguagePack
 		
 		LanguageMatchingTableLoader();
 		
-		if (PrefLanguage == null || PrefLanguage.Equals(string.Empty))
+		if (!PlayerPrefs.HasKey("PrefLanguage_v3"))
 		{
 			PrefLanguage = HSPUtil.GetSystemLanguageCode();
 		}
@@ -271,6 +271,14 @@ public class LanguagePack
 					// Caches the download under the versioned name so LoadLocalStringTable finds
 					// it on a later start.
 					File.WriteAllText(Application.persistentDataPath + "/language/" + _languageMatchingTable[PrefLanguage].ToString() + "." + version, www.text);
+
+					foreach (var instance in UITextKey.instances)
+					{
+						if (instance != null)
+						{
+							instance.SetMultiLingualText();
+						}
+					}
 
 					IsLoaded = true;
 					
