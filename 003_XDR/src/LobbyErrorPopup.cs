@@ -113,6 +113,7 @@ public class LobbyErrorPopup : MonoBehaviour
         // SetErrorPopup hides the left button, so SetTwoButton must come after it to bring the
         // button back.
         SetErrorPopup(msg, btnText, errorCode, action);
+        _leftButtonAction = null;
         SetTwoButton(ColorGrey);
     }
 
