@@ -149,7 +149,7 @@ public static class LobbyPacketHandler
         {
             Action<XDR.IMessage[]> action = null;
             XDR.IMessage message = messages[0];
-            if (_xrocallbacks.TryGetValue(message.GetID(), out action))
+            if (_xrocallbacks.TryGetValue(message.GetID(), out action) && action != null)
             {
                 // Each delegate in the invocation list is called on its own, so one entry that
                 // fails the cast is logged and the rest still run. An exception thrown by any
@@ -184,7 +184,7 @@ public static class LobbyPacketHandler
                 var oneMessage = messages[i];
                 // Routing is decided for each message, so one batch can reach both callbacks and
                 // the fallback handler.
-                if (_callbacks.TryGetValue(oneMessage.GetID(), out action))
+                if (_callbacks.TryGetValue(oneMessage.GetID(), out action) && action != null)
                 {
                     Utility.MakeClassLog(oneMessage);
                     Delegate[] delegates = action.GetInvocationList();
