@@ -82,7 +82,10 @@ public class MGameListItem : MonoBehaviour
             string requestID = (string)result["request"];
 
             List<string> toList = new List<string>();
-            toList = (List<string>)result["to"];
+            foreach (object item in (List<object>)result["to"])
+            {
+                toList.Add(item.ToString());
+            }
 
             DebugLog.Print("AppRequest Request ID : " + requestID);
             foreach (string to in toList)
