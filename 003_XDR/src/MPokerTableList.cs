@@ -55,8 +55,7 @@ public class MPokerTableList : MonoBehaviour
 
     /// <summary>
     /// Only one instance is kept. If one already exists, the older object is destroyed and this one
-    /// does not register, so instance keeps pointing at the destroyed object until another Awake
-    /// runs.
+    /// registers in its place.
     /// </summary>
     protected virtual void Awake()
     {
@@ -64,6 +63,7 @@ public class MPokerTableList : MonoBehaviour
         {
             Logger.LogError("[PokerTableList] Failed to instanciate. instance already exist.");
             Destroy(_instance.gameObject);
+            _instance = this;
             return;
         }
 
