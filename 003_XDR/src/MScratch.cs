@@ -278,8 +278,12 @@ public class MScratch : SceneRootBase, HSPPayment.HSPPurchaseCB
         if (Speaker.currentMusicClip.clip.name != Speaker.instance.GetClip(SoundTag.fortune_main_bgm).name)
             Speaker.instance.PlayMusic(SoundTag.fortune_main_bgm);
 
-        // _rtMask and the mask texture are set only inside this branch, while the lines after it
-        // read both.
+        // A fresh mask copy is made before scratching so the tex2DMask asset itself is never
+        // painted.
+        ResetMask();
+
+        _rtMask = _rawImageMask.rectTransform;
+
         if (GlobalData.ProductList != null)
         {
             _cashItemInfoArray[0] = ShopControl.FortuneScratchProduct0;
@@ -291,12 +295,6 @@ public class MScratch : SceneRootBase, HSPPayment.HSPPurchaseCB
                 DebugLog.Error("_cashItemInfo is null");
                 return;
             }
-
-            // A fresh mask copy is made before scratching so the tex2DMask asset itself is never
-            // painted.
-            ResetMask();
-
-            _rtMask = _rawImageMask.rectTransform;
         }
 
         // This must run after ResetMask, because the rates use the instantiated texture's size.
@@ -623,6 +621,7 @@ public class MScratch : SceneRootBase, HSPPayment.HSPPurchaseCB
         else
         {
             PopupManager.instance.OpenErrorPopup("error", _msg.result);
+            OnEndGame();
         }
     }
 
