@@ -339,9 +339,12 @@ public class MatchItem : MonoBehaviour
         Vector2 whsize = new Vector2(w, h);
         this._image.rectTransform.sizeDelta = whsize;
         this._icon.rectTransform.sizeDelta = whsize;
-        // Unlike the other methods, this does not check _iconEffect for null and needs a border
-        // image too.
-        this._iconEffect.rectTransform.sizeDelta = whsize;
+        // Like the other methods, this skips _iconEffect when it is absent, but it needs a border
+        // image.
+        if (null != this._iconEffect)
+        {
+            this._iconEffect.rectTransform.sizeDelta = whsize;
+        }
         this._borderEffect.rectTransform.sizeDelta = new Vector2(bw, bh);
     }
 
