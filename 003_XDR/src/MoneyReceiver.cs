@@ -39,10 +39,8 @@ public class MoneyReceiver : MonoBehaviour {
         onReceveOneChipHandler = null;
 
         targetReceiverChipCount = 0;
-        if (totalReceiveChipCount != 0) {
-            ClearAllChips();
-            totalReceiveChipCount = 0;
-        }
+        ClearAllChips();
+        totalReceiveChipCount = 0;
 
         _ownerSno = 0;
     }
