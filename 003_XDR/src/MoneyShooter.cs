@@ -164,6 +164,8 @@ public class MoneyShooter : MonoBehaviour {
 
     // receiver 로 부터 머니 쏘기
     void ShootReceiverMoney() {
+        if (popChip != null && IsInvoking("ShootReceiverMoneyTimer"))
+            return;
         popChip = _srcReceiver.PopChip();
         if (popChip == null) {
             Stop();
