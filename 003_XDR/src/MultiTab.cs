@@ -33,7 +33,13 @@ public class MultiTab : MonoBehaviour, IEnumerable<SingleTab>
     }
     protected virtual void OnDestry()
     {
-        spawner.RemoveTableChangedDelegate(ChangeSelectedTab);
+        // The spawner may already be gone when it is destroyed together with this tab bar.
+        if (spawner)
+            spawner.RemoveTableChangedDelegate(ChangeSelectedTab);
+    }
+    private void OnDestroy()
+    {
+        OnDestry();
     }
 #endregion
 
@@ -141,6 +147,7 @@ public class MultiTab : MonoBehaviour, IEnumerable<SingleTab>
 	public void Empty(long roomNo){
 		// Find returns null when no tab has this room number.
 		var tab = _tabs.Find(t=>t.roomNo == roomNo);
+		if(tab == null) return;
 		if(tab == _selectedTab){
 			_selectedTab = null;
 		}
