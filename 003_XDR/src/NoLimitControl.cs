@@ -511,8 +511,9 @@ public class NoLimitControl : ActionControl
 			{
 				button.isOn = false;
 			}
-			// This reads button.isOn even when the null check above failed.
-			DebugLog.Print("Reservation, values = " + key + ", isOn = " + button.isOn);
+			// This logs only when a toggle is assigned to the slot.
+			if (button)
+				DebugLog.Print("Reservation, values = " + key + ", isOn = " + button.isOn);
 		}
 	}
 
