@@ -2776,7 +2776,7 @@ public abstract class PokerTable : MessageHandler
     {
         foreach (var person in _persons.Values)
         {
-            if (person.seat.cardAnchor.childCount > 0)
+            if (person.seat && person.seat.cardAnchor.childCount > 0)
             {
                 ShowTableStakeState(false);
                 return;
@@ -3379,13 +3379,15 @@ public abstract class PokerTable : MessageHandler
                 }
 
                 seat.UpdatePot(person.chip);
-                var sidePot = GetPot(_potIndex);
+                // The pot views hold the main pot first, the reversed infos last.
+                int viewIndex = _infos.Count - 1 - _potIndex;
+                var sidePot = GetPot(viewIndex);
                 if (!sidePot) { continue; }
                 sidePot.moneyLabel.Count(0, 0.3f);
                 sidePot.chip.gameObject.SetActive(false);
                 ++animatedPiles;
                 Speaker.instance.Play(SoundTag.fx_Showdown_Collect);
-                table.PushChipPile(_potIndex, table.LocalSeat(person.sitNo), () =>
+                table.PushChipPile(viewIndex, table.LocalSeat(person.sitNo), () =>
                 {
                     // If the table is gone, the task is resumed without waiting for the count.
                     if (!table) { _proceed = ForEachPot; return; }
