@@ -81,9 +81,13 @@ public class PopupBlocker : MonoBehaviour
             return;
         }
 
-        // Rewinds the counter to this popup's order, so closing one that is not the topmost also
-        // lowers the order given to later popups.
-        SortingOrder = popup.Canvas.sortingOrder;
+        // Rewinds the counter to this popup's order only when it is the topmost, so closing a lower
+        // one does not lower the order given to later popups. The topmost popup's canvas is 3 below
+        // the counter, which its nested canvases read once more.
+        if (popup.Canvas.sortingOrder + 3 >= _sortingOrder)
+        {
+            SortingOrder = popup.Canvas.sortingOrder;
+        }
         DebugLog.Print("[PopupBlocker] hide _sortingOrder" + _sortingOrder);
 
         PopupBlocker blocker = _blockers[popup];
