@@ -483,7 +483,29 @@ public class PopupManager : MonoBehaviour
 
 	public void Dispatch(string message, object value = null)
 	{
-		Dispatch(value as IMessage);
+		IMessage msg = value as IMessage;
+		if (msg != null && msg.GetName() == message)
+		{
+			Dispatch(msg);
+			return;
+		}
+
+		tempPopupList.Clear();
+		foreach (var item in _popups)
+		{
+			tempPopupList.Add(item.Value);
+		}
+		tempPopupList.AddRange(_staticPopups);
+
+		foreach (var popup in tempPopupList)
+		{
+			if (popup.gameObject.activeSelf)
+				popup.gameObject.SendMessage(message, value, SendMessageOptions.DontRequireReceiver);
+		}
+		if (!SceneManager.GetActiveScene().name.Equals(SceneType.Intro.ToString()))
+		{
+			gameObject.SendMessage(message, value, SendMessageOptions.DontRequireReceiver);
+		}
 	}
 
 	private PopupType GetPopupType(string popupName)
