@@ -553,6 +553,12 @@ public class PopupScoreboard : MonoBehaviour
         rt.localPosition = new Vector3(x * itemSize, -(y * itemSize), 0);
     }
 
+    void ShrinkPoolWidth(ObjectPool pool, int grownColumns, float itemSize)
+    {
+        var p = pool.gameObject.GetComponent<RectTransform>();
+        p.sizeDelta = new Vector2(p.sizeDelta.x - grownColumns * itemSize, p.sizeDelta.y);
+    }
+
     /// <summary>
     /// Returns every pooled item and resets positions, widths, grids, cursors and counters. Stale
     /// cells here would change where later items go.
@@ -571,6 +577,12 @@ public class PopupScoreboard : MonoBehaviour
         bigEyeBoyPool.transform.localPosition = Vector3.zero;
         smallRoadPool.transform.localPosition = Vector3.zero;
         cockRoachPigPool.transform.localPosition = Vector3.zero;
+
+        this.ShrinkPoolWidth(bigRoadPool, currentBigRoadColumn - viewableBigRoadColumn, bigRoadItemSize);
+        this.ShrinkPoolWidth(beadPlatePool, currentBeadPlateColumn - viewableBeadPlateColumn, beadPlateItemSize);
+        this.ShrinkPoolWidth(bigEyeBoyPool, currentBigEyeBoyColumn - viewableBigEyeBoyColumn, bigEyeBoyItemSize);
+        this.ShrinkPoolWidth(smallRoadPool, currentSmallRoadColumn - viewableSmallRoadColumn, smallRoadItemSize);
+        this.ShrinkPoolWidth(cockRoachPigPool, currentCockRoachPigColumn - viewableCockRoachPigColumn, cockRoachPigItemSize);
 
         currentBigRoadColumn = viewableBigRoadColumn;
         currentBeadPlateColumn = viewableBeadPlateColumn;
