@@ -169,6 +169,9 @@ public class ProfilePopup : PopupBase
     {
         if(string.IsNullOrEmpty(Configuration.ServerAddress))
         {
+            GlobalData.UploadingPhoto = false;
+            PopupManager.instance.ShowLoading(false);
+            PopupManager.instance.OpenErrorPopup(LanguagePack.GetMultiLingualText("PHOTOEDIT_ERROR"), 3, null);
             yield break;
         }
 
