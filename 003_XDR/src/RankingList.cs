@@ -42,6 +42,7 @@ public class RankingList : MonoBehaviour
     void OnEnable()
     {
         _isRequest = false;
+        _SetDesc();
     }
 
     void OnDisable()
@@ -98,6 +99,8 @@ public class RankingList : MonoBehaviour
         {
             if (this.gameObject.activeSelf == false)
                 return;
+
+            _SetDesc();
 
             if (!string.IsNullOrEmpty(logEvent))
             {
