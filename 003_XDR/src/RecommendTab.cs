@@ -59,18 +59,19 @@ public class RecommendTab : MonoBehaviour
     }
 
     /// <summary>
-    /// Order matters: the list is cleared and the request sent while the global toggle may still be
-    /// off, so the first request can carry the country code; setting isOn afterwards then fires
-    /// OnClickGlobal if the value changes.
+    /// Order matters: setting isOn fires OnClickGlobal if the value changes, which sends the global
+    /// request; otherwise a single global request is sent here afterwards.
     /// </summary>
     public void ShowTab()
     {
         ClearList();
-        RequestFriendsList();
+        _isDownloading = false;
         globalButton.isOn = true;
         countryButton.isOn = false;
         globalButton.interactable = false;
         countryButton.interactable = true;
+        if (!_isDownloading)
+            RequestFriendsList();
     }
 
     public void OnDisable()
@@ -79,10 +80,14 @@ public class RecommendTab : MonoBehaviour
 
     public void OnRecommendList(XXP_CASINO_GetFriendRecommendList_L2C_1 message)
     {
-        // Replies that arrive after the tab was hidden are dropped, but the loading indicator and
-        // download flag are left as they were.
+        // Replies that arrive after the tab was hidden are dropped, after the loading indicator and
+        // download flag are reset.
         if (!gameObject.activeSelf)
+        {
+            _isDownloading = false;
+            PopupManager.instance.ShowLoading(false);
             return;
+        }
 
         // Frees cached photos once more than 100 are held, before new profile photos start
         // loading.

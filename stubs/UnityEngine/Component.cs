@@ -45,7 +45,8 @@ namespace UnityEngine
 				if (this is MonoBehaviour mb) PlayerLoop.Refresh(mb);
 			}
 		}
-		public bool isActiveAndEnabled { get { return m_Enabled && m_GameObject != null && m_GameObject.activeInHierarchy; } }
+		// false until OnEnable has been called, as in the engine
+		public bool isActiveAndEnabled { get { return m_Enabled && m_GameObject != null && m_GameObject.activeInHierarchy && (!(this is MonoBehaviour mb) || mb.m_EnabledState); } }
 	}
 
 	public class MonoBehaviour : Behaviour
