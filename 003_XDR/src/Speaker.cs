@@ -100,8 +100,9 @@ public class Speaker : MonoBehaviour
             {
                 DebugLog.Print("Create Speaker Instance.");
                 GameObject newObj = new GameObject("Speaker");
-                _instance = newObj.AddComponent<Speaker>();
-                GameObject.DontDestroyOnLoad(newObj) ;
+                Speaker created = newObj.AddComponent<Speaker>();
+                if(_instance == null) _instance = created;
+                GameObject.DontDestroyOnLoad(_instance.gameObject) ;
             }
             return _instance; 
         }
@@ -278,14 +279,20 @@ public class Speaker : MonoBehaviour
     }
 
     private float _lastMusicVoulme = 1f;
+    private int _silentCount = 0;
     public void PlayEffctSilently(string name, float musicVolumeRate = 0.1f)
     {
         AudioClip clip = GetClip(name);
+        if(clip == null)
+            return;
 
         // The current music volume is saved, then scaled by the rate: at volume 0.5 and rate 0.1,
         // music plays at 0.05 until the restore runs at clip length + 0.3 s.
-        _lastMusicVoulme = this.MusicVolume;
-        this.MusicVolume *= musicVolumeRate;
+        if(_silentCount++ == 0)
+        {
+            _lastMusicVoulme = this.MusicVolume;
+            this.MusicVolume *= musicVolumeRate;
+        }
         Play(name);
         
         this.Invoke(new Extensions.Method(RestoreVolume), clip.length + 0.3f);
@@ -293,6 +300,8 @@ public class Speaker : MonoBehaviour
 
     private void RestoreVolume()
     {
+        if(--_silentCount > 0)
+            return;
         this.MusicVolume = _lastMusicVoulme;
     }
     
