@@ -47,8 +47,8 @@ public class SpriteNumberPad : MonoBehaviour
 	{
 		ClearPad();
 		int numberCount = 1;
-		// Negative numbers give negative digits, which SetNumber then rejects.
-		int digit = (int)(number % 10);
+		// Negative numbers are drawn from the magnitude of each digit.
+		int digit = (int)Math.Abs(number % 10);
 
 		// do-while so zero still shows one digit.
 		do
@@ -73,7 +73,7 @@ public class SpriteNumberPad : MonoBehaviour
 			_numberList[numberCount -1].gameObject.SetActive(true);
 
 			number /= 10;
-			digit = (int)(number % 10);
+			digit = (int)Math.Abs(number % 10);
 			numberCount++;
 
 		} while (number != 0);
