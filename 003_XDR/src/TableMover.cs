@@ -203,7 +203,7 @@ public class TableMover : MonoBehaviour
 	protected void RefocusImmediately() {
 		try
 		{
-			var focus = _tables.FirstOrDefault(t => t != null);
+			var focus = _focusedTable ? _focusedTable : _tables.FirstOrDefault(t => t != null);
 			SetFocus(focus, 0f);
 		}
 		catch (System.Exception e)
