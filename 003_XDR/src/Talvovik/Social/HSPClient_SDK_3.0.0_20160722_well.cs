@@ -1342,7 +1342,7 @@ public class HSPMessage : IDisposable
     [Obsolete("SendTextMessage is deprecated.")]
     public static void SendTextMessage(long memberNo, string text, HSPSendTextMessageCB callback)
     {
-        NE.Hsp.HspNativeBridge.MsgCall(3, memberNo, text);
+        NE.Hsp.HspNativeBridge.MsgCall(3, callback, memberNo, text);
     }
 
     /// <summary>
