@@ -99,9 +99,10 @@ public class SpecialOfferPopup : PopupBase
 
         if (www.isDone && string.IsNullOrEmpty(www.error))
         {
-            Rect rect = new Rect(0, 0, www.texture.width, www.texture.height);
+            Texture2D texture = www.texture;
+            Rect rect = new Rect(0, 0, texture.width, texture.height);
             Sprite sprite = Sprite.Create(
-                www.texture, 
+                texture, 
                 rect, 
                 Vector2.zero);
 

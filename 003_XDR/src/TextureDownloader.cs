@@ -346,9 +346,11 @@ public class TextureDownloader
                 yield return null;
             }
 
+            Texture2D tex = isTimeout ? null : www.texture;
+
             // Only successful downloads are written to disk; timeouts and errors leave no file.
-            if (!isTimeout && (www.error == null && www.texture != null)) {
-                SaveData(www.texture.EncodeToPNG(), fileName);
+            if (!isTimeout && (www.error == null && tex != null)) {
+                SaveData(tex.EncodeToPNG(), fileName);
             } else if (!isTimeout && www.error != null) {
                 Debug.LogError(MiniJSON.Json.Serialize(new Dictionary<string, System.Object>() {
                     {"Error", "TextureDownloaderError"},
@@ -358,11 +360,11 @@ public class TextureDownloader
                 }));
             }
 
-            Texture2D tex = isTimeout ? null : www.texture;
-
-            // The memory cache is filled only when a callback is given.
+            // The memory cache is filled only when a callback is given and the download succeeded.
             if (callback != null) {
-                AddMemoryCache(url, tex);
+                if (www.error == null) {
+                    AddMemoryCache(url, tex);
+                }
                 callback(tex, url, isTimeout);
             }
             www.Dispose();
