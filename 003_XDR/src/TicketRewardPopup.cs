@@ -110,9 +110,8 @@ public class TicketRewardPopup : PopupBase
 
         GlobalData.UICarats = _caratCount;
         _txtCasinoLobbyCarat.text = Utility.MoneyToString(GlobalData.UICarats * 100);
-        // The lobby account gets the reward carats added on top of the UI carat value set just
-        // above.
-        MCasinoLobby.instance.UpdateAccount(GlobalData.UIChips, GlobalData.UICarats + _caratCount);
+        // The lobby account gets the UI carat value set just above.
+        MCasinoLobby.instance.UpdateAccount(GlobalData.UIChips, GlobalData.UICarats);
 
         GlobalData.HoldUpdatingAccount = false;
         GlobalData.bProcessNext = true;
