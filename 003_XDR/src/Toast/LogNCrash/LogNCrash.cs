@@ -114,10 +114,8 @@ namespace Toast.LogNCrash {
 
                 if (isInitialized == false)
                 {
-                    // Set before the native call, so a failed native init still leaves the plugin
-                    // marked initialized. Later calls get "Already Initialized" instead of a
-                    // retry.
-                    isInitialized = true;
+                    // Set only after the native call succeeds, so a failed native init can be
+                    // retried.
 
                     // Must precede initialize, because the Android plugin reads the stored flag
                     // while initializing.
@@ -134,6 +132,8 @@ namespace Toast.LogNCrash {
                     
                     if (result)
                     {
+                        isInitialized = true;
+
                         // SetUserId ignores calls made before initialization, so only a value
                         // written straight to internal_userid gets here. The empty string means no
                         // user ID.
@@ -203,10 +203,8 @@ namespace Toast.LogNCrash {
                 {
                     bool bResult = false;
 
-                    isInitialized = true;
-
                     // Uses UnityEngine.Object's bool conversion, which is false for a null or
-                    // destroyed plugin. This check runs after isInitialized is already set.
+                    // destroyed plugin.
                     if (manager.NativePlugin == false)
                         return new Result(false, (int)LogNCrashErrorType.INITIALIZATION_FAIL, "NativePlugin is null");
 
@@ -216,6 +214,8 @@ namespace Toast.LogNCrash {
 
                     if (bResult)
                     {
+                        isInitialized = true;
+
                         if (internal_userid != string.Empty)
                         {
                             manager.NativePlugin.setUserId(internal_userid);
@@ -416,12 +416,14 @@ namespace Toast.LogNCrash {
             string exceptionMessage = e.Message.ToString();
             string stackTraceMessage = stackTrace.ToString();
 
-            // Keeps the second dot-separated segment, e.g. "System.ArgumentException" gives
-            // "ArgumentException". The type name must contain a dot, or the index throws.
-            exceptionName = exceptionName.Split('.')[1];
-            // Keeps the fifth space-separated token of the trace text. Empty tokens produced by
-            // leading spaces count toward that index.
-            stackTraceMessage = stackTraceMessage.Split(' ')[4];
+            // Keeps the last dot-separated segment, e.g. "System.ArgumentException" gives
+            // "ArgumentException".
+            string[] nameParts = exceptionName.Split('.');
+            exceptionName = nameParts[nameParts.Length - 1];
+            // Keeps the fifth space-separated token of the trace text, or an empty string when
+            // there is none. Empty tokens produced by leading spaces count toward that index.
+            string[] traceParts = stackTraceMessage.Split(' ');
+            stackTraceMessage = traceParts.Length > 4 ? traceParts[4] : string.Empty;
 
             string converString = exceptionName + ":" + exceptionMessage;
             converString = converString + "\n" + stackTraceMessage;
