@@ -1,6 +1,6 @@
 // Stand-in for the game engine's scripting API (UnityEngine.UI): VertexHelper (the vertex stream of a UI mesh) and the
 // mesh effects BaseMeshEffect, Shadow and Outline. Nothing is rendered; a mesh filled from a VertexHelper keeps its
-// vertex stream so that it can be read back. See README.md.
+// vertices and triangles so that they can be read back. See README.md.
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -10,34 +10,58 @@ namespace UnityEngine.UI
 {
 	public class VertexHelper : IDisposable
 	{
-		static readonly ConditionalWeakTable<Mesh, List<UIVertex>> s_MeshStreams = new ConditionalWeakTable<Mesh, List<UIVertex>>();
+		static readonly ConditionalWeakTable<Mesh, VertexHelper> s_Meshes = new ConditionalWeakTable<Mesh, VertexHelper>();
 
-		// Triangle list: three vertices a triangle.
-		readonly List<UIVertex> m_Stream = new List<UIVertex>();
+		// The vertices, and the triangles as three indices into them each.
+		readonly List<UIVertex> m_Verts = new List<UIVertex>();
+		readonly List<int> m_Indices = new List<int>();
 
 		public VertexHelper() { }
 
 		public VertexHelper(Mesh m)
 		{
-			List<UIVertex> stream;
-			if (m != null && s_MeshStreams.TryGetValue(m, out stream)) m_Stream.AddRange(stream);
+			VertexHelper filled;
+			if (m != null && s_Meshes.TryGetValue(m, out filled))
+			{
+				m_Verts.AddRange(filled.m_Verts);
+				m_Indices.AddRange(filled.m_Indices);
+			}
 		}
+
+		public int currentVertCount { get { return m_Verts.Count; } }
+
+		public void PopulateUIVertex(ref UIVertex vertex, int i) { vertex = m_Verts[i]; }
+
+		public void SetUIVertex(UIVertex vertex, int i) { m_Verts[i] = vertex; }
 
 		public void GetUIVertexStream(List<UIVertex> stream)
 		{
 			stream.Clear();
-			stream.AddRange(m_Stream);
+			foreach (int i in m_Indices) stream.Add(m_Verts[i]);
 		}
 
-		public void AddUIVertexTriangleStream(List<UIVertex> verts) { m_Stream.AddRange(verts); }
+		public void AddUIVertexTriangleStream(List<UIVertex> verts)
+		{
+			foreach (UIVertex v in verts)
+			{
+				m_Indices.Add(m_Verts.Count);
+				m_Verts.Add(v);
+			}
+		}
 
 		public void FillMesh(Mesh mesh)
 		{
-			if (m_Stream.Count >= 65000) throw new ArgumentException("Mesh can not have more than 65000 vertices");
-			s_MeshStreams.AddOrUpdate(mesh, new List<UIVertex>(m_Stream));
+			if (m_Verts.Count >= 65000) throw new ArgumentException("Mesh can not have more than 65000 vertices");
+			s_Meshes.AddOrUpdate(mesh, new VertexHelper(this));
 		}
 
-		public void Dispose() { m_Stream.Clear(); }
+		VertexHelper(VertexHelper from)
+		{
+			m_Verts.AddRange(from.m_Verts);
+			m_Indices.AddRange(from.m_Indices);
+		}
+
+		public void Dispose() { m_Verts.Clear(); m_Indices.Clear(); }
 	}
 
 	public abstract class BaseMeshEffect : UIBehaviour

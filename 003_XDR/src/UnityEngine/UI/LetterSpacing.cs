@@ -44,14 +44,20 @@ namespace UnityEngine.UI
             // Vertices are read out, shifted, then written back through a fresh VertexHelper.
             using(var vertexHelper = new VertexHelper(mesh))
             {
-                vertexHelper.GetUIVertexStream(verts);
+                for (int i = 0; i < vertexHelper.currentVertCount; i++)
+                {
+                    UIVertex vertex = new UIVertex();
+                    vertexHelper.PopulateUIVertex(ref vertex, i);
+                    verts.Add(vertex);
+                }
             }
             
             ModifyVertices(verts);
             
-            using (var vertexHelper = new VertexHelper())
+            using (var vertexHelper = new VertexHelper(mesh))
             {
-                vertexHelper.AddUIVertexTriangleStream(verts);
+                for (int i = 0; i < verts.Count; i++)
+                    vertexHelper.SetUIVertex(verts[i], i);
                 vertexHelper.FillMesh(mesh);
             }
         }
