@@ -389,7 +389,7 @@ public static class Utility
 			{
 				int i = 0;
 				
-				foreach(object tmp in (IEnumerable)fieldInfo.GetValue(obj))
+				foreach(object tmp in (IEnumerable)fieldInfo.GetValue(obj) ?? new object[0])
 				{
 					stringBuilder.Append(space);
 					stringBuilder.Append("-");
@@ -413,7 +413,11 @@ public static class Utility
 				stringBuilder.Append("-");
 				stringBuilder.Append(fieldInfo.Name);
 				stringBuilder.Append("\n");
-                MakeClassLog(fieldInfo.GetValue(obj), indent, stringBuilder);
+                object fieldValue = fieldInfo.GetValue(obj);
+                if(null != fieldValue)
+                {
+                    MakeClassLog(fieldValue, indent, stringBuilder);
+                }
 			}
 		}
 		
