@@ -86,7 +86,7 @@ public class VIPUpgradePopup : PopupBase
 
     private void _SetUpgrade()
     {
-        if (GlobalData.VIPRewardTableData == null) return;
+        if (GlobalData.VIPRewardTableData == null) { _index++; return; }
         sbyte vipClass = _upgradeList[_index].vipClass;
         sbyte changeType = _upgradeList[_index].changeType;
         XXP_CASINO_VIPClass_2 classInfo = GlobalData.VIPRewardTableData.classList[vipClass];
@@ -116,8 +116,8 @@ public class VIPUpgradePopup : PopupBase
         // Unscaled reward is what gets added to the shown balance on close.
         _totalChip += classInfo.upgradeReward;
 
-        // _index points at the next upgrade for OnCollect; when VIPRewardTableData is null it
-        // never moves.
+        // _index points at the next upgrade for OnCollect; it also moves when VIPRewardTableData
+        // is null.
         _index++;
     }
 
