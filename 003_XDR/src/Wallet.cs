@@ -371,7 +371,7 @@ public class Wallet : MonoBehaviour
 		if (delta == 0) return money;
 
 		if (delta <= min / 2) {
-			long result = Math.Max(money - delta, min);
+			long result = Math.Max(money - delta, Math.Max(min, _tableMoney));
             return result;
 		} else {
 			long result = Math.Min(money + (aligner - delta), max);
@@ -380,7 +380,7 @@ public class Wallet : MonoBehaviour
 				while (result > bankroll) {
 					result -= aligner;
 				}
-				result = Math.Max(result, 0);
+				result = Math.Max(result, _tableMoney);
 			}
 			return result;
 		}
