@@ -313,6 +313,55 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void AChipPastTheMoneyIsRefusedButTheMaximumBetsWhatIsLeft()
+		{
+			Assert.True(f.Run(f.Idle, 60));
+			long money = f.Money(f.me);
+			int requests = f.Got("XXP_BACCARAT_Bet_C2R_1").Count;
+			Func<long, string> chips = m => "{\"userInfo\":{\"sitNo\":" + Table.GetMyPlayerInfo().info.sitNo + ",\"sno\":" + f.me + ",\"nick\":\"Tester\",\"money\":" + m + "}}";
+			f.Room("XXP_BACCARAT_Update_UserInfo_R2C_1", chips(30000));
+			Assert.True(f.Run(() => f.Money(f.me) == 30000, 5));
+			try
+			{
+				f.BetStart();
+				// 30,000 left: the 50,000 chip is refused, nothing sent; the maximum bets the 30,000
+				f.Chip(50000);
+				Table.baccaratBetting.OnClickPlayer();
+				Assert.Equal(0, f.MyPot(1));
+				Assert.Equal(30000, f.Money(f.me));
+				Table.baccaratBetting.OnClickPlayerMaxBet();
+				Assert.Equal(30000, f.MyPot(1));
+				Assert.Equal(0, f.Money(f.me));
+				Assert.True(f.Run(() => f.Got("XXP_BACCARAT_Bet_C2R_1").Count > requests, 5));
+				f.Run(() => false, 0.5);
+				Assert.Equal(new[] { "\"side\":1,\"money\":30000" }, f.Got("XXP_BACCARAT_Bet_C2R_1").Skip(requests).Select(l => l.Substring(l.IndexOf("\"side\"")).TrimEnd('}')));
+				f.Deal(2, 0);
+			}
+			finally
+			{
+				f.Room("XXP_BACCARAT_Update_UserInfo_R2C_1", chips(money));
+				f.Run(() => f.Money(f.me) == money, 5);
+			}
+		}
+
+		[Fact]
+		public void APairResultPaysThePairPotsOnce()
+		{
+			long money = f.Money(f.me);
+			f.BetStart();
+			f.Chip(10000);
+			Table.baccaratBetting.OnClickPlayerPair();
+			f.Room("XXP_BACCARAT_StateBetEnd_R2C_1");
+			Assert.True(f.Run(f.Idle, 5));
+			// the player pair's pot goes back to the user once
+			f.Room("XXP_BACCARAT_PairResult_R2C_1", "{\"pair\":1,\"isReward\":true}");
+			Assert.True(f.Run(() => !f.Idle(), 5) && f.Run(f.Idle, 60));
+			f.Run(() => false, 3);
+			Assert.Equal(money, f.Money(f.me));
+			f.Deal(2, 1);
+		}
+
+		[Fact]
 		public void TableGoesOnWhenTheChipsFallUnderTheMinimumBet()
 		{
 			Assert.True(f.Run(f.Idle, 60));

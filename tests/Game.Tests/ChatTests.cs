@@ -227,6 +227,13 @@ namespace Game.Tests
 			chat.DisconnectEvent += onDisconnect;
 			try
 			{
+				// A drop of the connection itself, after Connect (which followed an asked disconnect), reconnects too.
+				var client = (ChatClient)typeof(ChatManager).GetField("_client", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(chat);
+				client.Disconnect();
+				Assert.False(chat.CanChat);
+				Assert.True(Pump(() => chat.CanChat && IsSubscribed("Romania:1")));
+				Assert.Equal(0, disconnects);
+
 				chat.Disconnect(false);
 				Assert.False(chat.CanChat);
 				Assert.True(Pump(() => chat.CanChat && IsSubscribed("Romania:1")));
@@ -365,6 +372,9 @@ namespace Game.Tests
 				Pump(() => false, 40);
 				Assert.DoesNotContain("dropped", bar.nextChatText.text + bar.currentChatText.text);
 				Assert.Equal("Maintenance at ten", bar.noticeText.text);
+				// Once the notice is over, chat shows again.
+				bar.OnLobbyChat("11", "Carol", "back");
+				Assert.Equal("<color=#efcc06>Carol : </color><color=#ffffff>back</color>", bar.nextChatText.text);
 			}
 			finally
 			{

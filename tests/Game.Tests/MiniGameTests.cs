@@ -153,6 +153,21 @@ namespace Game.Tests
 			Assert.Equal("FORTUNE SLOT TICKETS:1", scratch._txtMyTicket.text);
 			Assert.True(Run(() => scratch._btnClickToStart.activeSelf, 10));     // the round ends on its own
 
+			// a refused auto scratch: the error, then auto off and the start button back
+			lobby.Reply("XXP_CASINO_RunGachaScratch_L2C_1 {\"result\":5}");
+			try
+			{
+				session.Execute("call MScratch.OnClickAutoScratch");
+				Assert.True(Run(() => PopupManager.instance.GetPopup(PopupType.SystemPopup).gameObject.activeSelf, 5));
+				Run(() => false, 0.3);
+				Assert.False((bool)Field(scratch, "_bAutoScratch"));
+				Assert.True(scratch._btnClickToStart.activeSelf);
+			}
+			finally
+			{
+				lobby.Reply("XXP_CASINO_RunGachaScratch_L2C_1 {\"result\":0}");
+			}
+
 			Go("call MScratch.OnClickClose", "FortuneGameLobby");
 			Go("call FortuneGameMenu.OnClickHome", "Lobby");
 		}

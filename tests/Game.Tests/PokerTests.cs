@@ -349,6 +349,25 @@ namespace Game.Tests
 			Assert.Equal(0, Table().self.chip);
 			session.Execute("call HoldemTable.BuyIn");
 			Assert.True(Active<Wallet>());
+
+			// a stack that is not a whole minimum: the slider just above it never rounds below the stack (a negative buy-in),
+			// down to a minimum nor back down from one past a small bankroll
+			long chips = GlobalData.Chips;
+			try
+			{
+				foreach (var (bankroll, stack, at) in new[] { (1000000L, 210000L, 215000L), (5000L, 230000L, 233000L) })
+				{
+					GlobalData.Chips = bankroll;
+					wallet.Show(Table().smallBlind, stack, 40000, 400000, GAME_TYPE.HOLDEM);
+					slider.value = (at - 40000) / 360000f;
+					wallet.OnMoneyChanged();
+					Assert.InRange(wallet.deltaMoney, 0, bankroll);
+				}
+			}
+			finally
+			{
+				GlobalData.Chips = chips;
+			}
 		}
 
 		[Fact]

@@ -348,6 +348,32 @@ namespace Game.Tests
 			Run(() => false, 1);
 			Assert.False(Active<WelcomeBonusPopup>());
 			Assert.False(Active<DailyBonusPopup>());
+
+			// the ticket reward closed with its close button shows the reward's carats, not twice them
+			long carats = GlobalData.UICarats;
+			try
+			{
+				lobby.Push("XXP_CASINO_GetPopups_Infomation_L2C_1 {\"popupTriggerType\":2,\"popupList\":[" + Entry("TicketReward", "XXP_CASION_FreeTicketCaratExchange_L2C_1", "{\"ticket\":2,\"carat\":10}") + "]}");
+				Assert.True(Run(() => Active<TicketRewardPopup>(), 5));
+				Find<TicketRewardPopup>().OnClose();
+				Assert.Equal(10, GlobalData.UICarats);
+				Assert.Equal("10", Find<MCasinoLobby>().carats.text);
+			}
+			finally
+			{
+				MCasinoLobby.instance.UpdateAccount(GlobalData.UIChips, carats);
+			}
+		}
+
+		[Fact]
+		public void APopupOpenedAfterALowerOneClosesIsOnTop()
+		{
+			PopupBase setting = PopupManager.instance.OpenPopup(PopupType.SettingPopup);
+			PopupBase shop = PopupManager.instance.OpenPopup(PopupType.ShopPopup);
+			setting.OnClose();
+			PopupBase vip = PopupManager.instance.OpenPopup(PopupType.VIPPopup);
+			Assert.InRange(vip.Canvas.sortingOrder, shop.Canvas.sortingOrder + 1, int.MaxValue);
+			Assert.Equal(PopupType.VIPPopup, PopupManager.instance.CurrentPopup);
 		}
 
 		[Fact]

@@ -213,6 +213,57 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void RequestsAnsweredAreNotSkippedByTheNextPage()
+		{
+			f.lobby.Reply("XXP_CASINO_GetFriendProposedFromList_L2C_2 {\"totalCount\":45,\"users\":["
+				+ string.Join(",", Enumerable.Range(0, 30).Select(i => "{\"userNo\":" + (6000 + i) + ",\"nickName\":\"R" + i + "\"}")) + "]}");
+			try
+			{
+				Do("call MCasinoLobby.OnClickFriendsList", "call FriendsListPopup.SelectToggle 1");
+				Must(() => Find<RequestFriendListItem>("RequestFriendListItem1") != null, "the requests");
+				Do("call RequestFriendListItem#RequestFriendListItem0.OnClickAccept", "call RequestFriendListItem#RequestFriendListItem0.OnClickReject");
+				// the server's list is two shorter: the next page starts at 28, not 30
+				Find<FriendsListPopup>().requestsListSlider.value = 0;
+				Do("call FriendsListPopup.OnRequestsListScroll");
+				Must(() => Got("XXP_CASINO_GetFriendProposedFromList_C2L_2").Any(l => !l.Contains("\"offset\":0")), "the next page");
+				Assert.Contains("\"offset\":28", Got("XXP_CASINO_GetFriendProposedFromList_C2L_2").Last());
+			}
+			finally
+			{
+				f.lobby.Reply("XXP_CASINO_GetFriendProposedFromList_L2C_2 {\"totalCount\":0,\"users\":[]}");
+			}
+		}
+
+		[Fact]
+		public void SuggestionsOpenedAgainAskOnceForAllCountries()
+		{
+			string country = GlobalData.CountryCode;
+			try
+			{
+				GlobalData.CountryCode = "US";
+				Do("call MCasinoLobby.OnClickFriendsList", "call FriendsListPopup.OnClickInviteFriends");
+				Run(0.3);
+				Do("set RecommendTab.countryButton true");
+				Must(() => Got("XXP_CASINO_GetFriendRecommendList_C2L_1").Any(l => l.Contains("\"countryCode\":\"US\"")), "the country's suggestions");
+				Do("call InvitePopup.OnClose");
+				Run(0.3);
+				int sent = Got("XXP_CASINO_GetFriendRecommendList_C2L_1").Count;
+
+				// opened again: all countries, in one request
+				Do("call FriendsListPopup.OnClickInviteFriends");
+				Must(() => Got("XXP_CASINO_GetFriendRecommendList_C2L_1").Count > sent, "the suggestions");
+				Run(0.3);
+				List<string> asked = Got("XXP_CASINO_GetFriendRecommendList_C2L_1").Skip(sent).ToList();
+				Assert.Single(asked);
+				Assert.Contains("\"countryCode\":\"\"", asked[0]);
+			}
+			finally
+			{
+				GlobalData.CountryCode = country;
+			}
+		}
+
+		[Fact]
 		public void FriendRowsTellTheLastVisit()
 		{
 			long now = Now;
