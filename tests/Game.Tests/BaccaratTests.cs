@@ -197,7 +197,7 @@ namespace Game.Tests
 		public long Money(ulong sno) { return Table.GetPlayerInfo(sno).info.money; }
 	}
 
-	// Job 17: baccarat from the lobby's table list; the betting limits, payouts, seats and the score board of the shoe.
+	// Baccarat from the lobby's table list; the betting limits, payouts, seats and the score board of the shoe.
 	[Collection("Engine")]
 	public class BaccaratTests : IClassFixture<BaccaratFixture>
 	{
@@ -549,7 +549,7 @@ namespace Game.Tests
 		}
 	}
 
-	// Job 18: the baccarat league: start, info (my league, rank, history), help, pay table, end; the rank and cut-offs.
+	// The baccarat league: start, info (my league, rank, history), help, pay table, end; the rank and cut-offs.
 	[Collection("Engine")]
 	public class BaccaratLeagueTests : IClassFixture<BaccaratLeagueFixture>
 	{

@@ -14,7 +14,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// Job 14: channel chat, private badges, notices, the broadcasting bar and the in-table chat.
+	// Channel chat, private badges, notices, the broadcasting bar and the in-table chat.
 	[Collection("Engine")]
 	public class ChatTests : IDisposable
 	{
@@ -408,7 +408,7 @@ namespace Game.Tests
 		}
 	}
 
-	// Job 14 from the start: the signed-in lobby, another user on the chat hub.
+	// From the start: the signed-in lobby, another user on the chat hub.
 	[Collection("Engine")]
 	public class ChatStartTests
 	{

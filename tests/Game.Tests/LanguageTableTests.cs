@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// Job 15: the English table holds every key that the three parts look up.
+	// The English table holds every key that the three parts look up.
 	public class LanguageTableTests
 	{
 		[Fact]

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// Job 22: the library classes that nothing else calls, one example each.
+	// The library classes that nothing else calls, one example each.
 	public class LibraryTests
 	{
 		[Fact]

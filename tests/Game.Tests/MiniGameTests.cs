@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// Jobs 19, 20 and 21: the fortune games, the carat games and the slot machines, from the lobby as the start joins
+	// The fortune games, the carat games and the slot machines, from the lobby as the start joins
 	// them, on the server stand-in's answers.
 	[Collection("Engine")]
 	public class MiniGameTests : IDisposable
@@ -110,7 +110,7 @@ namespace Game.Tests
 			Run(() => false, 0.2);
 		}
 
-		// ---- job 19: fortune games
+		// ---- fortune games
 
 		[Fact]
 		public void FortuneGamesRunFromTheLobbyOnTheServersAnswers()
@@ -290,7 +290,7 @@ namespace Game.Tests
 			Assert.Equal(0L, GlobalData.FortuneScratchCoin);
 		}
 
-		// ---- job 20: carat games
+		// ---- carat games
 
 		[Fact]
 		public void CaratWheelStopsOnTheAmountPaidAndTheMatchGameWinsOnTheFirstTypeThreeTimes()
@@ -369,7 +369,7 @@ namespace Game.Tests
 			Assert.Contains("[MatchGame] Be incorrect reward.. [JOKER], [JOKER], _winChip:7, rewardChip:100000000", Log);
 		}
 
-		// ---- job 21: slot machines
+		// ---- slot machines
 
 		[Fact]
 		public void SlotMachinesOpenTheirPopupWhereTheyPlayAndTheServersMachineListReachesTheClient()

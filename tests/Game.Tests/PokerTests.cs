@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// Jobs 15 and 16: the poker lobby and a poker table, from the lobby that the start signed in to (StartFixture), with
+	// The poker lobby and a poker table, from the lobby that the start signed in to (StartFixture), with
 	// the server stand-in in this process playing the room: a 9-seat 10/20 table (room 101) where Alice (seat 0), Bob
 	// (seat 3) and Carol (seat 5, sitting out) sit, and the user (member 1001) is given seat 7.
 	[Collection("Engine")]

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// Jobs 9, 10, 12 and 13: shop and purchases, VIP, bonuses, settings, from the lobby as the start joins it.
+	// Shop and purchases, VIP, bonuses, settings, from the lobby as the start joins it.
 	[Collection("Engine")]
 	public class ShopTests : IDisposable
 	{
@@ -109,7 +109,7 @@ namespace Game.Tests
 			throw new ArgumentException(field);
 		}
 
-		// ---- job 9: shop and purchases
+		// ---- shop and purchases
 
 		[Fact]
 		public void ShopListsTheProductsAndAnUnpaidPurchaseEndsOnTheFailurePath()
@@ -250,7 +250,7 @@ namespace Game.Tests
 			Assert.Same(SpecialOfferProc.specialOfferItemList[0], SpecialOfferProc.GetPrioritySpecialOffer());
 		}
 
-		// ---- job 10: VIP
+		// ---- VIP
 
 		[Fact]
 		public void VipPopupShowsStatusHistoryAndTheRecommendedProduct()
@@ -294,7 +294,7 @@ namespace Game.Tests
 			Assert.True(Run(() => GlobalData.VipClass == 1, 5));
 		}
 
-		// ---- job 12: bonuses
+		// ---- bonuses
 
 		static string Bytes(string type, string json)
 		{
@@ -484,7 +484,7 @@ namespace Game.Tests
 			}
 		}
 
-		// ---- job 13: settings
+		// ---- settings
 
 		[Fact]
 		public void LanguageSwitchRestartsInJapaneseAndCancelKeepsEnglish()

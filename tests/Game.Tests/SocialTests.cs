@@ -13,7 +13,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// Jobs 5, 6, 7, 8 and 11: profile, friends, mail box, send chips and carats, ranking, opened from the lobby that the
+	// Profile, friends, mail box, send chips and carats, ranking, opened from the lobby that the
 	// start signed in to (StartFixture), with the server's parameters: chips sent between 1,000 and 1,000,000 for a 5%
 	// fee, a gift to a friend once an hour.
 	[Collection("Engine")]

@@ -51,7 +51,7 @@ namespace Game.Tests
 			Assert.Throws<XDRException>(() => other.Load(new BinaryReader(new MemoryStream(bytes))));
 		}
 
-		// Job 3: every message class of the game saves and loads its own bytes.
+		// Every message class of the game saves and loads its own bytes.
 		[Fact]
 		public void EveryMessageClassLoadsWhatItSaves()
 		{
