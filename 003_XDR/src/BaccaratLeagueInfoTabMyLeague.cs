@@ -231,9 +231,9 @@ public class BaccaratLeagueInfoTabMyLeague : MonoBehaviour
         float downGrade = (downgradeRange.Equals(0u) || downgradeRange.Equals(100u)) ? 0 : cutoffOverLapWeight;
 
         // A range of 0 means the zone does not exist, and its cut-off rank is 0.
-        BaccaratLeagueInfoPopup.instance._promotionCutOffRank = (uint)(upgradeRange == 0 ? 0 : (uint)(((float)(uint)totalRankers * upgradeRange) / 100 + upGrade));
-        BaccaratLeagueInfoPopup.instance._remainCutOffRank = (uint)(keepUpRange == 0 ? 0 : (uint)(((float)(uint)totalRankers * keepUpRange) / 100 + keepUp));
-        BaccaratLeagueInfoPopup.instance._relegationCutOffRank = (uint)(downgradeRange == 0 ? 0 : (uint)(((float)(uint)totalRankers * downgradeRange) / 100 + downGrade));
+        BaccaratLeagueInfoPopup.instance._promotionCutOffRank = upgradeRange == 0 ? 0 : (uint)((float)totalRankers * upgradeRange / 100 + upGrade);
+        BaccaratLeagueInfoPopup.instance._remainCutOffRank = keepUpRange == 0 ? 0 : (uint)((float)totalRankers * keepUpRange / 100 + keepUp);
+        BaccaratLeagueInfoPopup.instance._relegationCutOffRank = downgradeRange == 0 ? 0 : (uint)((float)totalRankers * downgradeRange / 100 + downGrade);
     }
 
     /// <summary>
