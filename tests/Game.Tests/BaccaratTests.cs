@@ -312,14 +312,19 @@ namespace Game.Tests
 			Assert.Equal(money - 10000 + 10000 + 80000, f.Money(f.me));
 		}
 
+		// the user's money, as the server updates it
+		void SetMoney(long money)
+		{
+			f.Room("XXP_BACCARAT_Update_UserInfo_R2C_1", "{\"userInfo\":{\"sitNo\":" + Table.GetMyPlayerInfo().info.sitNo + ",\"sno\":" + f.me + ",\"nick\":\"Tester\",\"money\":" + money + "}}");
+		}
+
 		[Fact]
 		public void AChipPastTheMoneyIsRefusedButTheMaximumBetsWhatIsLeft()
 		{
 			Assert.True(f.Run(f.Idle, 60));
 			long money = f.Money(f.me);
 			int requests = f.Got("XXP_BACCARAT_Bet_C2R_1").Count;
-			Func<long, string> chips = m => "{\"userInfo\":{\"sitNo\":" + Table.GetMyPlayerInfo().info.sitNo + ",\"sno\":" + f.me + ",\"nick\":\"Tester\",\"money\":" + m + "}}";
-			f.Room("XXP_BACCARAT_Update_UserInfo_R2C_1", chips(30000));
+			SetMoney(30000);
 			Assert.True(f.Run(() => f.Money(f.me) == 30000, 5));
 			try
 			{
@@ -339,7 +344,7 @@ namespace Game.Tests
 			}
 			finally
 			{
-				f.Room("XXP_BACCARAT_Update_UserInfo_R2C_1", chips(money));
+				SetMoney(money);
 				f.Run(() => f.Money(f.me) == money, 5);
 			}
 		}
@@ -367,14 +372,13 @@ namespace Game.Tests
 			Assert.True(f.Run(f.Idle, 60));
 			long money = f.Money(f.me);
 			int asks = f.Got("XXP_CASINO_GetPurchaseProductID_C2L_1").Count;
-			Func<long, string> chips = m => "{\"userInfo\":{\"sitNo\":" + Table.GetMyPlayerInfo().info.sitNo + ",\"sno\":" + f.me + ",\"nick\":\"Tester\",\"money\":" + m + "}}";
-			f.Room("XXP_BACCARAT_Update_UserInfo_R2C_1", chips(BaccaratStart.MinBet / 2));
+			SetMoney(BaccaratStart.MinBet / 2);
 			Assert.True(f.Run(() => f.Money(f.me) == BaccaratStart.MinBet / 2, 5));
 			// after the round the table asks for the all-in offer, and the next round starts
 			f.BetStart();
 			f.Deal(2, 0);
 			Assert.True(f.Run(() => f.Got("XXP_CASINO_GetPurchaseProductID_C2L_1").Count > asks, 5));
-			f.Room("XXP_BACCARAT_Update_UserInfo_R2C_1", chips(money));
+			SetMoney(money);
 			Assert.True(f.Run(() => f.Money(f.me) == money, 5));
 			f.BetStart();
 			f.Deal(2, 0);
