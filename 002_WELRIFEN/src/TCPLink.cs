@@ -114,5 +114,8 @@ namespace WELRIFEN
 
         private bool security_ = false;
         private bool handshaked_ = false;
+
+        // The key and IV that the server gave this link at the handshake.
+        public Security.CryptoManager cryptoManager_ = null;
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Net.Sockets;
-using System.Collections.Generic;
 using System.IO;
 using WELRIFEN.Security;
 
@@ -266,10 +265,6 @@ namespace WELRIFEN
             else
             {
                 params_.callback.OnDisconnected(tcpLink, tcpLink.GetDisconnectReason());
-                lock (cryptoManagers_)
-                {
-                    cryptoManagers_.Remove(tcpLink);
-                }
             }
         }
 
@@ -307,7 +302,7 @@ namespace WELRIFEN
             // frames are passed through unchanged.
             if (tcpLink.IsSecure() && (header.flag & XPNTF_SECURE) == XPNTF_SECURE)
             {
-                CryptoManager cryptoManager = GetCryptoManager(tcpLink);
+                CryptoManager cryptoManager = tcpLink.cryptoManager_;
                 byteArray = cryptoManager.Decrypt(byteArray);
 
                 params_.callback.OnRecved(tcpLink, (int)XPNTP_ERROR.NO_ERROR, byteArray, (int)bufLen);
@@ -315,16 +310,6 @@ namespace WELRIFEN
             else
             {
                 params_.callback.OnRecved(tcpLink, (int)XPNTP_ERROR.NO_ERROR, byteArray, (int)bufLen);
-            }
-        }
-
-        private CryptoManager GetCryptoManager(TCPLink tcpLink)
-        {
-            lock (cryptoManagers_)
-            {
-                CryptoManager cryptoManager;
-                cryptoManagers_.TryGetValue(tcpLink, out cryptoManager);
-                return cryptoManager;
             }
         }
 
@@ -402,10 +387,7 @@ namespace WELRIFEN
             {
                 // The key and IV from the server are kept per link, and are used for all later
                 // secure traffic on that link.
-                lock (cryptoManagers_)
-                {
-                    cryptoManagers_[tcpLink] = new CryptoManager(packet.Key_Cipher.ToArray(), packet.IV.ToArray());
-                }
+                tcpLink.cryptoManager_ = new CryptoManager(packet.Key_Cipher.ToArray(), packet.IV.ToArray());
 
                 tcpLink.SetHandShaked(0);
             }
@@ -419,7 +401,7 @@ namespace WELRIFEN
         /// </summary>
         private bool SendSecure(TCPLink tcpLink, WELRIFENMemory packet, uint flags)
         {
-            CryptoManager cryptoManager = GetCryptoManager(tcpLink);
+            CryptoManager cryptoManager = tcpLink.cryptoManager_;
 
             byte[] srcBuffer = new byte[packet.GetWrittenLength()];
             Array.Copy(packet.GetByteArray(), packet.GetPosition(), srcBuffer, 0, srcBuffer.Length);
@@ -548,6 +530,5 @@ namespace WELRIFEN
         private bool inited_ = false;
         private TransportProviderParams params_ = null;
         private Common.SingletonManager singletonInstance_ = null;
-        private Dictionary<TCPLink, CryptoManager> cryptoManagers_ = new Dictionary<TCPLink, CryptoManager>();
     }
 }

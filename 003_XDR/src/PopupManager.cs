@@ -454,7 +454,8 @@ public class PopupManager : MonoBehaviour
 
 	private List<PopupBase> tempPopupList = new List<PopupBase>();
 
-	public void Dispatch(params IMessage[] messages)
+	// Every popup made so far and the static ones, for a dispatch to walk.
+	void FillTempPopupList()
 	{
 		tempPopupList.Clear();
 		foreach (var item in _popups)
@@ -462,6 +463,11 @@ public class PopupManager : MonoBehaviour
 			tempPopupList.Add(item.Value);
 		}
 		tempPopupList.AddRange(_staticPopups);
+	}
+
+	public void Dispatch(params IMessage[] messages)
+	{
+		FillTempPopupList();
 		string currentScene = SceneManager.GetActiveScene().name;
 
         foreach (var item in messages)
@@ -490,12 +496,7 @@ public class PopupManager : MonoBehaviour
 			return;
 		}
 
-		tempPopupList.Clear();
-		foreach (var item in _popups)
-		{
-			tempPopupList.Add(item.Value);
-		}
-		tempPopupList.AddRange(_staticPopups);
+		FillTempPopupList();
 
 		foreach (var popup in tempPopupList)
 		{

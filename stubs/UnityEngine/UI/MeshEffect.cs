@@ -21,11 +21,7 @@ namespace UnityEngine.UI
 		public VertexHelper(Mesh m)
 		{
 			VertexHelper filled;
-			if (m != null && s_Meshes.TryGetValue(m, out filled))
-			{
-				m_Verts.AddRange(filled.m_Verts);
-				m_Indices.AddRange(filled.m_Indices);
-			}
+			if (m != null && s_Meshes.TryGetValue(m, out filled)) CopyFrom(filled);
 		}
 
 		public int currentVertCount { get { return m_Verts.Count; } }
@@ -52,10 +48,12 @@ namespace UnityEngine.UI
 		public void FillMesh(Mesh mesh)
 		{
 			if (m_Verts.Count >= 65000) throw new ArgumentException("Mesh can not have more than 65000 vertices");
-			s_Meshes.AddOrUpdate(mesh, new VertexHelper(this));
+			VertexHelper kept = new VertexHelper();
+			kept.CopyFrom(this);
+			s_Meshes.AddOrUpdate(mesh, kept);
 		}
 
-		VertexHelper(VertexHelper from)
+		void CopyFrom(VertexHelper from)
 		{
 			m_Verts.AddRange(from.m_Verts);
 			m_Indices.AddRange(from.m_Indices);
