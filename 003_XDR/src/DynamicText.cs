@@ -72,13 +72,13 @@ public class DynamicText : MonoBehaviour
 		_instances.Add(this);
 	}
 
-	protected void Destroy()
+	protected void OnDestroy()
 	{
 		_instances.Remove(this);
 	}
 
 	/// <summary>
-	/// Shared by every DynamicText; Awake adds each instance.
+	/// Shared by every DynamicText; Awake adds each instance and OnDestroy removes it.
 	/// </summary>
 	protected static List<DynamicText> _instances = new List<DynamicText>();
 
@@ -262,6 +262,15 @@ public class DynamicText : MonoBehaviour
     /// </summary>
     private void WordWrap(char ch, ref float lineWidth, float charWidth)
 	{
+        // Whitespace that overflows is where the line breaks: the break takes its place and the
+        // new line starts empty.
+        if(char.IsWhiteSpace(ch))
+        {
+            _buffer.Append('\n');
+            lineWidth = 0;
+            return;
+        }
+
         var lastSpacing = _buffer.Length - 1;
         // Index 0 is never tested, so a space there does not count.
         for(; lastSpacing > 0 && !IsSpace(_buffer[lastSpacing]); --lastSpacing)
@@ -403,7 +412,7 @@ public class DynamicText : MonoBehaviour
 	/// </summary>
 	public Rect3D bounds
 	{
-		get { return new Rect3D( UnclippedTopLeft, new Vector3(UnclippedBottomRight.x, UnclippedTopLeft.y), UnclippedBottomRight); }
+		get { return new Rect3D( UnclippedTopLeft, new Vector3(UnclippedBottomRight.x, UnclippedTopLeft.y), new Vector3(UnclippedTopLeft.x, UnclippedBottomRight.y)); }
 	}
 
 	public static Rect3D CalcSize(TextMesh textMesh, string text)
@@ -414,7 +423,7 @@ public class DynamicText : MonoBehaviour
 
 	/// <summary>
 	/// Returns corners in the order top-left, top-right, bottom-left, placed around position
-	/// according to anchor.
+	/// according to anchor: an upper anchor hangs the text below position, a lower one sets it above.
 	/// </summary>
 	public static Rect3D CalcSize(Font font, int fontSize, float charSize, FontStyle fontStyle, TextAnchor anchor, Vector3 position, string text)
 	{
@@ -428,7 +437,7 @@ public class DynamicText : MonoBehaviour
 		
 		switch(anchor)
 		{
-		case TextAnchor.UpperCenter:
+		case TextAnchor.LowerCenter:
 			return new Rect3D
 				(
 					new Vector3(position.x - size.x * 0.5f, position.y + size.y),
@@ -436,7 +445,7 @@ public class DynamicText : MonoBehaviour
 					new Vector3(position.x - size.x * 0.5f, position.y)
 				);
 			
-		case TextAnchor.UpperLeft:
+		case TextAnchor.LowerLeft:
 			return new Rect3D
 				(
 					new Vector3(position.x, position.y + size.y),
@@ -444,7 +453,7 @@ public class DynamicText : MonoBehaviour
 					new Vector3(position.x, position.y)
 				);
 			
-		case TextAnchor.UpperRight:
+		case TextAnchor.LowerRight:
 			return new Rect3D
 				(
 				new Vector3(position.x - size.x, position.y + size.y),
@@ -476,7 +485,7 @@ public class DynamicText : MonoBehaviour
 					new Vector3(position.x - size.x, position.y - size.y * 0.5f)
 				);
 			
-		case TextAnchor.LowerCenter:
+		case TextAnchor.UpperCenter:
 			return new Rect3D
 				(
 					new Vector3(position.x - size.x * 0.5f, position.y),
@@ -484,7 +493,7 @@ public class DynamicText : MonoBehaviour
 					new Vector3(position.x - size.x * 0.5f, position.y - size.y)
 				);
 			
-		case TextAnchor.LowerLeft:
+		case TextAnchor.UpperLeft:
 			return new Rect3D
 				(
 					new Vector3(position.x, position.y),
@@ -492,7 +501,7 @@ public class DynamicText : MonoBehaviour
 					new Vector3(position.x, position.y - size.y)
 				);
 			
-		case TextAnchor.LowerRight:
+		case TextAnchor.UpperRight:
 			return new Rect3D
 				(
 					new Vector3(position.x - size.x, position.y),

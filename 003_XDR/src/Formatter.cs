@@ -85,27 +85,32 @@ public class Formatter : MonoBehaviour {
 
 	}
 
-  /// <summary> 버퍼를 특정 키에 대해 DES 암호화한다.</summary>
+  /// <summary> 버퍼를 특정 키에 대해 AES 암호화한다. The random IV goes in front of the result.</summary>
   /// <param name="buffer">암호화 대상 원본 버퍼.</param>
   /// <param name="key">암호화에 사용된 키.</param>
   /// <returns>암호화된 버퍼 객체.</returns>
 	public static byte[] Encrypt(byte[] buffer, out byte[] key) {
-		var cryptoProvider = new DESCryptoServiceProvider();
+		var cryptoProvider = Aes.Create();
 		cryptoProvider.GenerateKey();
 		key = cryptoProvider.Key;
-		var encryptor = cryptoProvider.CreateEncryptor(key, key);
+		var encryptor = cryptoProvider.CreateEncryptor(key, cryptoProvider.IV);
 		buffer = encryptor.TransformFinalBlock(buffer, 0, buffer.Length);
-		return buffer;
+		var result = new byte[cryptoProvider.IV.Length + buffer.Length];
+		Buffer.BlockCopy(cryptoProvider.IV, 0, result, 0, cryptoProvider.IV.Length);
+		Buffer.BlockCopy(buffer, 0, result, cryptoProvider.IV.Length, buffer.Length);
+		return result;
 	}
 
-	/// <summary>특정 키로부터 버퍼를 DES 복호화한다.</summary>
+	/// <summary>특정 키로부터 버퍼를 AES 복호화한다, reading the IV that Encrypt put in front.</summary>
 	/// <param name="buffer">원본 버퍼.</param>
 	/// <param name="key">암호화에 사용된 키.</param>
 	/// <returns>복호화된 버퍼 객체.</returns>
 	public static byte[] Decrypt(byte[] buffer, byte[] key) {
-		var cryptoProvider = new DESCryptoServiceProvider();
-    var decryptor = cryptoProvider.CreateDecryptor(key, key);
-    buffer = decryptor.TransformFinalBlock(buffer, 0, buffer.Length);
+		var cryptoProvider = Aes.Create();
+    var iv = new byte[cryptoProvider.BlockSize / 8];
+    Buffer.BlockCopy(buffer, 0, iv, 0, iv.Length);
+    var decryptor = cryptoProvider.CreateDecryptor(key, iv);
+    buffer = decryptor.TransformFinalBlock(buffer, iv.Length, buffer.Length - iv.Length);
     return buffer;
 	}
 

@@ -151,19 +151,18 @@ public class NetController : MonoBehaviour, HSPCore.HSPLoginCB, HSPCore.HSPLogou
     }
 
     /// <summary>
-    /// Sends a named event to clientTargetNetController, each scene root and the popup manager. All
-    /// three calls are inside the scene-root loop, so with no tagged scene roots nobody is
-    /// notified, and with several the controller and popups get it once per root.
+    /// Sends a named event to clientTargetNetController, each scene root and the popup manager;
+    /// the controller and the popups get it once, however many scene roots are tagged.
     /// </summary>
     public void Dispatch(string message, object value = null)
     {
         GameObject[] apSceneRoot = GameObject.FindGameObjectsWithTag("SceneRoot");
+        clientTargetNetController.SendMessage(message, value, SendMessageOptions.DontWarnIfTargetMissing);
         foreach (GameObject recGo in apSceneRoot)
         {
-            clientTargetNetController.SendMessage(message, value, SendMessageOptions.DontWarnIfTargetMissing);
             recGo.SendMessage(message, value, SendMessageOptions.DontWarnIfTargetMissing);
-            PopupManager.instance.Dispatch(message, value);
         }
+        PopupManager.instance.Dispatch(message, value);
     }
 
     /// <summary>
@@ -203,11 +202,9 @@ public class NetController : MonoBehaviour, HSPCore.HSPLoginCB, HSPCore.HSPLogou
         }
         else
         {
-            // In this branch the clientTargetNetController receiver is called once per scene root,
-            // so with no scene roots it gets nothing and with two it gets the batch twice.
+            clientTargetNetController.SendMessage(szHeadPrefix + objArray[0].GetName(), objArray, SendMessageOptions.DontWarnIfTargetMissing);
             foreach (GameObject recGo in apSceneRoot)
             {
-                clientTargetNetController.SendMessage(szHeadPrefix + objArray[0].GetName(), objArray, SendMessageOptions.DontWarnIfTargetMissing);
                 recGo.SendMessage(szHeadPrefix + objArray[0].GetName(), objArray, SendMessageOptions.DontWarnIfTargetMissing);
             }
         }

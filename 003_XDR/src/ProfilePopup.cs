@@ -186,7 +186,7 @@ public class ProfilePopup : PopupBase
 
         DebugLog.Print("[UploadPhoto] - sno : " + sno + ", server : " + Configuration.ServerAddress);
 
-        using (WWW www = new WWW("http://" + Configuration.ServerAddress, form))
+        using (WWW www = new WWW("https://" + Configuration.ServerAddress, form))
         {
             yield return www;
             DebugLog.Print("Completed upload photo");

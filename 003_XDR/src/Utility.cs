@@ -57,12 +57,12 @@ public static class Utility
 	}
 
 	/// <summary>
-	/// Same as BaccaratMoneyToString, except K starts at a raw 1,000.
+	/// Same as BaccaratMoneyToString: raw 50,000 gives "500" and 300,000 gives "3K".
 	/// </summary>
 	public static string HoldemSidePotMoneyToString(this long money)
 	{
 		string str = null;
-		MONEY_UNIT unit = GetMoneyUnit(money, 1000, 100000000);
+		MONEY_UNIT unit = GetMoneyUnit(money, 100000, 100000000);
 		
 		if(MONEY_UNIT.ONE == unit)
 		{

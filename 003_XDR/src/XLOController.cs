@@ -333,7 +333,7 @@ public class XLOController : MonoBehaviour, ILobbyCallback, ILobbyManagerCallbac
         ILobbyInfo lobbyInfo1 = null;
 
         // This compares against lobbies already joined, using the LobbyInfo stored on each lobby
-        // by Ans_JoinLobby.
+        // by Ans_JoinLobby or Ans_RestoreLobby.
         for (int nIndex = 0; nIndex < lobbyList.GetCount(); nIndex++)
         {
             lobbyDest = lobbyList.At(nIndex);

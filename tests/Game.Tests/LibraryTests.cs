@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -108,6 +110,48 @@ namespace Game.Tests
 
 			string[] lines = File.ReadAllLines(path);
 			Assert.Equal(new[] { "log : first", "warning : second", "error : third" }, lines.Skip(lines.Length - 3));
+		}
+
+		[Fact]
+		public void FormatterEncryptsWithAnAesKeyAndDecryptsBack()
+		{
+			byte[] plain = System.Text.Encoding.UTF8.GetBytes("member 1001");
+			byte[] key;
+			byte[] secret = Formatter.Encrypt(plain, out key);
+			Assert.Equal(32, key.Length);
+			Assert.Equal(plain, Formatter.Decrypt(secret, key));
+		}
+	}
+
+	// A mesh text that wraps itself at its width, measures itself around its anchor and keeps a list of the live ones.
+	[Collection("Engine")]
+	public class DynamicTextTests
+	{
+		[Fact]
+		public void DynamicTextBreaksAtASpaceThatOverflowsHangsBelowAnUpperAnchorAndLeavesTheListWhenDestroyed()
+		{
+			var label = new GameObject("label");
+			var text = label.AddComponent<DynamicText>();
+			Assert.Contains(text, DynamicText.instances);
+			text.mesh.font = new Font();
+			text.mesh.fontSize = 10;
+			text.mesh.characterSize = 10;
+			text.mesh.anchor = TextAnchor.UpperLeft;
+
+			// five units a letter: seven fit
+			text._maxWidth = 38;
+			typeof(DynamicText).GetField("_wordWrap", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(text, true);
+			text.Text = "aaa bbb ccc ddd";
+			Assert.Equal("aaa bbb\nccc ddd", text.Text);
+
+			Rect3D size = text.CalcSize();
+			Assert.Equal(0f, size.topLeft.y);
+			Assert.True(size.bottomLeft.y < 0f);
+			Assert.Equal(size.bottomLeft, text.bounds.bottomLeft);
+
+			UnityEngine.Object.Destroy(label);
+			PlayerLoop.Frame(Player.Session.Step);
+			Assert.DoesNotContain(text, DynamicText.instances);
 		}
 	}
 }

@@ -219,6 +219,9 @@ namespace Game.Tests
 			Assert.Equal(450000, table.pots.sidePots[0].money);
 			Assert.Equal(300000, table.pots.sidePots[1].money);
 			Assert.Equal("4,500", table.pots.sidePots[0].moneyLabel.text);
+			Assert.Equal("3K", table.pots.sidePots[1].moneyLabel.text);
+			// a side pot under 1,000 shows whole
+			Assert.Equal("500", 50000L.HoldemSidePotMoneyToString());
 
 			// the board, then the result: Bob's full house takes the main pot, the user's trips the side pot
 			Push("XXP_POKER_EVENT_PlayersCardInfo_R2C_1 {\"players\":[" + PlayerInfo(0, 2001, "Alice", 0, 6, 0, C(11, 4), C(11, 1)) + "," + PlayerInfo(3, 2002, "Bob", 0, 6, 0, C(5, 8), C(5, 2)) + "]} "

@@ -158,6 +158,37 @@ namespace Game.Tests
 			Assert.Contains("-rooms(empty)", output.ToString());
 			Assert.Contains("room session is empty.", output.ToString());
 		}
+
+		// NetController's client target and the popups hear each event once, however many scene roots are tagged: a
+		// second one is what the reconnect popup is while it shows.
+		[Fact]
+		public void AnEventReachesTheClientTargetAndThePopupsOnceWithTwoSceneRoots()
+		{
+			var second = new GameObject("SecondRoot") { tag = "SceneRoot" };
+			var client = NetController.Instance.clientTargetNetController.AddComponent<Counter>();
+			var popups = PopupManager.instance.gameObject.AddComponent<Counter>();
+			try
+			{
+				NetController.Instance.Dispatch("Count", 1);
+				NetController.Instance.Dispatch(new IMessage[] { new XR_Ans_LeaveRoom_R2C_1() });
+				Assert.Equal(1, client.events);
+				Assert.Equal(1, client.batches);
+				Assert.Equal(1, popups.events);
+			}
+			finally
+			{
+				UnityEngine.Object.DestroyImmediate(second);
+				UnityEngine.Object.DestroyImmediate(client);
+				UnityEngine.Object.DestroyImmediate(popups);
+			}
+		}
+
+		class Counter : MonoBehaviour
+		{
+			public int events, batches;
+			void Count(int value) { events++; }
+			void exe_XR_Ans_LeaveRoom_R2C_1(IMessage[] messages) { batches++; }
+		}
 	}
 
 	/// <summary>

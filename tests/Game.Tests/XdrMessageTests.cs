@@ -43,6 +43,42 @@ namespace Game.Tests
 			Assert.Equal(-13, received.failedMails.Single().mailNo);
 		}
 
+		// A message read from a stream that hands its bytes over a few at a time, as a network does; a char counted as
+		// it is written.
+		[Fact]
+		public void SerializerReadsAStringDeliveredInPiecesAndCountsACharAsWritten()
+		{
+			byte[] bytes = Save(new XXP_CASINO_FindUser_C2L_1 { nickName = "somebody", offset = 30, count = 10 });
+			var received = new XXP_CASINO_FindUser_C2L_1();
+			received.Load(new BinaryReader(new Trickle(bytes)));
+			Assert.Equal("somebody", received.nickName);
+			Assert.Equal(30, received.offset);
+			Assert.Equal(10, received.count);
+
+			var memory = new MemoryStream();
+			var writer = new BinaryWriter(memory);
+			XDR.Translator.Serializer.SaveChar(writer, 'A');
+			writer.Flush();
+			Assert.Equal(memory.Length, XDR.Translator.Serializer.GetCharLength('A'));
+		}
+
+		// at most three bytes a read
+		class Trickle : Stream
+		{
+			readonly MemoryStream bytes;
+			public Trickle(byte[] data) { bytes = new MemoryStream(data); }
+			public override int Read(byte[] buffer, int offset, int count) { return bytes.Read(buffer, offset, Math.Min(count, 3)); }
+			public override bool CanRead { get { return true; } }
+			public override bool CanSeek { get { return false; } }
+			public override bool CanWrite { get { return false; } }
+			public override long Length { get { throw new NotSupportedException(); } }
+			public override long Position { get { throw new NotSupportedException(); } set { throw new NotSupportedException(); } }
+			public override void Flush() { }
+			public override long Seek(long offset, SeekOrigin origin) { throw new NotSupportedException(); }
+			public override void SetLength(long value) { throw new NotSupportedException(); }
+			public override void Write(byte[] buffer, int offset, int count) { throw new NotSupportedException(); }
+		}
+
 		[Fact]
 		public void LoadingAnotherMessagesIdentifierThrows()
 		{

@@ -21,10 +21,9 @@ namespace XDR
 			/// </summary>
 			static public int GetCharLength(char charValue)
 			{
-				// Each char is counted as two bytes here, while BinaryWriter.Write(char) writes it
-				// in the writer's encoding, so the counted length and the bytes written can differ
-				// for a given char.
-				return sizeof(char);
+				// Counted as BinaryWriter.Write(char) writes it in UTF-8, the encoding of the writers
+				// that save messages: one byte for an ASCII char.
+				return Encoding.UTF8.GetByteCount(new char[] { charValue });
 			}
 
 			/// <summary>
@@ -243,10 +242,8 @@ namespace XDR
 				{
 					throw new InvalidDataException("Invalid string length: " + nLength);
 				}
-				byte[] rawStr = new byte[nLength];
-				// Read may return fewer bytes than requested, and its return value is not checked
-				// here.
-				stream.Read(rawStr, 0, nLength);
+				// ReadBytes goes on reading until it has them all, however the stream delivers them.
+				byte[] rawStr = stream.ReadBytes(nLength);
 				return rawStr;
 			}
 
