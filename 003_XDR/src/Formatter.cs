@@ -93,11 +93,12 @@ public class Formatter : MonoBehaviour {
 		var cryptoProvider = Aes.Create();
 		cryptoProvider.GenerateKey();
 		key = cryptoProvider.Key;
-		var encryptor = cryptoProvider.CreateEncryptor(key, cryptoProvider.IV);
+		var iv = cryptoProvider.IV;
+		var encryptor = cryptoProvider.CreateEncryptor(key, iv);
 		buffer = encryptor.TransformFinalBlock(buffer, 0, buffer.Length);
-		var result = new byte[cryptoProvider.IV.Length + buffer.Length];
-		Buffer.BlockCopy(cryptoProvider.IV, 0, result, 0, cryptoProvider.IV.Length);
-		Buffer.BlockCopy(buffer, 0, result, cryptoProvider.IV.Length, buffer.Length);
+		var result = new byte[iv.Length + buffer.Length];
+		Buffer.BlockCopy(iv, 0, result, 0, iv.Length);
+		Buffer.BlockCopy(buffer, 0, result, iv.Length, buffer.Length);
 		return result;
 	}
 
